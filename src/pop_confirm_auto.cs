@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// An empty component that adds no behaviour.
+/// </summary>
+public class pop_confirm_auto : MonoBehaviour 
+{
+    
+}
