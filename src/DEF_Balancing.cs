@@ -205,7 +205,7 @@ public class DEF_Balancing
 		return pField;
 	}
 	public static long getHeroArrowDamage(bool nSkill, 
-		int nIsHereNO1, int nIsHereNO4, int nIsHereNO9, bool nAttackIsOther)
+		int nIsHereNO1, int nIsHereNO4, int nIsHereNO9, bool nAttackIsOther = false)
 	{
 		long pField		= DEF_Balancing_Weapon.STATE_ATT(DEF_Balancing_Weapon.GetListWeapon(DEF_Balancing_Weapon.WEAPON.ARROW)[0], nAttackIsOther);
 		// The weapon-collection bonus is a percent. For example, attack 1000 with a 25% bonus
@@ -315,7 +315,7 @@ public class DEF_Balancing
 		//------------------------
 		return pField;
 	}
-	public static void RingRecoveryMP(bool nOther)
+	public static void RingRecoveryMP(bool nOther = false)
 	{
 		int pRingSet			= DEF_Balancing_Ring.getValueFromSetting(RootGlobal.RING.RECOVER_KILL, nOther);
 		if(pRingSet > 0 && Random.Range(0, 10000) % 1000 < pRingSet)
@@ -326,7 +326,7 @@ public class DEF_Balancing
 			HERO_HP							= HERO_HP > pMP ? pMP : HERO_HP;
 		}
 	}
-	public static long HeroMPPlus(bool nSkill, long nHeroMP, bool nOther)
+	public static long HeroMPPlus(bool nSkill, long nHeroMP, bool nOther = false)
 	{
 		long pHeroMP			= nHeroMP;
 		if(!nSkill)
@@ -341,7 +341,7 @@ public class DEF_Balancing
 	public static long getHeroTeamDamage(int nAttackHero, float nMulti, bool nReflact,
 		int nAttackBuffHeroNO5, int nAttackBuffHeroNO18, int nAttackBuffHeroNO19,
 		int nAttackBuffHeroNO21, int nAttackBuffHeroNO23, int nAttackerHero19DieCount, 
-		bool nAttackerIsOther)
+		bool nAttackerIsOther = false)
 	{
 		// The multipliers below apply one after another, each truncating. The critical bonus is
 		// added last and is not scaled by them.
@@ -611,7 +611,7 @@ public class DEF_Balancing
 	}
 	//--------------------------------------------------------------------
 	public static int Effect_Hero8(int nTimer, SkeletonAnimation nSpine, GameObject nEffect, GameObject nCrash1, GameObject nCrash2, 
-		bool nOther)
+		bool nOther = false)
 	{
 		// This is a frame counter. The caller starts it by setting it above 0. At frame 20 it
 		// freezes the Spine animation. After 100 frames (150 at 3+ stars) it unfreezes and returns
@@ -685,7 +685,7 @@ public class DEF_Balancing
 	//--------------------------------------------------------------------
 	//--------------------------------------------------------------------
 	//--------------------------------------------------------------------
-	public static int EffectMagicHero8(GameObject nUnit, HeroTeamSpine nHeroTeam, bool nAttackerIsOther)
+	public static int EffectMagicHero8(GameObject nUnit, HeroTeamSpine nHeroTeam = null, bool nAttackerIsOther = false)
 	{
 		int pCount			= 0;
 		float pPow			= 1.0f;
@@ -706,7 +706,7 @@ public class DEF_Balancing
 		return pCount;
 	}
 	//--------------------------------------------------------------------
-	public static long EffectKillNow(int nAttackHero, int nDamagedHero, long nHP, bool nAttakerIsOther)
+	public static long EffectKillNow(int nAttackHero, int nDamagedHero, long nHP, bool nAttakerIsOther = false)
 	{
 		// Returning 0 tells the caller to kill the target outright. Otherwise nHP is passed back
 		// unchanged.
@@ -738,7 +738,7 @@ public class DEF_Balancing
 	//--------------------------------------------------------------------
 	//--------------------------------------------------------------------
 	//--------------------------------------------------------------------
-	public static int EffectGetEnergy_AfterAttack(int nHero, bool nAttackerIsOther)
+	public static int EffectGetEnergy_AfterAttack(int nHero, bool nAttackerIsOther = false)
 	{
 		int oEnergy			= 0;
 		if(nHero == 10)
@@ -757,7 +757,7 @@ public class DEF_Balancing
 	//--------------------------------------------------------------------
 	//--------------------------------------------------------------------
 	//--------------------------------------------------------------------
-	public static int EffectStop_AfterAttack(int nAttackHero, int nDamagedHero, bool nAttakerIsOther)
+	public static int EffectStop_AfterAttack(int nAttackHero, int nDamagedHero, bool nAttakerIsOther = false)
 	{
 		// The return value is a stop strength or duration class. 0 means no stop.
 		int oStop			= 0;

@@ -89,6 +89,27 @@ public class DEF_Balancing_Hero
         SET3
     }
 
+    /// <summary>
+    /// The hero whose team arrow each HeroTeamArrow branch draws. Heroes 5, 7, 19 and the loop
+    /// attackers (IsLoopAttackHero) fire no team arrow; heroes 0, 10, 12 and 20 take the default branch.
+    /// </summary>
+    public enum PAWN
+    {
+        SWORDSMAN = 3,      // invisible melee box: hero 3 "attacks with a sword" (HERO_SKILL[3,0])
+        HAMMER = 1,         // slow big blast, sprite 1: hero 1's palm wind ("장풍", like hero 11)
+        LANCE = 2,          // fast thrown sprite 2: hero 2 throws shuriken non-stop (0.2 s)
+        ARCHER = 6,         // lobbed shot, sprite 3: hero 6 (weak; 12 is the other gunner)
+        BOMBER = 4,         // rocket: hero 4, whose arrow explodes in CrashTeamArrow
+        HEALER = 17,        // no sprite, starts at x = 0: hero 17, the angel (attack 0; loop attacker)
+        WIZARD = 15,        // art changes at star 4: hero 15's area x2 at star 4 (CrashTeamArrow)
+        ICE = 21,           // ice sprite 7: hero 21 (snow; loop attacker)
+        SUMMONER = 13,      // reads m_Skill: only hero 13 fires skill arrows (Hero14_Skill)
+        THUNDER = 11,       // grows at star 1: hero 11's area x2 at star 1 (CrashTeamArrow)
+        VAMPIRE = 16,       // passes by until no archer/magic is left: hero 16 aims at ranged first
+        JUGGLER = 18,       // fastest missile: hero 18 fires missiles very fast, non-stop
+        WIZARDSFARM = 14    // invisible slam after 40 ticks: hero 14's palm slam (3 s attack)
+    }
+
     public const int HERO1_BROTHER = 0;
     public const int HERO2_JANGPUNG = 1;
     public const int HERO3_NINJA = 2;
@@ -329,7 +350,7 @@ public class DEF_Balancing_Hero
         gHeroWeaponInfo[nIndex].SetOn(nHero, nSlot);
     }
 
-    public static struct_hero getHero(int nIndex, bool nOther)
+    public static struct_hero getHero(int nIndex, bool nOther = false)
     {
         if (nOther)
             return gHeroPVPInfo[nIndex];
@@ -1096,7 +1117,7 @@ public class DEF_Balancing_Hero
         return 100;
     }
 
-    public static int PUSH(int nHero, bool nOther)
+    public static int PUSH(int nHero, bool nOther = false)
     {
         switch (nHero)
         {
@@ -1520,7 +1541,7 @@ public class DEF_Balancing_Hero
     /// The text is "name +N" when nWithPlus is set. Always uses the player's hero, never the PVP
     /// copy.
     /// </summary>
-    public static string getHeroName(int nHero, bool nWithPlus)
+    public static string getHeroName(int nHero, bool nWithPlus = false)
     {
         m_TempStr.Remove(0, m_TempStr.Length);
         m_TempStr.Append(RootGlobal.HERO_NAME[nHero]);

@@ -197,7 +197,7 @@ public class DEF_Balancing_Ring
 	/// Only the first slot, out of 5, whose ring has this sort counts, so equipping two rings of
 	/// one sort does not stack. With nOther set, the rings come from pop_pvp.gOtherRing instead.
 	/// </summary>
-	public static int getValueFromSetting(RootGlobal.RING nRingSort, bool nOther)
+	public static int getValueFromSetting(RootGlobal.RING nRingSort, bool nOther = false)
 	{
 		int num = 0;
 		for (int i = 0; i < 5; i++)

@@ -13,6 +13,7 @@ public class DEF_Balancing_Weapon
         HELMET = 3,
         ARMOR = 4,
         WING = 5,
+        SWORD = 0, // alias of ARROW: page_upgrade_weapon counts it as the arrow mission (MISSION_DO(10))
     }
 
     public const int MAX_LEVEL = 20;
@@ -436,7 +437,7 @@ public class DEF_Balancing_Weapon
         return rtValue;
     }
 
-    public static long STATE_SPD(int nLevel, bool nOther)
+    public static long STATE_SPD(int nLevel, bool nOther = false)
     {
         int tLevel = nLevel;
         if (nOther)
@@ -1047,7 +1048,7 @@ public class DEF_Balancing_Weapon
     /// Speed, skill level and push add the state point by point. Every other state scales by 10%
     /// per point: value 100 with 3 points gives 100 * 130 / 100 = 130.
     /// </summary>
-    public static long SetHeroState(RootGlobal.LABEL nState, long nValue, bool nOther)
+    public static long SetHeroState(RootGlobal.LABEL nState, long nValue, bool nOther = false)
     {
         long rtValue = nValue;
         if (nState == RootGlobal.LABEL.STATE_SPD || nState == RootGlobal.LABEL.STATE_SKILL_LEVEL || nState == RootGlobal.LABEL.STATE_PUSH)
@@ -1075,7 +1076,7 @@ public class DEF_Balancing_Weapon
     /// <summary>
     /// Base level is gPetOpen, 2 higher when nGatcha is set, and capped at MAX_LEVEL.
     /// </summary>
-    public static int getWeaponLevel(bool nGatcha)
+    public static int getWeaponLevel(bool nGatcha = false)
     {
 		int rtValue = DEF.gPetOpen;
 		if(nGatcha)

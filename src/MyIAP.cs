@@ -36,7 +36,7 @@ public class MyIAP : MonoBehaviour
         return _instance;
     }
     
-    public void BuyItem(string nAndroid_Product, string nIOS_Product)
+    public void BuyItem(string nAndroid_Product, string nIOS_Product = "")
     {
         if (Application.platform == RuntimePlatform.Android)
         {

@@ -653,7 +653,7 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
         }
     }
 
-    public void StartDamageEffect(long nDamage, Vector3 nPos, bool nHead, int nMonster, int nCreateCount, bool nCritical, bool nSuperCrt, bool nNormal)
+    public void StartDamageEffect(long nDamage, Vector3 nPos, bool nHead = false, int nMonster = 0, int nCreateCount = 0, bool nCritical = false, bool nSuperCrt = false, bool nNormal = false)
     {
         for (int i = 0; i < this.m_EffectDamage.Length; i++)
         {

@@ -1274,7 +1274,7 @@ public class page_stage : MonoBehaviour, InterfaceFightStage
     if (HERO_MP >= 100)
     {
       m_EndSkill = false;
-      DEF.MISSION_DO(DEF.MISSION.SKILL);
+      DEF.MISSION_DO(EN_MISSION.SKILL);
       // MP cost is fixed at 100; any MP above 100 carries over.
       HERO_MP -= 100;
       m_UIButtonSkill.StartMotion(MotionEffect.TYPE.ZERO_BIG_ZERO);
@@ -1349,7 +1349,7 @@ public class page_stage : MonoBehaviour, InterfaceFightStage
 
     if (m_POPStageResultFail.gameObject.activeSelf == false)
     {
-      DEF.MISSION_DO(DEF.MISSION.STAGE_CLEAR);
+      DEF.MISSION_DO(EN_MISSION.STAGE_CLEAR);
       m_POPStageResultClear.Open();
       m_Touch.AutoEnd();
     }
@@ -1531,7 +1531,7 @@ public class page_stage : MonoBehaviour, InterfaceFightStage
     return false;
   }
 
-  public int Hero19_GetDieCount(bool nHero19IsOther)
+  public int Hero19_GetDieCount(bool nHero19IsOther = false)
   {
     return m_Hero19DieCount;
   }
@@ -1550,7 +1550,7 @@ public class page_stage : MonoBehaviour, InterfaceFightStage
     return false;
   }
 
-  public void StartDamageEffect(long nDamage, Vector3 nPos, bool nHead, int nMonster, int nCreateCount, bool nCritical, bool nSuperCrt, bool nNormal)
+  public void StartDamageEffect(long nDamage, Vector3 nPos, bool nHead = false, int nMonster = 0, int nCreateCount = 0, bool nCritical = false, bool nSuperCrt = false, bool nNormal = false)
   {
 
     for (int i = 0; i < m_EffectDamage.Length; i++)
@@ -1734,7 +1734,7 @@ public class page_stage : MonoBehaviour, InterfaceFightStage
     }
   }
 
-  public void DamageNearByTarget(int nAttackHero, int nGab, float nPosx, bool nDamagerIsOther)
+  public void DamageNearByTarget(int nAttackHero, int nGab, float nPosx, bool nDamagerIsOther = false)
   {
     for (int i = 0; i < m_Monster.Length; i++)
     {
@@ -1780,7 +1780,7 @@ public class page_stage : MonoBehaviour, InterfaceFightStage
     m_Hero8Effect.gameObject.SetActive(false);
   }
 
-  public int IsPlayHero(int nHero, bool nFinderIsOther)
+  public int IsPlayHero(int nHero, bool nFinderIsOther = false)
   {
     int tPlay = 0;
     for (int i = 0; i < m_HeroTeamSpine.Length; i++)
@@ -1839,7 +1839,7 @@ public class page_stage : MonoBehaviour, InterfaceFightStage
   {
   }
 
-  public void GetEnergyFromField(bool nDie, bool nOther)
+  public void GetEnergyFromField(bool nDie, bool nOther = false)
   {
     if (gModeDungeonInfinite)
     {
@@ -1857,7 +1857,7 @@ public class page_stage : MonoBehaviour, InterfaceFightStage
   /// <summary>
   /// Adds energy and clamps it to the stage's maximum.
   /// </summary>
-  public void GetEnergy(int nEnergy, bool nOther)
+  public void GetEnergy(int nEnergy, bool nOther = false)
   {
     if (gModeDungeonInfinite)
     {

@@ -221,7 +221,7 @@ internal interface InterfaceFightStage
     int IsPlayHero(int nHero, bool nFinderIsOther);
     int Hero19_GetDieCount(bool nHero19IsOther);
     void Hero19_Die(bool nHero19IsOther);
-    void StartDamageEffect(long nDamage, Vector3 nPos, bool nHead, int nMonster, int nCreateCount, bool nCritical, bool nSuperCrt, bool nNormal);
+    void StartDamageEffect(long nDamage, Vector3 nPos, bool nHead = false, int nMonster = 0, int nCreateCount = 0, bool nCritical = false, bool nSuperCrt = false, bool nNormal = false);
     /// <summary>
     /// touch_fight passes 0 for the main arrow and 1 for a double arrow.
     /// </summary>
@@ -233,7 +233,7 @@ internal interface InterfaceFightStage
     bool CheckGameOver();
     void GameOver(bool nTimeOver);
     void Clear();
-    bool FindJobInMyTeamAtField(DEF_Balancing_Hero.JOB nJob, bool nOther);
+    bool FindJobInMyTeamAtField(DEF_Balancing_Hero.JOB nJob, bool nOther = false);
 }
 
 internal interface InterfaceFightUnit

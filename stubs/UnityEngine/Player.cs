@@ -1,0 +1,166 @@
+// Stand-in for the Unity engine (UnityEngine), written from this project's calls: the player host.
+// It builds the scene's top-level objects (Unity would load them from the scene file), wakes them,
+// sends OnApplicationPause(false) and runs the player loop on commands:
+//   wait SECONDS | tap PATH METHOD [ARG] | key NAME | show [PATH] | quit
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class Player
+	{
+		// The scene's top-level objects besides RootInit: each one's Awake or update does real
+		// work and no code creates it (MyTnk_Handler must carry exactly that name: the ad SDK
+		// routes its callbacks by it).
+		// MyLicense stands before RootInit (RootInit.Awake asks the device, which answers it at
+		// once); MyIgaworks after it (its Awake finds RootInit's popups).
+		static readonly string[] SCENE_BEFORE = { "MyLicense", "MySecurity", "MyUnityADS", "MyGameCenter", "MyTnk_Handler", "MyTnk" };
+		static readonly string[] SCENE_AFTER = { "MyIgaworks" };
+
+		public static Player Start(string dataDir)
+		{
+			Environment.SetEnvironmentVariable("PLAYER_DATA", dataDir);
+			Directory.CreateDirectory(Application.persistentDataPath);
+			Scene.Reset();
+			AndroidJavaObject.s_TestPaid = false;
+
+			Assembly game = typeof(Player).Assembly;
+			foreach (string n in SCENE_BEFORE) new GameObject(n).AddComponent(game.GetType(n));
+			GameObject root = new GameObject("RootInit");
+			root.AddComponent(game.GetType("RootSprite"));
+			root.AddComponent(game.GetType("RootInit"));
+			foreach (string n in SCENE_AFTER) new GameObject(n).AddComponent(game.GetType(n));
+
+			foreach (GameObject go in Scene.AllObjects(false))
+				Scene.Send(go, "OnApplicationPause", false);
+			return new Player();
+		}
+
+		public bool quit { get { return Application.s_Quit; } }
+
+		public string Command(string line)
+		{
+			string[] w = line.Trim().Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#")) return string.Empty;
+			switch (w[0])
+			{
+				case "wait":
+					{
+						double s;
+						if (w.Length < 2 || !double.TryParse(w[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out s))
+							return "usage: wait SECONDS";
+						Frames((int)Math.Round(s * 60));
+						return string.Empty;
+					}
+				case "tap":
+					{
+						if (w.Length < 3) return "usage: tap PATH METHOD [ARG]";
+						GameObject go = Resolve(w[1]);
+						if (go == null) return "refused: no object " + w[1];
+						if (!go.activeInHierarchy) return "refused: " + w[1] + " is not active";
+						string arg = w.Length > 3 ? line.Substring(line.IndexOf(w[2], line.IndexOf(w[1]) + w[1].Length) + w[2].Length).Trim() : null;
+						if (!Scene.HasMethod(go, w[2])) return "refused: " + w[1] + " has no " + w[2];
+						// The touch lands just before a frame that runs a fixed step, so that frame
+						// shows what the handler changed on either kind of update.
+						while (!quit && !Scene.FrameHasFixed(1)) Scene.Frame();
+						Scene.Send(go, w[2], arg);
+						Frames(1);
+						return string.Empty;
+					}
+				case "key":
+					{
+						KeyCode k;
+						if (w.Length < 2 || !Enum.TryParse(w[1], out k)) return "refused: unknown key " + (w.Length > 1 ? w[1] : "");
+						// Down and up each on a frame that runs a fixed step, so FixedUpdate sees them.
+						while (!quit && !(Scene.FrameHasFixed(1) && Scene.FrameHasFixed(2))) Scene.Frame();
+						Input.s_Down.Add(k);
+						Frames(1);
+						Input.s_Down.Remove(k);
+						Input.s_Up.Add(k);
+						Frames(1);
+						Input.s_Up.Remove(k);
+						return string.Empty;
+					}
+				case "show":
+					{
+						StringBuilder sb = new StringBuilder();
+						if (w.Length > 1)
+						{
+							GameObject go = Resolve(w[1]);
+							if (go == null) return "refused: no object " + w[1];
+							if (!go.activeInHierarchy) return "refused: " + w[1] + " is not active";
+							Show(go, 0, sb);
+						}
+						else foreach (GameObject r in Scene.Roots.ToArray()) if (r.m_Active) Show(r, 0, sb);
+						return sb.ToString().TrimEnd('\n');
+					}
+				case "quit":
+					Application.s_Quit = true;
+					return string.Empty;
+			}
+			return "unknown command: " + w[0];
+		}
+
+		void Frames(int n)
+		{
+			for (int i = 0; i < n && !quit; i++) Scene.Frame();
+		}
+
+		// An existing object by path from a scene root ("RootInit/page_intro"); nothing is made.
+		static GameObject Resolve(string path)
+		{
+			string[] parts = path.Trim('/').Split('/');
+			GameObject found = null;
+			foreach (GameObject r in Scene.Roots)
+				if (r.name == parts[0] && !r.m_Destroyed && (found == null || (!found.m_Active && r.m_Active))) found = r;
+			for (int i = 1; i < parts.Length && found != null; i++)
+			{
+				Transform c = found.transform.FindChild(parts[i]);
+				found = c == null ? null : c.gameObject;
+			}
+			return found;
+		}
+
+		static void Show(GameObject go, int depth, StringBuilder sb)
+		{
+			sb.Append(' ', depth * 2).Append(go.name);
+			foreach (Component c in go.m_Components)
+			{
+				if (c.m_Destroyed) continue;
+				if (Is(c.GetType(), "UILabel")) sb.Append(" \"").Append(Prop(c, "text")).Append('"');
+				else if (Is(c.GetType(), "UISprite")) sb.Append(" [").Append(Prop(c, "spriteName")).Append(']');
+			}
+			sb.Append('\n');
+			foreach (Transform t in go.transform.m_Children)
+				if (t.m_GameObject.m_Active && !t.m_Destroyed) Show(t.m_GameObject, depth + 1, sb);
+		}
+		static bool Is(Type t, string name)
+		{
+			for (; t != null; t = t.BaseType) if (t.Name == name) return true;
+			return false;
+		}
+		static string Prop(object o, string name)
+		{
+			PropertyInfo p = o.GetType().GetProperty(name);
+			if (p != null) return Convert.ToString(p.GetValue(o));
+			FieldInfo f = o.GetType().GetField(name);
+			return f == null ? string.Empty : Convert.ToString(f.GetValue(o));
+		}
+
+		public static void Main(string[] args)
+		{
+			string data = Environment.GetEnvironmentVariable("PLAYER_DATA");
+			Player p = Start(string.IsNullOrEmpty(data) ? "player-data" : data);
+			TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+			string line;
+			while (!p.quit && (line = input.ReadLine()) != null)
+			{
+				string output = p.Command(line);
+				if (output.Length > 0) Console.WriteLine(output);
+			}
+		}
+	}
+}

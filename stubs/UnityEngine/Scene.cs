@@ -1,0 +1,620 @@
+// Stand-in for the Unity engine (UnityEngine), written from this project's calls: the player loop
+// (lifecycle calls by reflection, coroutines, Invoke, Destroy, physics step, simulated time),
+// the absent scene made on demand, inspector fields bound on AddComponent, and Instantiate.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	internal static class Scene
+	{
+		public const float FIXED = 0.02f;
+		// Time runs in ticks of 1/300 s: a frame (1/60 s) is 5 ticks, a fixed step (0.02 s) 6.
+		const int TICKS = 300, FRAME_TICKS = 5, FIXED_TICKS = 6;
+		const BindingFlags ALL = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+		static List<GameObject> s_Roots = new List<GameObject>();
+		static List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
+		static List<Coroutine> s_Coroutines = new List<Coroutine>();
+		static List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
+		static List<KeyValuePair<Object, long>> s_DestroyQueue = new List<KeyValuePair<Object, long>>();
+		static List<Action> s_Messages = new List<Action>();
+		static List<Rigidbody2D> s_Bodies2D = new List<Rigidbody2D>();
+		static List<Rigidbody> s_Bodies = new List<Rigidbody>();
+		static Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+		static long s_Ticks, s_FixedTicks;
+		internal static int s_Exceptions;
+
+		class InvokeEntry { public MonoBehaviour mb; public string method; public long due; public long repeat; }
+
+		// ---------- reset ----------
+		internal static void Reset()
+		{
+			foreach (GameObject go in new List<GameObject>(s_Roots)) MarkDestroyed(go);
+			s_Roots.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear();
+			s_DestroyQueue.Clear(); s_Bodies2D.Clear(); s_Bodies.Clear();
+			lock (s_Messages) s_Messages.Clear();
+			s_Ticks = 0; s_FixedTicks = 0; s_Exceptions = 0; s_Logged.Clear();
+			Time.s_Time = 0; Time.s_DeltaTime = 1f / 60f; Time.s_FrameCount = 0;
+			Input.s_Down.Clear(); Input.s_Up.Clear();
+			Application.s_Quit = false;
+			Random.InitState(0);
+			PlayerPrefs.Reset();
+		}
+		static void MarkDestroyed(GameObject go)
+		{
+			go.m_Destroyed = true;
+			foreach (Component c in go.m_Components) c.m_Destroyed = true;
+			foreach (Transform t in go.m_Transform.m_Children) MarkDestroyed(t.m_GameObject);
+		}
+
+		// ---------- tree ----------
+		internal static void AddRoot(GameObject go) { if (!s_Roots.Contains(go)) s_Roots.Add(go); }
+		internal static void RemoveRoot(GameObject go) { s_Roots.Remove(go); }
+		internal static List<GameObject> Roots { get { return s_Roots; } }
+
+		internal static List<GameObject> Subtree(GameObject go, bool includeInactive)
+		{
+			List<GameObject> list = new List<GameObject>();
+			Collect(go, includeInactive, list);
+			return list;
+		}
+		static void Collect(GameObject go, bool includeInactive, List<GameObject> list)
+		{
+			if (go.m_Destroyed || (!includeInactive && !go.m_Active)) return;
+			list.Add(go);
+			foreach (Transform t in go.m_Transform.m_Children) Collect(t.m_GameObject, includeInactive, list);
+		}
+		internal static List<GameObject> AllObjects(bool includeInactive)
+		{
+			List<GameObject> list = new List<GameObject>();
+			foreach (GameObject r in s_Roots) Collect(r, includeInactive, list);
+			return list;
+		}
+		internal static IEnumerable<Component> FindAll(Type type, bool includeInactive)
+		{
+			foreach (GameObject go in AllObjects(includeInactive))
+				foreach (Component c in go.m_Components)
+					if (type.IsInstanceOfType(c) && !c.m_Destroyed) yield return c;
+		}
+
+		// GameObject.Find: an active object by name or path; the scene is absent, so a missing
+		// one is made as a new root (or along the path).
+		internal static GameObject FindOrMake(string name)
+		{
+			if (name.Contains("/"))
+			{
+				string[] parts = name.TrimStart('/').Split(new char[] { '/' }, 2);
+				GameObject root = null;
+				foreach (GameObject r in s_Roots) if (r.name == parts[0] && r.m_Active && !r.m_Destroyed) { root = r; break; }
+				if (root == null) root = new GameObject(parts[0]);
+				return root.transform.Find(parts[1]).gameObject;
+			}
+			foreach (GameObject go in AllObjects(false)) if (go.name == name) return go;
+			return new GameObject(name);
+		}
+
+		// ---------- components ----------
+		internal static bool IsStandIn(Type t)
+		{
+			string ns = t.Namespace ?? "";
+			if (ns.StartsWith("UnityEngine") || ns.StartsWith("Spine")) return true;
+			return ns.Length == 0 && t.Name.Length > 2 && t.Name.StartsWith("UI") && char.IsUpper(t.Name[2]);
+		}
+
+		internal static Component AddComponent(GameObject go, Type type)
+		{
+			if (type == typeof(Transform)) return go.transform;
+			Component c = (Component)Activator.CreateInstance(type, true);
+			c.m_GameObject = go;
+			go.m_Components.Add(c);
+			Register(c);
+			if (!IsStandIn(type)) Bind(c);
+			if (c is MonoBehaviour && go.activeInHierarchy && !c.m_Destroyed) Wake((MonoBehaviour)c);
+			return c;
+		}
+		static void Register(Component c)
+		{
+			if (c is MonoBehaviour) s_Behaviours.Add((MonoBehaviour)c);
+			else if (c is Rigidbody2D) s_Bodies2D.Add((Rigidbody2D)c);
+			else if (c is Rigidbody) s_Bodies.Add((Rigidbody)c);
+		}
+
+		static IEnumerable<FieldInfo> Fields(Type t)
+		{
+			for (; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(ALL))
+					if (!f.IsStatic && !f.IsInitOnly) yield return f;
+		}
+		static bool IsSerialized(FieldInfo f)
+		{
+			return (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized;
+		}
+
+		// Inspector references: a null GameObject/Transform/stand-in component field gets a child
+		// named after the field; a field typed a class of the project gets the existing object of
+		// that type, else a new (inactive) child of RootInit named after the class.
+		static void Bind(Component c)
+		{
+			foreach (FieldInfo f in Fields(c.GetType()))
+			{
+				if (!IsSerialized(f)) continue;
+				Type ft = f.FieldType;
+				if (!(ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))) continue;
+				object v = f.GetValue(c);
+				if (v != null && !(v is Object && ((Object)v).m_Destroyed)) continue;
+				Object value = null;
+				if (ft == typeof(GameObject)) value = c.transform.Find(f.Name).gameObject;
+				else if (ft == typeof(Transform)) value = c.transform.Find(f.Name);
+				else if (ft.IsAbstract || ft.IsInterface || ft.ContainsGenericParameters) continue;
+				else if (IsStandIn(ft)) value = c.transform.Find(f.Name).gameObject.GetComponent(ft);
+				else
+				{
+					foreach (Component found in FindAll(ft, true)) { value = found; break; }
+					if (value == null)
+					{
+						// A scene popup/page the code opens itself: it waits inactive, and wakes
+						// when the code first activates it.
+						Transform root = FindOrMakeRoot("RootInit").transform;
+						Transform t = root.FindChild(ft.Name);
+						if (t == null) { t = root.Find(ft.Name); t.gameObject.SetActive(false); }
+						value = t.gameObject.GetComponent(ft);
+					}
+				}
+				f.SetValue(c, value);
+			}
+		}
+		static GameObject FindOrMakeRoot(string name)
+		{
+			foreach (GameObject r in s_Roots) if (r.name == name && !r.m_Destroyed) return r;
+			return new GameObject(name);
+		}
+
+		// Each exception is logged with the object it came from; a repeat of the same one (same
+		// place, same object) is counted but not printed again.
+		static HashSet<string> s_Logged = new HashSet<string>();
+		internal static void LogException(Exception e, string method, Component c)
+		{
+			s_Exceptions++;
+			string where = method + " on " + (c != null && c.m_GameObject != null ? PathOf(c.m_GameObject) : "?");
+			string st = e.StackTrace ?? "";
+			int nl = st.IndexOf('\n');
+			if (!s_Logged.Add(where + "|" + e.GetType().Name + "|" + (nl > 0 ? st.Substring(0, nl) : st))) return;
+			Debug.LogError(where + " (repeats not shown):");
+			Debug.LogException(e);
+		}
+
+		internal static string PathOf(GameObject go)
+		{
+			string p = go.name;
+			for (Transform t = go.transform.m_Parent; t != null; t = t.m_Parent) p = t.m_GameObject.name + "/" + p;
+			return p;
+		}
+
+		// ---------- lifecycle ----------
+		internal static MethodInfo FindMethod(Type type, string name, int args)
+		{
+			string key = type.FullName + "|" + name + "|" + args;
+			MethodInfo m;
+			if (s_Methods.TryGetValue(key, out m)) return m;
+			for (Type t = type; t != null && m == null; t = t.BaseType)
+				foreach (MethodInfo mi in t.GetMethods(ALL))
+					if (mi.Name == name && (args < 0 || mi.GetParameters().Length == args) && !mi.ContainsGenericParameters) { m = mi; break; }
+			s_Methods[key] = m;
+			return m;
+		}
+		static object Call(MonoBehaviour mb, string name)
+		{
+			MethodInfo m = FindMethod(mb.GetType(), name, 0);
+			return m == null ? null : Invoke(mb, m, null);
+		}
+		internal static object Invoke(object target, MethodInfo m, object[] args)
+		{
+			try { return m.Invoke(target, args); }
+			catch (TargetInvocationException e)
+			{
+				LogException(e.InnerException ?? e, m.Name, target as Component);
+				return null;
+			}
+		}
+
+		static void Wake(MonoBehaviour mb)
+		{
+			if (!mb.m_Awoken)
+			{
+				mb.m_Awoken = true;
+				Call(mb, "Awake");
+			}
+			if (mb.m_Enabled && !mb.m_EnableCalled && !mb.m_Destroyed && mb.m_GameObject.activeInHierarchy)
+			{
+				mb.m_EnableCalled = true;
+				Call(mb, "OnEnable");
+			}
+		}
+		static void Sleep(MonoBehaviour mb, bool stopCoroutines)
+		{
+			if (stopCoroutines) foreach (Coroutine co in mb.m_Coroutines) co.m_Done = true;
+			if (mb.m_EnableCalled)
+			{
+				mb.m_EnableCalled = false;
+				Call(mb, "OnDisable");
+			}
+		}
+
+		internal static void HierarchyActiveChanged(GameObject go, bool nowActive)
+		{
+			foreach (GameObject g in Subtree(go, false))
+			{
+				if (g.activeInHierarchy != nowActive) continue;
+				foreach (Component c in g.m_Components.ToArray())
+				{
+					if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
+					if (g.activeInHierarchy != nowActive) break;
+					if (nowActive) Wake((MonoBehaviour)c); else Sleep((MonoBehaviour)c, true);
+				}
+			}
+		}
+		internal static void EnabledChanged(Behaviour b)
+		{
+			MonoBehaviour mb = b as MonoBehaviour;
+			if (mb == null || !mb.m_GameObject.activeInHierarchy) return;
+			if (mb.m_Enabled) Wake(mb); else Sleep(mb, false);
+		}
+
+		// ---------- messages ----------
+		// SendMessage: every MonoBehaviour on the object with a method of that name (any access).
+		internal static bool Send(GameObject go, string name, object value)
+		{
+			bool any = false;
+			foreach (Component c in go.m_Components.ToArray())
+			{
+				if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
+				MethodInfo m = FindMethod(c.GetType(), name, value == null ? 0 : 1) ?? FindMethod(c.GetType(), name, value == null ? 1 : 0);
+				if (m == null) continue;
+				any = true;
+				Invoke(c, m, Args(m, value));
+			}
+			return any;
+		}
+		internal static bool HasMethod(GameObject go, string name)
+		{
+			foreach (Component c in go.m_Components)
+				if (c is MonoBehaviour && !c.m_Destroyed && FindMethod(c.GetType(), name, -1) != null) return true;
+			return false;
+		}
+		internal static object CallMethod(MonoBehaviour mb, string name, object value, bool log)
+		{
+			MethodInfo m = FindMethod(mb.GetType(), name, value == null ? 0 : 1) ?? FindMethod(mb.GetType(), name, -1);
+			if (m == null) { if (log) Debug.LogError(mb.GetType().Name + " has no method " + name); return null; }
+			return Invoke(mb, m, Args(m, value));
+		}
+		static object[] Args(MethodInfo m, object value)
+		{
+			ParameterInfo[] ps = m.GetParameters();
+			if (ps.Length == 0) return null;
+			Type pt = ps[0].ParameterType;
+			if (value != null && !pt.IsInstanceOfType(value)) value = Convert(value, pt);
+			if (value == null && pt.IsValueType) value = Activator.CreateInstance(pt);
+			return new object[] { value };
+		}
+		internal static object Convert(object value, Type pt)
+		{
+			string s = value as string;
+			if (s != null)
+			{
+				if (pt == typeof(Vector2) || pt == typeof(Vector3))
+				{
+					string[] p = s.Split(',');
+					Vector3 v = new Vector3(float.Parse(p[0]), float.Parse(p[1]), p.Length > 2 ? float.Parse(p[2]) : 0f);
+					return pt == typeof(Vector2) ? (object)(Vector2)v : v;
+				}
+				if (pt.IsEnum) return Enum.Parse(pt, s);
+			}
+			return System.Convert.ChangeType(value, pt, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		// A message from the device (Java's UnitySendMessage) arrives on the next frame.
+		internal static void Post(Action a) { lock (s_Messages) s_Messages.Add(a); }
+
+		// ---------- coroutines / invoke ----------
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
+		{
+			if (routine == null) return null;
+			if (!mb.m_GameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
+				return null;
+			}
+			Coroutine co = new Coroutine();
+			co.m_Owner = mb;
+			co.m_Routine = routine;
+			co.m_Method = routine.GetType().Name;
+			int lt = co.m_Method.IndexOf('<'), gt = co.m_Method.IndexOf('>');
+			if (lt >= 0 && gt > lt) co.m_Method = co.m_Method.Substring(lt + 1, gt - lt - 1);
+			co.m_Stack.Push(routine);
+			mb.m_Coroutines.Add(co);
+			s_Coroutines.Add(co);
+			Step(co);
+			return co;
+		}
+		static void Step(Coroutine co)
+		{
+			co.m_Frame = Time.s_FrameCount;
+			while (!co.m_Done)
+			{
+				IEnumerator top = co.m_Stack.Peek();
+				bool more;
+				try { more = top.MoveNext(); }
+				catch (Exception e) { LogException(e, "coroutine " + co.m_Method, co.m_Owner); co.m_Done = true; break; }
+				if (co.m_Done) break;
+				if (!more)
+				{
+					co.m_Stack.Pop();
+					if (co.m_Stack.Count == 0) co.m_Done = true;
+					continue;
+				}
+				object y = top.Current;
+				if (y is IEnumerator) { co.m_Stack.Push((IEnumerator)y); continue; }
+				co.m_Wait = y;
+				if (y is WaitForSeconds) co.m_WaitUntil = s_Ticks + (long)Math.Ceiling(((WaitForSeconds)y).m_Seconds * TICKS - 1e-3);
+				return;
+			}
+			co.m_Owner.m_Coroutines.Remove(co);
+		}
+		static bool Ready(Coroutine co)
+		{
+			object w = co.m_Wait;
+			if (w is WaitForSeconds) return s_Ticks >= co.m_WaitUntil;
+			if (w is WWW) return ((WWW)w).isDone;
+			if (w is Coroutine) return ((Coroutine)w).m_Done;
+			return co.m_Frame < Time.s_FrameCount;
+		}
+		static void RunCoroutines()
+		{
+			foreach (Coroutine co in s_Coroutines.ToArray())
+			{
+				if (co.m_Done) continue;
+				if (co.m_Owner.m_Destroyed || !co.m_Owner.m_GameObject.activeInHierarchy) { co.m_Done = true; co.m_Owner.m_Coroutines.Remove(co); continue; }
+				if (Ready(co)) Step(co);
+			}
+			s_Coroutines.RemoveAll(c => c.m_Done);
+		}
+
+		internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
+		{
+			InvokeEntry e = new InvokeEntry();
+			e.mb = mb; e.method = method;
+			e.due = s_Ticks + (long)Math.Round(time * TICKS);
+			e.repeat = repeat < 0 ? -1 : Math.Max(1, (long)Math.Round(repeat * TICKS));
+			s_Invokes.Add(e);
+		}
+		internal static void CancelInvoke(MonoBehaviour mb, string method)
+		{
+			s_Invokes.RemoveAll(e => e.mb == (object)mb && (method == null || e.method == method));
+		}
+		internal static bool IsInvoking(MonoBehaviour mb, string method)
+		{
+			return s_Invokes.Exists(e => e.mb == (object)mb && (method == null || e.method == method));
+		}
+		static void RunInvokes()
+		{
+			foreach (InvokeEntry e in s_Invokes.ToArray())
+			{
+				if (!s_Invokes.Contains(e)) continue;
+				if (e.mb.m_Destroyed) { s_Invokes.Remove(e); continue; }
+				if (e.due > s_Ticks || !e.mb.m_GameObject.activeInHierarchy) continue;
+				if (e.repeat < 0) s_Invokes.Remove(e); else e.due += e.repeat;
+				CallMethod(e.mb, e.method, null, true);
+			}
+		}
+
+		// ---------- destroy ----------
+		internal static void DestroyLater(Object obj, float t)
+		{
+			s_DestroyQueue.Add(new KeyValuePair<Object, long>(obj, s_Ticks + (long)Math.Round(t * TICKS)));
+		}
+		static void RunDestroys()
+		{
+			foreach (KeyValuePair<Object, long> e in s_DestroyQueue.ToArray())
+			{
+				if (e.Value > s_Ticks) continue;
+				s_DestroyQueue.Remove(e);
+				if (!e.Key.m_Destroyed) DestroyNow(e.Key);
+			}
+		}
+		internal static void DestroyNow(Object obj)
+		{
+			GameObject go = obj as GameObject;
+			if (go != null)
+			{
+				if (go.activeInHierarchy) HierarchyActiveChanged(go, false);
+				foreach (GameObject g in Subtree(go, true))
+					foreach (Component c in g.m_Components.ToArray()) DestroyComponent(c);
+				Transform p = go.m_Transform.m_Parent;
+				if (p != null) p.m_Children.Remove(go.m_Transform); else s_Roots.Remove(go);
+				foreach (GameObject g in Subtree(go, true)) g.m_Destroyed = true;
+				MarkDestroyed(go);
+				return;
+			}
+			Component comp = obj as Component;
+			if (comp != null)
+			{
+				if (comp is Transform) return;
+				if (comp is MonoBehaviour && comp.m_GameObject.activeInHierarchy) Sleep((MonoBehaviour)comp, true);
+				DestroyComponent(comp);
+				comp.m_GameObject.m_Components.Remove(comp);
+				return;
+			}
+			obj.m_Destroyed = true;
+		}
+		static void DestroyComponent(Component c)
+		{
+			if (c.m_Destroyed) return;
+			MonoBehaviour mb = c as MonoBehaviour;
+			if (mb != null)
+			{
+				foreach (Coroutine co in mb.m_Coroutines) co.m_Done = true;
+				s_Invokes.RemoveAll(e => e.mb == (object)mb);
+				if (mb.m_Awoken) Call(mb, "OnDestroy");
+				s_Behaviours.Remove(mb);
+			}
+			else if (c is Rigidbody2D) s_Bodies2D.Remove((Rigidbody2D)c);
+			else if (c is Rigidbody) s_Bodies.Remove((Rigidbody)c);
+			c.m_Destroyed = true;
+		}
+
+		// ---------- the player loop ----------
+		static void CallAll(string name)
+		{
+			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+			{
+				if (!mb.m_Started || mb.m_Destroyed || !mb.m_Enabled || !mb.m_GameObject.activeInHierarchy) continue;
+				MethodInfo m = FindMethod(mb.GetType(), name, 0);
+				if (m != null) Invoke(mb, m, null);
+			}
+		}
+		static void RunStarts()
+		{
+			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+			{
+				if (mb.m_Started || !mb.m_Awoken || mb.m_Destroyed || !mb.m_Enabled || !mb.m_GameObject.activeInHierarchy) continue;
+				mb.m_Started = true;
+				object r = Call(mb, "Start");
+				if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r);
+			}
+		}
+		static void RunMessages()
+		{
+			Action[] list;
+			lock (s_Messages) { list = s_Messages.ToArray(); s_Messages.Clear(); }
+			foreach (Action a in list)
+			{
+				try { a(); }
+				catch (Exception e) { LogException(e, "message", null); }
+			}
+		}
+		static void Physics()
+		{
+			foreach (Rigidbody2D b in s_Bodies2D.ToArray())
+				if (!b.m_Destroyed && b.m_GameObject.activeInHierarchy && !b.isKinematic) b.transform.position += (Vector3)(b.velocity * FIXED);
+			foreach (Rigidbody b in s_Bodies.ToArray())
+				if (!b.m_Destroyed && b.m_GameObject.activeInHierarchy && !b.isKinematic) b.transform.position += b.velocity * FIXED;
+		}
+
+		// Whether the frame framesAhead from now runs a fixed step.
+		internal static bool FrameHasFixed(int framesAhead)
+		{
+			long t = s_Ticks + framesAhead * FRAME_TICKS;
+			return (t / FIXED_TICKS) > ((t - FRAME_TICKS) / FIXED_TICKS);
+		}
+
+		internal static void Frame()
+		{
+			s_Ticks += FRAME_TICKS;
+			Time.s_FrameCount++;
+			Time.s_DeltaTime = 1f / 60f;
+			RunMessages();
+			RunStarts();
+			while (s_FixedTicks + FIXED_TICKS <= s_Ticks)
+			{
+				s_FixedTicks += FIXED_TICKS;
+				Time.s_Time = (float)s_FixedTicks / TICKS;
+				Time.s_DeltaTime = FIXED;
+				CallAll("FixedUpdate");
+				Physics();
+			}
+			Time.s_Time = (float)s_Ticks / TICKS;
+			Time.s_DeltaTime = 1f / 60f;
+			RunStarts();
+			CallAll("Update");
+			RunInvokes();
+			RunCoroutines();
+			CallAll("LateUpdate");
+			RunDestroys();
+		}
+
+		// ---------- Instantiate ----------
+		internal static Object Instantiate(Object original, Transform parent, Vector3? position, Quaternion? rotation)
+		{
+			GameObject src = original is Component ? ((Component)original).gameObject : original as GameObject;
+			if (src == null) return original;
+			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+			GameObject copy = CopyTree(src, map);
+			copy.name = src.name + "(Clone)";
+			foreach (KeyValuePair<Object, Object> e in map)
+				if (e.Key is Component && !(e.Key is Transform)) CopyFields((Component)e.Key, (Component)e.Value, map);
+			if (parent != null) copy.transform.SetParent(parent, false);
+			if (position.HasValue) copy.transform.position = position.Value;
+			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+			// wake the copies, as Unity does
+			if (copy.activeInHierarchy) HierarchyActiveChanged(copy, true);
+			return original is Component ? map[original] : copy;
+		}
+		static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
+		{
+			GameObject go = new GameObject(src.name);
+			go.m_Active = src.m_Active;
+			go.tag = src.tag;
+			go.layer = src.layer;
+			go.transform.localPosition = src.transform.localPosition;
+			go.transform.localRotation = src.transform.localRotation;
+			go.transform.localScale = src.transform.localScale;
+			map[src] = go;
+			map[src.transform] = go.transform;
+			foreach (Component c in src.m_Components)
+			{
+				if (c is Transform || c.m_Destroyed) continue;
+				Component n = (Component)Activator.CreateInstance(c.GetType(), true);
+				n.m_GameObject = go;
+				go.m_Components.Add(n);
+				Register(n);
+				map[c] = n;
+			}
+			foreach (Transform t in src.transform.m_Children)
+			{
+				if (t.m_Destroyed) continue;
+				GameObject child = CopyTree(t.m_GameObject, map);
+				RemoveRoot(child);
+				child.transform.m_Parent = go.transform;
+				go.transform.m_Children.Add(child.transform);
+			}
+			return go;
+		}
+		// Copies what Unity serializes: for the project's classes the public and [SerializeField]
+		// fields, for stand-ins all their value fields; references into the copied tree are re-pointed.
+		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
+		{
+			if (from is Behaviour) ((Behaviour)to).m_Enabled = ((Behaviour)from).m_Enabled;
+			bool standIn = IsStandIn(from.GetType());
+			foreach (FieldInfo f in Fields(from.GetType()))
+			{
+				if (!standIn && !IsSerialized(f)) continue;
+				object v = f.GetValue(from);
+				Type ft = f.FieldType;
+				if (ft.IsValueType || ft == typeof(string)) f.SetValue(to, v);
+				else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(to, Remap(v, map));
+				else if (ft.IsArray && v != null && IsCopyable(ft.GetElementType()))
+				{
+					Array a = (Array)((Array)v).Clone();
+					if (!ft.GetElementType().IsValueType) for (int i = 0; i < a.Length; i++) a.SetValue(Remap(a.GetValue(i), map), i);
+					f.SetValue(to, a);
+				}
+				else if (v is IList && ft.IsGenericType && IsCopyable(ft.GetGenericArguments()[0]))
+				{
+					IList l = (IList)Activator.CreateInstance(ft);
+					foreach (object o in (IList)v) l.Add(Remap(o, map));
+					f.SetValue(to, l);
+				}
+			}
+		}
+		static bool IsCopyable(Type t) { return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t); }
+		static object Remap(object v, Dictionary<Object, Object> map)
+		{
+			Object o = v as Object;
+			Object m;
+			return o != null && map.TryGetValue(o, out m) ? m : v;
+		}
+	}
+}
