@@ -243,11 +243,15 @@ namespace UnityEngine
 			}
 		}
 
+		// The object's active flag or parent changed its activity in the hierarchy: wake or put to
+		// sleep the behaviours of it and of its children whose own flag is on.
 		internal static void HierarchyActiveChanged(GameObject go, bool nowActive)
 		{
-			foreach (GameObject g in Subtree(go, false))
+			List<GameObject> list = new List<GameObject>();
+			list.Add(go);
+			foreach (Transform t in go.m_Transform.m_Children) Collect(t.m_GameObject, false, list);
+			foreach (GameObject g in list)
 			{
-				if (g.activeInHierarchy != nowActive) continue;
 				foreach (Component c in g.m_Components.ToArray())
 				{
 					if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
@@ -429,7 +433,10 @@ namespace UnityEngine
 			GameObject go = obj as GameObject;
 			if (go != null)
 			{
-				if (go.activeInHierarchy) HierarchyActiveChanged(go, false);
+				if (go.activeInHierarchy)
+					foreach (GameObject g in Subtree(go, false))
+						foreach (Component c in g.m_Components.ToArray())
+							if (c is MonoBehaviour && !c.m_Destroyed) Sleep((MonoBehaviour)c, true);
 				foreach (GameObject g in Subtree(go, true))
 					foreach (Component c in g.m_Components.ToArray()) DestroyComponent(c);
 				Transform p = go.m_Transform.m_Parent;
