@@ -1,10 +1,10 @@
 /// <summary>
-/// Player data kinds shared by the screens.
+/// Holds the slot numbers of the ring maker.
 /// </summary>
 public class PlayerData
 {
 	/// <summary>
-	/// The five ring slots of the ring maker (selected_icon_1..5).
+	/// The five ring slots (selected_icon_1..5); MAX is their count.
 	/// </summary>
 	public enum SLOT
 	{

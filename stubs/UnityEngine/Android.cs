@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		public const string PACKAGE = "com.example.game";
 		// Billing answers unpaid; only a test sets this (after Player.Start, which clears it).
@@ -37,27 +37,12 @@ namespace UnityEngine
 				SendToScene("MyIAP", "BuyProduct_Android", "OK$" + arg + "$" + json, true);
 			}
 		}
-		public T Call<T>(string methodName, params object[] args)
-		{
-			Call(methodName, args);
-			return default(T);
-		}
 		public T GetStatic<T>(string fieldName)
 		{
 			if (m_ClassName == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity" && typeof(T) == typeof(AndroidJavaObject))
 				return (T)(object)new AndroidJavaObject("currentActivity");
 			return default(T);
 		}
-		public void CallStatic(string methodName, params object[] args)
-		{
-			Debug.Log("[Android] " + m_ClassName + "." + methodName + " (static)");
-		}
-		public T CallStatic<T>(string methodName, params object[] args)
-		{
-			CallStatic(methodName, args);
-			return default(T);
-		}
-		public void Dispose() { }
 		public override string ToString() { return m_ClassName; }
 
 		// UnitySendMessage from Java to the object carrying the component of that class name: the
@@ -83,7 +68,6 @@ namespace UnityEngine
 
 	public class AndroidJavaProxy
 	{
-		public readonly string javaInterface;
-		public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
+		public AndroidJavaProxy(string javaInterface) { }
 	}
 }

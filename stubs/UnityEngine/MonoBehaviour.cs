@@ -10,31 +10,9 @@ namespace UnityEngine
 		internal List<Coroutine> m_Coroutines = new List<Coroutine>();
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Scene.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			object r = Scene.CallMethod(this, methodName, value, true);
-			return r is IEnumerator ? StartCoroutine((IEnumerator)r) : null;
-		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_Done = true; }
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in m_Coroutines) if (c.m_Routine == routine) c.m_Done = true;
-		}
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in m_Coroutines) if (c.m_Method == methodName) c.m_Done = true;
-		}
-		public void StopAllCoroutines() { foreach (Coroutine c in m_Coroutines) c.m_Done = true; }
-
 		public void Invoke(string methodName, float time) { Scene.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Scene.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Scene.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Scene.CancelInvoke(this, methodName); }
-		public bool IsInvoking() { return Scene.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return Scene.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
+		public void CancelInvoke() { Scene.CancelInvoke(this); }
 	}
 
 	public class YieldInstruction { }
@@ -43,7 +21,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour m_Owner;
 		internal IEnumerator m_Routine;
-		internal string m_Method;
 		internal Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal object m_Wait;
 		internal long m_WaitUntil;
@@ -56,7 +33,4 @@ namespace UnityEngine
 		internal float m_Seconds;
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 }

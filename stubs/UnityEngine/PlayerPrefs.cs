@@ -2,7 +2,6 @@
 // persisted to a file in Application.persistentDataPath; Resources (no assets ship).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -34,29 +33,8 @@ namespace UnityEngine
 		static string Encode(string s) { return Convert.ToBase64String(Encoding.UTF8.GetBytes(s)); }
 		static string Decode(string s) { return Encoding.UTF8.GetString(Convert.FromBase64String(s)); }
 
-		static void Set(string key, string value) { Values[key] = value; Save(); }
-		static string Get(string key) { string v; return Values.TryGetValue(key, out v) ? v : null; }
-
-		public static void SetString(string key, string value) { Set(key, value ?? string.Empty); }
-		public static string GetString(string key) { return GetString(key, string.Empty); }
-		public static string GetString(string key, string defaultValue) { return Get(key) ?? defaultValue; }
-		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue)
-		{
-			int v;
-			return int.TryParse(Get(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
-		}
-		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			float v;
-			return float.TryParse(Get(key), NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
-		}
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
+		public static void SetString(string key, string value) { Values[key] = value ?? string.Empty; Save(); }
+		public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void Save()
 		{
 			Dictionary<string, string> values = Values;
@@ -71,6 +49,5 @@ namespace UnityEngine
 	{
 		// No assets ship with the scripts.
 		public static Object Load(string path) { return null; }
-		public static T Load<T>(string path) where T : Object { return null; }
 	}
 }

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	internal static class Scene
 	{
-		public const float FIXED = 0.02f;
+		internal const float FIXED = 0.02f;
 		// Time runs in ticks of 1/300 s: a frame (1/60 s) is 5 ticks, a fixed step (0.02 s) 6.
 		const int TICKS = 300, FRAME_TICKS = 5, FIXED_TICKS = 6;
 		const BindingFlags ALL = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -23,7 +23,7 @@ namespace UnityEngine
 		static List<Action> s_Messages = new List<Action>();
 		static List<Rigidbody2D> s_Bodies2D = new List<Rigidbody2D>();
 		static List<Rigidbody> s_Bodies = new List<Rigidbody>();
-		static Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+		static Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static long s_Ticks, s_FixedTicks;
 		internal static int s_Exceptions;
 
@@ -37,7 +37,7 @@ namespace UnityEngine
 			s_DestroyQueue.Clear(); s_Bodies2D.Clear(); s_Bodies.Clear();
 			lock (s_Messages) s_Messages.Clear();
 			s_Ticks = 0; s_FixedTicks = 0; s_Exceptions = 0; s_Logged.Clear();
-			Time.s_Time = 0; Time.s_DeltaTime = 1f / 60f; Time.s_FrameCount = 0;
+			Time.s_DeltaTime = 1f / 60f; Time.s_FrameCount = 0;
 			Input.s_Down.Clear(); Input.s_Up.Clear();
 			Application.s_Quit = false;
 			Random.InitState(0);
@@ -73,11 +73,12 @@ namespace UnityEngine
 			foreach (GameObject r in s_Roots) Collect(r, includeInactive, list);
 			return list;
 		}
-		internal static IEnumerable<Component> FindAll(Type type, bool includeInactive)
+		static Component FindFirst(Type type)
 		{
-			foreach (GameObject go in AllObjects(includeInactive))
+			foreach (GameObject go in AllObjects(true))
 				foreach (Component c in go.m_Components)
-					if (type.IsInstanceOfType(c) && !c.m_Destroyed) yield return c;
+					if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
+			return null;
 		}
 
 		// GameObject.Find: an active object by name or path; the scene is absent, so a missing
@@ -130,41 +131,47 @@ namespace UnityEngine
 		}
 		static bool IsSerialized(FieldInfo f)
 		{
-			return (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized;
+			return (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false);
 		}
 
-		// Inspector references: a null GameObject/Transform/stand-in component field gets a child
-		// named after the field; a field typed a class of the project gets the existing object of
-		// that type, else a new (inactive) child of RootInit named after the class.
+		// Inspector references: a null GameObject/Transform/stand-in component field (or element of
+		// a field's array) gets a child named after the field; a field typed a class of the project
+		// gets the existing object of that type, else a new (inactive) child of RootInit named after
+		// the class.
 		static void Bind(Component c)
 		{
 			foreach (FieldInfo f in Fields(c.GetType()))
 			{
 				if (!IsSerialized(f)) continue;
 				Type ft = f.FieldType;
-				if (!(ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))) continue;
-				object v = f.GetValue(c);
-				if (v != null && !(v is Object && ((Object)v).m_Destroyed)) continue;
-				Object value = null;
-				if (ft == typeof(GameObject)) value = c.transform.Find(f.Name).gameObject;
-				else if (ft == typeof(Transform)) value = c.transform.Find(f.Name);
-				else if (ft.IsAbstract || ft.IsInterface || ft.ContainsGenericParameters) continue;
-				else if (IsStandIn(ft)) value = c.transform.Find(f.Name).gameObject.GetComponent(ft);
-				else
+				if (ft.IsArray && IsReference(ft.GetElementType()))
 				{
-					foreach (Component found in FindAll(ft, true)) { value = found; break; }
-					if (value == null)
-					{
-						// A scene popup/page the code opens itself: it waits inactive, and wakes
-						// when the code first activates it.
-						Transform root = FindOrMakeRoot("RootInit").transform;
-						Transform t = root.FindChild(ft.Name);
-						if (t == null) { t = root.Find(ft.Name); t.gameObject.SetActive(false); }
-						value = t.gameObject.GetComponent(ft);
-					}
+					Array a = (Array)f.GetValue(c);
+					if (a != null)
+						for (int i = 0; i < a.Length; i++)
+							if (IsNull(a.GetValue(i))) a.SetValue(MakeReference(c, ft.GetElementType(), f.Name + "[" + i + "]"), i);
 				}
-				f.SetValue(c, value);
+				else if (IsReference(ft) && IsNull(f.GetValue(c))) f.SetValue(c, MakeReference(c, ft, f.Name));
 			}
+		}
+		static bool IsReference(Type t)
+		{
+			return (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) && !t.IsAbstract && !t.ContainsGenericParameters;
+		}
+		static bool IsNull(object v) { return v == null || (v is Object && ((Object)v).m_Destroyed); }
+		static Object MakeReference(Component c, Type ft, string name)
+		{
+			if (ft == typeof(GameObject)) return c.transform.Find(name).gameObject;
+			if (ft == typeof(Transform)) return c.transform.Find(name);
+			if (IsStandIn(ft)) return c.transform.Find(name).gameObject.GetComponent(ft);
+			Component found = FindFirst(ft);
+			if (found != null) return found;
+			// A scene popup/page the code opens itself: it waits inactive, and wakes when the
+			// code first activates it.
+			Transform root = FindOrMakeRoot("RootInit").transform;
+			Transform t = root.FindChild(ft.Name);
+			if (t == null) { t = root.Find(ft.Name); t.gameObject.SetActive(false); }
+			return t.gameObject.GetComponent(ft);
 		}
 		static GameObject FindOrMakeRoot(string name)
 		{
@@ -182,8 +189,7 @@ namespace UnityEngine
 			string st = e.StackTrace ?? "";
 			int nl = st.IndexOf('\n');
 			if (!s_Logged.Add(where + "|" + e.GetType().Name + "|" + (nl > 0 ? st.Substring(0, nl) : st))) return;
-			Debug.LogError(where + " (repeats not shown):");
-			Debug.LogException(e);
+			Debug.LogError(where + " (repeats not shown): " + e);
 		}
 
 		internal static string PathOf(GameObject go)
@@ -196,7 +202,7 @@ namespace UnityEngine
 		// ---------- lifecycle ----------
 		internal static MethodInfo FindMethod(Type type, string name, int args)
 		{
-			string key = type.FullName + "|" + name + "|" + args;
+			var key = (type, name, args);
 			MethodInfo m;
 			if (s_Methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; t != null && m == null; t = t.BaseType)
@@ -334,9 +340,6 @@ namespace UnityEngine
 			Coroutine co = new Coroutine();
 			co.m_Owner = mb;
 			co.m_Routine = routine;
-			co.m_Method = routine.GetType().Name;
-			int lt = co.m_Method.IndexOf('<'), gt = co.m_Method.IndexOf('>');
-			if (lt >= 0 && gt > lt) co.m_Method = co.m_Method.Substring(lt + 1, gt - lt - 1);
 			co.m_Stack.Push(routine);
 			mb.m_Coroutines.Add(co);
 			s_Coroutines.Add(co);
@@ -351,7 +354,7 @@ namespace UnityEngine
 				IEnumerator top = co.m_Stack.Peek();
 				bool more;
 				try { more = top.MoveNext(); }
-				catch (Exception e) { LogException(e, "coroutine " + co.m_Method, co.m_Owner); co.m_Done = true; break; }
+				catch (Exception e) { LogException(e, "coroutine " + co.m_Routine.GetType().Name, co.m_Owner); co.m_Done = true; break; }
 				if (co.m_Done) break;
 				if (!more)
 				{
@@ -394,13 +397,9 @@ namespace UnityEngine
 			e.repeat = repeat < 0 ? -1 : Math.Max(1, (long)Math.Round(repeat * TICKS));
 			s_Invokes.Add(e);
 		}
-		internal static void CancelInvoke(MonoBehaviour mb, string method)
+		internal static void CancelInvoke(MonoBehaviour mb)
 		{
-			s_Invokes.RemoveAll(e => e.mb == (object)mb && (method == null || e.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return s_Invokes.Exists(e => e.mb == (object)mb && (method == null || e.method == method));
+			s_Invokes.RemoveAll(e => e.mb == (object)mb);
 		}
 		static void RunInvokes()
 		{
@@ -505,9 +504,9 @@ namespace UnityEngine
 		static void Physics()
 		{
 			foreach (Rigidbody2D b in s_Bodies2D.ToArray())
-				if (!b.m_Destroyed && b.m_GameObject.activeInHierarchy && !b.isKinematic) b.transform.position += (Vector3)(b.velocity * FIXED);
+				if (!b.m_Destroyed && b.m_GameObject.activeInHierarchy) b.transform.position += (Vector3)(b.velocity * FIXED);
 			foreach (Rigidbody b in s_Bodies.ToArray())
-				if (!b.m_Destroyed && b.m_GameObject.activeInHierarchy && !b.isKinematic) b.transform.position += b.velocity * FIXED;
+				if (!b.m_Destroyed && b.m_GameObject.activeInHierarchy) b.transform.position += b.velocity * FIXED;
 		}
 
 		// Whether the frame framesAhead from now runs a fixed step.
@@ -527,12 +526,10 @@ namespace UnityEngine
 			while (s_FixedTicks + FIXED_TICKS <= s_Ticks)
 			{
 				s_FixedTicks += FIXED_TICKS;
-				Time.s_Time = (float)s_FixedTicks / TICKS;
 				Time.s_DeltaTime = FIXED;
 				CallAll("FixedUpdate");
 				Physics();
 			}
-			Time.s_Time = (float)s_Ticks / TICKS;
 			Time.s_DeltaTime = 1f / 60f;
 			RunStarts();
 			CallAll("Update");
@@ -543,7 +540,7 @@ namespace UnityEngine
 		}
 
 		// ---------- Instantiate ----------
-		internal static Object Instantiate(Object original, Transform parent, Vector3? position, Quaternion? rotation)
+		internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject src = original is Component ? ((Component)original).gameObject : original as GameObject;
 			if (src == null) return original;
@@ -552,9 +549,8 @@ namespace UnityEngine
 			copy.name = src.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> e in map)
 				if (e.Key is Component && !(e.Key is Transform)) CopyFields((Component)e.Key, (Component)e.Value, map);
-			if (parent != null) copy.transform.SetParent(parent, false);
-			if (position.HasValue) copy.transform.position = position.Value;
-			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			// wake the copies, as Unity does
 			if (copy.activeInHierarchy) HierarchyActiveChanged(copy, true);
 			return original is Component ? map[original] : copy;
@@ -564,7 +560,6 @@ namespace UnityEngine
 			GameObject go = new GameObject(src.name);
 			go.m_Active = src.m_Active;
 			go.tag = src.tag;
-			go.layer = src.layer;
 			go.transform.localPosition = src.transform.localPosition;
 			go.transform.localRotation = src.transform.localRotation;
 			go.transform.localScale = src.transform.localScale;

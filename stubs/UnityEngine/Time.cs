@@ -5,19 +5,12 @@ using System.IO;
 
 namespace UnityEngine
 {
-	// Simulated time: 60 frames a simulated second, a fixed step of 0.02 s.
+	// Simulated time: 60 frames a simulated second; 0.02 s inside FixedUpdate.
 	public static class Time
 	{
-		internal static float s_DeltaTime;
-		internal static float s_Time;
+		internal static float s_DeltaTime = 1f / 60f;
 		internal static int s_FrameCount;
 		public static float deltaTime { get { return s_DeltaTime; } }
-		public static float unscaledDeltaTime { get { return s_DeltaTime; } }
-		public static float time { get { return s_Time; } }
-		public static float unscaledTime { get { return s_Time; } }
-		public static float realtimeSinceStartup { get { return s_Time; } }
-		public static float fixedDeltaTime { get { return Scene.FIXED; } }
-		public static int frameCount { get { return s_FrameCount; } }
 	}
 
 	public static class Input
@@ -26,29 +19,25 @@ namespace UnityEngine
 		internal static HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
 		public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
-		public static bool GetKey(KeyCode key) { return s_Down.Contains(key); }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+	public enum KeyCode { None = 0, Escape = 27, Space = 32 }
 
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class Screen
 	{
 		public static int sleepTimeout { get; set; }
-		public static int width { get { return 720; } }
-		public static int height { get { return 1280; } }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
-	public enum SystemLanguage { English = 10, Korean = 23, Unknown = 42 }
+	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum SystemLanguage { English = 10, Korean = 23 }
 
 	public static class Application
 	{
 		internal static bool s_Quit;
 		// The build this code ships as.
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
 		public static int targetFrameRate { get; set; }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.Korean; } }
 		public static string persistentDataPath
@@ -56,11 +45,11 @@ namespace UnityEngine
 			get
 			{
 				string p = Environment.GetEnvironmentVariable("PLAYER_DATA");
-				if (string.IsNullOrEmpty(p)) p = "player-data";
-				return Path.GetFullPath(p);
+				return Path.GetFullPath(string.IsNullOrEmpty(p) ? "player-data" : p);
 			}
 		}
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
+		// Ends the player (Player stops its loop).
 		public static void Quit() { Debug.Log("Application.Quit"); s_Quit = true; }
 	}
 
@@ -74,6 +63,5 @@ namespace UnityEngine
 		public static void Log(object message) { Console.Error.WriteLine(message); }
 		public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-		public static void LogException(Exception e) { Console.Error.WriteLine("Exception: " + e); }
 	}
 }
