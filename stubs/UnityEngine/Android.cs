@@ -3,13 +3,12 @@
 // GetVersion with SetDeviceInfo to the scene object carrying MyLicense; IAP_BuyItem is the billing
 // stand-in (unpaid unless a test's own call sets it paid); other calls only log.
 using System;
-using System.Reflection;
 
 namespace UnityEngine
 {
 	public class AndroidJavaObject
 	{
-		public const string PACKAGE = "com.example.game";
+		const string PACKAGE = "com.example.game";
 		// Billing answers unpaid; only a test sets this (after Player.Start, which clears it).
 		public static bool s_TestPaid;
 

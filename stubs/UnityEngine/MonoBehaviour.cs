@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool m_Awoken, m_EnableCalled, m_Started;
+		internal bool m_Awoken, m_EnableCalled, m_Started, m_Listed;
 		internal List<Coroutine> m_Coroutines = new List<Coroutine>();
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Scene.StartCoroutine(this, routine); }

@@ -3,20 +3,20 @@
 // sends OnApplicationPause(false) and runs the player loop on commands:
 //   wait SECONDS | tap PATH METHOD [ARG] | key NAME | show [PATH] | quit
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
 	public class Player
 	{
-		// The scene's top-level objects besides RootInit: each one's Awake or update does real
-		// work and no code creates it (MyTnk_Handler must carry exactly that name: the ad SDK
-		// routes its callbacks by it).
-		// MyLicense stands before RootInit (RootInit.Awake asks the device, which answers it at
-		// once); MyIgaworks after it (its Awake finds RootInit's popups).
+		// The scene's top-level objects besides RootInit, each named after its class: their Awake
+		// or updates do real work and no code creates them (the ad SDK routes its callbacks to the
+		// name "MyTnk_Handler"). MyLicense stands before RootInit, since RootInit.Awake asks the
+		// device, which answers it at once; MyIgaworks after it, since its Awake finds RootInit's
+		// popups.
 		static readonly string[] SCENE_BEFORE = { "MyLicense", "MySecurity", "MyUnityADS", "MyGameCenter", "MyTnk_Handler", "MyTnk" };
 		static readonly string[] SCENE_AFTER = { "MyIgaworks" };
 
@@ -43,7 +43,10 @@ namespace UnityEngine
 
 		public string Command(string line)
 		{
-			string[] w = line.Trim().Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			// A path with spaces ("Scroll View") is written in quotes.
+			MatchCollection m = Regex.Matches(line, "\"[^\"]*\"|\\S+");
+			string[] w = new string[m.Count];
+			for (int i = 0; i < w.Length; i++) w[i] = m[i].Value.Trim('"');
 			if (w.Length == 0 || w[0].StartsWith("#")) return string.Empty;
 			switch (w[0])
 			{
@@ -61,7 +64,7 @@ namespace UnityEngine
 						GameObject go = Resolve(w[1]);
 						if (go == null) return "refused: no object " + w[1];
 						if (!go.activeInHierarchy) return "refused: " + w[1] + " is not active";
-						string arg = w.Length > 3 ? line.Substring(line.IndexOf(w[2], line.IndexOf(w[1]) + w[1].Length) + w[2].Length).Trim() : null;
+						string arg = w.Length > 3 ? line.Substring(m[3].Index).Trim() : null;
 						if (!Scene.HasMethod(go, w[2])) return "refused: " + w[1] + " has no " + w[2];
 						// The touch lands just before a frame that runs a fixed step, so that frame
 						// shows what the handler changed on either kind of update.
@@ -110,6 +113,7 @@ namespace UnityEngine
 		}
 
 		// An existing object by path from a scene root ("RootInit/page_intro"); nothing is made.
+		// "name#N" is the Nth child (from 0) of that name, as list rows are all "row(Clone)".
 		static GameObject Resolve(string path)
 		{
 			string[] parts = path.Trim('/').Split('/');
@@ -118,8 +122,12 @@ namespace UnityEngine
 				if (r.name == parts[0] && !r.m_Destroyed && (found == null || (!found.m_Active && r.m_Active))) found = r;
 			for (int i = 1; i < parts.Length && found != null; i++)
 			{
-				Transform c = found.transform.FindChild(parts[i]);
-				found = c == null ? null : c.gameObject;
+				string[] n = parts[i].Split('#');
+				int nth = n.Length > 1 ? int.Parse(n[1]) : 0;
+				Transform parent = found.transform;
+				found = null;
+				foreach (Transform c in parent.m_Children)
+					if (c.name == n[0] && !c.m_Destroyed && nth-- == 0) { found = c.gameObject; break; }
 			}
 			return found;
 		}

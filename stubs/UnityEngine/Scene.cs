@@ -16,7 +16,9 @@ namespace UnityEngine
 		const BindingFlags ALL = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 		static List<GameObject> s_Roots = new List<GameObject>();
-		static List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
+		// The behaviours that got OnEnable (awake, enabled, active), in that order; the player loop
+		// calls only these. Ones put to sleep are dropped at the next frame.
+		static List<MonoBehaviour> s_Enabled = new List<MonoBehaviour>();
 		static List<Coroutine> s_Coroutines = new List<Coroutine>();
 		static List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
 		static List<KeyValuePair<Object, long>> s_DestroyQueue = new List<KeyValuePair<Object, long>>();
@@ -25,7 +27,6 @@ namespace UnityEngine
 		static List<Rigidbody> s_Bodies = new List<Rigidbody>();
 		static Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static long s_Ticks, s_FixedTicks;
-		internal static int s_Exceptions;
 
 		class InvokeEntry { public MonoBehaviour mb; public string method; public long due; public long repeat; }
 
@@ -33,10 +34,10 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			foreach (GameObject go in new List<GameObject>(s_Roots)) MarkDestroyed(go);
-			s_Roots.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear();
+			s_Roots.Clear(); s_Enabled.Clear(); s_Coroutines.Clear(); s_Invokes.Clear();
 			s_DestroyQueue.Clear(); s_Bodies2D.Clear(); s_Bodies.Clear();
 			lock (s_Messages) s_Messages.Clear();
-			s_Ticks = 0; s_FixedTicks = 0; s_Exceptions = 0; s_Logged.Clear();
+			s_Ticks = 0; s_FixedTicks = 0; s_Logged.Clear();
 			Time.s_DeltaTime = 1f / 60f; Time.s_FrameCount = 0;
 			Input.s_Down.Clear(); Input.s_Up.Clear();
 			Application.s_Quit = false;
@@ -93,6 +94,7 @@ namespace UnityEngine
 				if (root == null) root = new GameObject(parts[0]);
 				return root.transform.Find(parts[1]).gameObject;
 			}
+			foreach (GameObject r in s_Roots) if (r.name == name && r.m_Active && !r.m_Destroyed) return r;
 			foreach (GameObject go in AllObjects(false)) if (go.name == name) return go;
 			return new GameObject(name);
 		}
@@ -118,8 +120,7 @@ namespace UnityEngine
 		}
 		static void Register(Component c)
 		{
-			if (c is MonoBehaviour) s_Behaviours.Add((MonoBehaviour)c);
-			else if (c is Rigidbody2D) s_Bodies2D.Add((Rigidbody2D)c);
+			if (c is Rigidbody2D) s_Bodies2D.Add((Rigidbody2D)c);
 			else if (c is Rigidbody) s_Bodies.Add((Rigidbody)c);
 		}
 
@@ -182,9 +183,8 @@ namespace UnityEngine
 		// Each exception is logged with the object it came from; a repeat of the same one (same
 		// place, same object) is counted but not printed again.
 		static HashSet<string> s_Logged = new HashSet<string>();
-		internal static void LogException(Exception e, string method, Component c)
+		static void LogException(Exception e, string method, Component c)
 		{
-			s_Exceptions++;
 			string where = method + " on " + (c != null && c.m_GameObject != null ? PathOf(c.m_GameObject) : "?");
 			string st = e.StackTrace ?? "";
 			int nl = st.IndexOf('\n');
@@ -200,7 +200,7 @@ namespace UnityEngine
 		}
 
 		// ---------- lifecycle ----------
-		internal static MethodInfo FindMethod(Type type, string name, int args)
+		static MethodInfo FindMethod(Type type, string name, int args)
 		{
 			var key = (type, name, args);
 			MethodInfo m;
@@ -216,7 +216,7 @@ namespace UnityEngine
 			MethodInfo m = FindMethod(mb.GetType(), name, 0);
 			return m == null ? null : Invoke(mb, m, null);
 		}
-		internal static object Invoke(object target, MethodInfo m, object[] args)
+		static object Invoke(object target, MethodInfo m, object[] args)
 		{
 			try { return m.Invoke(target, args); }
 			catch (TargetInvocationException e)
@@ -236,6 +236,7 @@ namespace UnityEngine
 			if (mb.m_Enabled && !mb.m_EnableCalled && !mb.m_Destroyed && mb.m_GameObject.activeInHierarchy)
 			{
 				mb.m_EnableCalled = true;
+				if (!mb.m_Listed) { mb.m_Listed = true; s_Enabled.Add(mb); }
 				Call(mb, "OnEnable");
 			}
 		}
@@ -294,12 +295,6 @@ namespace UnityEngine
 				if (c is MonoBehaviour && !c.m_Destroyed && FindMethod(c.GetType(), name, -1) != null) return true;
 			return false;
 		}
-		internal static object CallMethod(MonoBehaviour mb, string name, object value, bool log)
-		{
-			MethodInfo m = FindMethod(mb.GetType(), name, value == null ? 0 : 1) ?? FindMethod(mb.GetType(), name, -1);
-			if (m == null) { if (log) Debug.LogError(mb.GetType().Name + " has no method " + name); return null; }
-			return Invoke(mb, m, Args(m, value));
-		}
 		static object[] Args(MethodInfo m, object value)
 		{
 			ParameterInfo[] ps = m.GetParameters();
@@ -309,7 +304,7 @@ namespace UnityEngine
 			if (value == null && pt.IsValueType) value = Activator.CreateInstance(pt);
 			return new object[] { value };
 		}
-		internal static object Convert(object value, Type pt)
+		static object Convert(object value, Type pt)
 		{
 			string s = value as string;
 			if (s != null)
@@ -409,7 +404,9 @@ namespace UnityEngine
 				if (e.mb.m_Destroyed) { s_Invokes.Remove(e); continue; }
 				if (e.due > s_Ticks || !e.mb.m_GameObject.activeInHierarchy) continue;
 				if (e.repeat < 0) s_Invokes.Remove(e); else e.due += e.repeat;
-				CallMethod(e.mb, e.method, null, true);
+				MethodInfo m = FindMethod(e.mb.GetType(), e.method, 0);
+				if (m == null) Debug.LogError(e.mb.GetType().Name + " has no method " + e.method);
+				else Invoke(e.mb, m, null);
 			}
 		}
 
@@ -440,7 +437,6 @@ namespace UnityEngine
 					foreach (Component c in g.m_Components.ToArray()) DestroyComponent(c);
 				Transform p = go.m_Transform.m_Parent;
 				if (p != null) p.m_Children.Remove(go.m_Transform); else s_Roots.Remove(go);
-				foreach (GameObject g in Subtree(go, true)) g.m_Destroyed = true;
 				MarkDestroyed(go);
 				return;
 			}
@@ -464,7 +460,6 @@ namespace UnityEngine
 				foreach (Coroutine co in mb.m_Coroutines) co.m_Done = true;
 				s_Invokes.RemoveAll(e => e.mb == (object)mb);
 				if (mb.m_Awoken) Call(mb, "OnDestroy");
-				s_Behaviours.Remove(mb);
 			}
 			else if (c is Rigidbody2D) s_Bodies2D.Remove((Rigidbody2D)c);
 			else if (c is Rigidbody) s_Bodies.Remove((Rigidbody)c);
@@ -474,18 +469,18 @@ namespace UnityEngine
 		// ---------- the player loop ----------
 		static void CallAll(string name)
 		{
-			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+			foreach (MonoBehaviour mb in s_Enabled.ToArray())
 			{
-				if (!mb.m_Started || mb.m_Destroyed || !mb.m_Enabled || !mb.m_GameObject.activeInHierarchy) continue;
+				if (!mb.m_Started || !mb.m_EnableCalled || mb.m_Destroyed) continue;
 				MethodInfo m = FindMethod(mb.GetType(), name, 0);
 				if (m != null) Invoke(mb, m, null);
 			}
 		}
 		static void RunStarts()
 		{
-			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+			foreach (MonoBehaviour mb in s_Enabled.ToArray())
 			{
-				if (mb.m_Started || !mb.m_Awoken || mb.m_Destroyed || !mb.m_Enabled || !mb.m_GameObject.activeInHierarchy) continue;
+				if (mb.m_Started || !mb.m_EnableCalled || mb.m_Destroyed) continue;
 				mb.m_Started = true;
 				object r = Call(mb, "Start");
 				if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r);
@@ -518,6 +513,7 @@ namespace UnityEngine
 
 		internal static void Frame()
 		{
+			s_Enabled.RemoveAll(mb => { if (mb.m_EnableCalled && !mb.m_Destroyed) return false; mb.m_Listed = false; return true; });
 			s_Ticks += FRAME_TICKS;
 			Time.s_FrameCount++;
 			Time.s_DeltaTime = 1f / 60f;

@@ -21,7 +21,7 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32 }
+	public enum KeyCode { Escape = 27, Space = 32 }
 
 	public static class SleepTimeout { public const int NeverSleep = -1; }
 
@@ -31,7 +31,7 @@ namespace UnityEngine
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
-	public enum SystemLanguage { English = 10, Korean = 23 }
+	public enum SystemLanguage { Korean = 23 }
 
 	public static class Application
 	{
