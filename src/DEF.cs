@@ -408,7 +408,7 @@ public class DEF
 		List<FieldInfo> tList = new List<FieldInfo>();
 		foreach (FieldInfo tField in typeof(DEF).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 		{
-			if (!tField.IsLiteral && !tField.IsNotSerialized)
+			if (!tField.IsLiteral && !tField.IsDefined(typeof(System.NonSerializedAttribute), false))
 				tList.Add(tField);
 		}
 		return tList.ToArray();

@@ -103,7 +103,7 @@ public class RootInit : MonoBehaviour
 
 	public void GoStage()
 	{
-		
+		GoStageWithHero(false);
 	}
 
 	public void GoPVP()

@@ -13,7 +13,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// Bag page; Open currently shows nothing.
+/// Bag page; Open shows it and OnClick_Close hides it.
 /// </summary>
 public class page_bag : MonoBehaviour
 {
@@ -21,6 +21,7 @@ public class page_bag : MonoBehaviour
 
     public void Open()
     {
+        this.gameObject.SetActive(true);
     }
 
     public void OnClick_Close()

@@ -19,6 +19,13 @@ namespace UnityEngine
 		// popups.
 		static readonly string[] SCENE_BEFORE = { "MyLicense", "MySecurity", "MyUnityADS", "MyGameCenter", "MyTnk_Handler", "MyTnk" };
 		static readonly string[] SCENE_AFTER = { "MyIgaworks" };
+		// Scene objects below RootInit that no code finds or creates, reached only by the scene's
+		// buttons: the main page's icons and the popups whose buttons call them directly.
+		static readonly string[] SCENE_IN_ROOT = { "page_main/UI_Icon_Bonus", "page_main/UI_Icon_Event", "page_main/UI_Icon_Armor", "page_main/UI_Icon_WeaponGatcha", "page_hero/pop_hero_shop", "page_hero/pop_mission", "pop_setting" };
+		// Popups below RootInit opened only by a scene button that calls the popup's own method
+		// (the button stands elsewhere): they wait hidden as in the scene, and a tap reaches them
+		// hidden.
+		static readonly string[] SCENE_HIDDEN = { "pop_armor_list", "pop_gift", "pop_event_hero" };
 
 		public static Player Start(string dataDir)
 		{
@@ -33,6 +40,24 @@ namespace UnityEngine
 			root.AddComponent(game.GetType("RootSprite"));
 			root.AddComponent(game.GetType("RootInit"));
 			foreach (string n in SCENE_AFTER) new GameObject(n).AddComponent(game.GetType(n));
+			foreach (string p in SCENE_IN_ROOT) root.transform.Find(p).gameObject.AddComponent(game.GetType(p.Substring(p.LastIndexOf('/') + 1)));
+			foreach (string n in SCENE_HIDDEN) { GameObject go = root.transform.Find(n).gameObject; go.SetActive(false); go.AddComponent(game.GetType(n)); }
+			// The scene's one cheat popup, hidden until opened: MyCheckTime finds it by name, and
+			// MySecurity, pop_ranking_list and pop_loading hold it in m_UIPOPCheat.
+			GameObject cheat = root.transform.Find("pop_alert_cheat").gameObject;
+			cheat.SetActive(false);
+			foreach (GameObject go in Scene.AllObjects(true))
+				foreach (Component c in go.m_Components)
+				{
+					FieldInfo f = c.GetType().GetField("m_UIPOPCheat");
+					if (f == null || f.FieldType != typeof(GameObject)) continue;
+					Object.Destroy((GameObject)f.GetValue(c));
+					f.SetValue(c, cheat);
+				}
+			// The battle page's popups wait hidden until the code opens them: shown, the result
+			// popups' retry countdown restarts the stage and the level-up popup stops the battle.
+			foreach (Transform t in root.transform.Find("page_stage").m_Children)
+				if (t.name.StartsWith("pop_")) t.gameObject.SetActive(false);
 
 			foreach (GameObject go in Scene.AllObjects(false))
 				Scene.Send(go, "OnApplicationPause", false);
@@ -63,7 +88,8 @@ namespace UnityEngine
 						if (w.Length < 3) return "usage: tap PATH METHOD [ARG]";
 						GameObject go = Resolve(w[1]);
 						if (go == null) return "refused: no object " + w[1];
-						if (!go.activeInHierarchy) return "refused: " + w[1] + " is not active";
+						if (!go.activeInHierarchy && !(Array.IndexOf(SCENE_HIDDEN, go.name) >= 0 && go.transform.parent.gameObject.activeInHierarchy))
+							return "refused: " + w[1] + " is not active";
 						string arg = w.Length > 3 ? line.Substring(m[3].Index).Trim() : null;
 						if (!Scene.HasMethod(go, w[2])) return "refused: " + w[1] + " has no " + w[2];
 						// The touch lands just before a frame that runs a fixed step, so that frame

@@ -37,7 +37,7 @@ namespace UnityEngine
 			s_Roots.Clear(); s_Enabled.Clear(); s_Coroutines.Clear(); s_Invokes.Clear();
 			s_DestroyQueue.Clear(); s_Bodies2D.Clear(); s_Bodies.Clear();
 			lock (s_Messages) s_Messages.Clear();
-			s_Ticks = 0; s_FixedTicks = 0; s_Logged.Clear();
+			s_Ticks = 0; s_FixedTicks = 0; s_Logged.Clear(); s_Placeholders.Clear();
 			Time.s_DeltaTime = 1f / 60f; Time.s_FrameCount = 0;
 			Input.s_Down.Clear(); Input.s_Up.Clear();
 			Application.s_Quit = false;
@@ -115,6 +115,8 @@ namespace UnityEngine
 			go.m_Components.Add(c);
 			Register(c);
 			if (!IsStandIn(type)) Bind(c);
+			Component p;
+			if (s_Placeholders.TryGetValue(type, out p) && p.m_GameObject != go && s_Placeholders.Remove(type) && !((MonoBehaviour)p).m_Awoken) Repoint(p, c);
 			if (c is MonoBehaviour && go.activeInHierarchy && !c.m_Destroyed) Wake((MonoBehaviour)c);
 			return c;
 		}
@@ -148,9 +150,10 @@ namespace UnityEngine
 				if (ft.IsArray && IsReference(ft.GetElementType()))
 				{
 					Array a = (Array)f.GetValue(c);
-					if (a != null)
-						for (int i = 0; i < a.Length; i++)
-							if (IsNull(a.GetValue(i))) a.SetValue(MakeReference(c, ft.GetElementType(), f.Name + "[" + i + "]"), i);
+					// An array the scene fills (left null in code, e.g. a prefab list) holds one.
+					if (a == null) f.SetValue(c, a = Array.CreateInstance(ft.GetElementType(), 1));
+					for (int i = 0; i < a.Length; i++)
+						if (IsNull(a.GetValue(i))) a.SetValue(MakeReference(c, ft.GetElementType(), f.Name + "[" + i + "]"), i);
 				}
 				else if (IsReference(ft) && IsNull(f.GetValue(c))) f.SetValue(c, MakeReference(c, ft, f.Name));
 			}
@@ -171,8 +174,31 @@ namespace UnityEngine
 			// code first activates it.
 			Transform root = FindOrMakeRoot("RootInit").transform;
 			Transform t = root.FindChild(ft.Name);
-			if (t == null) { t = root.Find(ft.Name); t.gameObject.SetActive(false); }
-			return t.gameObject.GetComponent(ft);
+			if (t != null) return t.gameObject.GetComponent(ft);
+			t = root.Find(ft.Name);
+			t.gameObject.SetActive(false);
+			Component made = t.gameObject.GetComponent(ft);
+			if (made is MonoBehaviour) s_Placeholders[ft] = made;
+			return made;
+		}
+		// A placeholder made above stands in until the code adds that class where the scene holds
+		// it (Unity binds references after the whole scene is loaded): if it never woke, the
+		// references to it move to the real one and it goes.
+		static Dictionary<Type, Component> s_Placeholders = new Dictionary<Type, Component>();
+		static void Repoint(Component from, Component to)
+		{
+			foreach (GameObject go in AllObjects(true))
+				foreach (Component c in go.m_Components)
+					if (!IsStandIn(c.GetType()))
+						foreach (FieldInfo f in Fields(c.GetType()))
+						{
+							object v = f.GetValue(c);
+							if (ReferenceEquals(v, from)) f.SetValue(c, to);
+							else if (v is Array && f.FieldType.GetElementType().IsInstanceOfType(to))
+								for (int i = 0; i < ((Array)v).Length; i++)
+									if (ReferenceEquals(((Array)v).GetValue(i), from)) ((Array)v).SetValue(to, i);
+						}
+			MarkDestroyed(from.m_GameObject);
 		}
 		static GameObject FindOrMakeRoot(string name)
 		{
