@@ -116,7 +116,7 @@ namespace UnityEngine
 			Register(c);
 			if (!IsStandIn(type)) Bind(c);
 			Component p;
-			if (s_Placeholders.TryGetValue(type, out p) && p.m_GameObject != go && s_Placeholders.Remove(type) && !((MonoBehaviour)p).m_Awoken) Repoint(p, c);
+			if (s_Placeholders.TryGetValue(type, out p) && p.m_GameObject != go && go.name == type.Name && s_Placeholders.Remove(type) && !((MonoBehaviour)p).m_Awoken) Repoint(p, c);
 			if (c is MonoBehaviour && go.activeInHierarchy && !c.m_Destroyed) Wake((MonoBehaviour)c);
 			return c;
 		}
@@ -182,8 +182,9 @@ namespace UnityEngine
 			return made;
 		}
 		// A placeholder made above stands in until the code adds that class where the scene holds
-		// it (Unity binds references after the whole scene is loaded): if it never woke, the
-		// references to it move to the real one and it goes.
+		// it, on an object named after the class (Unity binds references after the whole scene is
+		// loaded): if it never woke, the references to it move to the real one and it goes. A class
+		// many objects carry (pop_motion) keeps its placeholder.
 		static Dictionary<Type, Component> s_Placeholders = new Dictionary<Type, Component>();
 		static void Repoint(Component from, Component to)
 		{

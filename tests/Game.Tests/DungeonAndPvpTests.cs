@@ -9,7 +9,7 @@ public class DungeonAndPvpTests : GameTest
 	// Popups the scene holds hidden until the code opens them (the absent scene makes them active).
 	static void SceneHidden()
 	{
-		foreach (string p in new[] { "pop_stage_select", "pop_stage_clear", "pop_stage_fail", "pop_heromode_first", "pop_level_up" })
+		foreach (string p in new[] { "pop_stage_select", "pop_stage_clear", "pop_stage_fail", "pop_heromode_first", "pop_level_up", "pop_infinite_dungeon/pop_infinite_result" })
 			Stage.transform.Find(p).gameObject.SetActive(false);
 	}
 
@@ -33,6 +33,20 @@ public class DungeonAndPvpTests : GameTest
 		foreach (HeroTeamArrow a in Stage.GetComponentsInChildren<HeroTeamArrow>()) yield return a;
 	}
 
+	// What Unity's physics would report: each monster arrow in flight hits the front ally.
+	static void HitAllies()
+	{
+		foreach (MonsterArrow a in Stage.GetComponentsInChildren<MonsterArrow>())
+		{
+			HeroTeamSpine front = null;
+			foreach (HeroTeamSpine h in Stage.GetComponentsInChildren<HeroTeamSpine>())
+				if (h.IsLive && (front == null || h.transform.localPosition.x > front.transform.localPosition.x)) front = h;
+			if (front == null) return;
+			a.gameObject.tag = "monster_arrow";
+			front.transform.Find("HeroTeamCrash").gameObject.SendMessage("OnTriggerEnter2D", a.GetComponent<Collider2D>());
+		}
+	}
+
 	static string Info()
 	{
 		string r = "\n mon:";
@@ -52,7 +66,8 @@ public class DungeonAndPvpTests : GameTest
 		EnterMain();
 		SceneHidden();
 		DEF.HeroBestHeroMode = 200;
-		DEF.gHeroOpen = 2;
+		DEF.gHeroOpen = 24;
+		for (int h = 0; h < 24; h++) DEF_Balancing_Hero.getHero(h).LEVEL = 50;
 		DEF.gModeMissionDungeonStarting = new int[] { 1, 5, 10, 16, 17, 19 };
 		Run("tap RootInit/page_main OnClick_OpenDungeon", "wait 1", "tap RootInit/page_hero OnClick_SelectMode", "wait 2");
 		Run("tap RootInit/page_hero/pop_select_mode OnClick_Mode3_MissionDungeon", "wait 1");
@@ -63,7 +78,7 @@ public class DungeonAndPvpTests : GameTest
 		{
 			Run("wait 0.5");
 			HitMonsters();
-			m_Player.Command("tap \"RootInit/page_stage/pop_stage_hero/list_hero/Grid/icon_hero_stage(Clone)#0\" OnClick");
+			for (int k = 0; k < 6; k++) m_Player.Command("tap \"RootInit/page_stage/pop_stage_hero/list_hero/Grid/icon_hero_stage(Clone)#" + k + "\" OnClick");
 			if (i % 10 == 0) Dump("m", i + " " + m_Player.Command("show RootInit/page_stage/pop_stage_hero/energy") + m_Player.Command("show RootInit/page_stage/UI_Up/time") + " castle " + m_Player.Command("show RootInit/page_stage/monster_castle_left/gage") + " rem " + page_stage.REMOVE_COUNT + " cr " + page_stage.CREATE_COUNT + " pause " + page_stage.PAUSE + " hp " + DEF_Balancing.HERO_HP + Info());
 			if (!m_Player.Command("show RootInit/page_stage/pop_stage_clear").StartsWith("refused")) break;
 			if (!m_Player.Command("show RootInit/page_stage/pop_stage_fail").StartsWith("refused")) break;
@@ -71,5 +86,32 @@ public class DungeonAndPvpTests : GameTest
 		Dump("m", m_Player.Command("show RootInit/page_stage/pop_stage_clear") + "\nlevel " + DEF.gMissionDungeonLevel);
 		Run("tap RootInit/page_stage/pop_stage_clear OnClick_OpenMissionReward", "wait 1.5");
 		Dump("m", m_Player.Command("show RootInit/page_stage/pop_stage_clear") + "\ncash " + DEF.Cash);
+	}
+
+	[Fact]
+	public void ScratchInfinite()
+	{
+		File.Delete("/tmp/j6/i.txt");
+		EnterMain();
+		SceneHidden();
+		DEF.HeroBestHeroMode = 100;
+		DEF.gHeroOpen = 2;
+		Run("tap RootInit/page_main OnClick_OpenDungeon", "wait 1", "tap RootInit/page_hero OnClick_SelectMode", "wait 2");
+		Run("tap RootInit/page_hero/pop_select_mode OnClick_Mode2_InfinitDungeon", "wait 1");
+		Dump("i", m_Player.Command("show RootInit/page_stage/pop_infinite_dungeon"));
+		Run("tap RootInit/page_stage/pop_infinite_dungeon/pop_infinite_first OnClick_OK", "wait 1");
+		string row = "\"RootInit/page_stage/pop_infinite_dungeon/pop_infinite_change/pop/Scroll View/Grid/scroll_item_infinite_starting(Clone)#";
+		Run("tap " + row + "1\" OnClick", "tap " + row + "1\" OnClick", "tap " + row + "0\" OnClick", "tap " + row + "0\" OnClick", "wait 0.5");
+		Dump("i", m_Player.Command("show RootInit/page_stage/pop_infinite_dungeon/pop_infinite_change") + "\nstart " + string.Join(",", DEF.gInfiniteStarting) + " count " + string.Join(",", DEF.gInfiniteHeroCount));
+		Run("tap RootInit/page_stage/pop_infinite_dungeon/pop_infinite_change OnClick_OK", "wait 2");
+		for (int i = 0; i < 240; i++)
+		{
+			Run("wait 0.5");
+			HitMonsters();
+			if (i > 60) HitAllies();
+			if (i % 10 == 0) Dump("i", i + " " + m_Player.Command("show RootInit/page_stage/pop_infinite_dungeon/energy") + m_Player.Command("show RootInit/page_stage/UI_Up/stage") + " cr " + page_stage.CREATE_COUNT + Info());
+			if (!m_Player.Command("show RootInit/page_stage/pop_infinite_dungeon/pop_infinite_result").StartsWith("refused")) break;
+		}
+		Dump("i", m_Player.Command("show RootInit/page_stage/pop_infinite_dungeon/pop_infinite_result") + "\nartifact " + DEF.ARTIFACT + " ing " + DEF.gInfiniteIngTotal);
 	}
 }

@@ -1,58 +1,171 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
+// Jobs 24, 26 and 27: the stage battle, auto battle and boosts, from the hero page's mode popup.
+// The engine stand-in detects no collisions, so where Unity's physics would report a hit the test
+// raises that trigger itself (the archer's arrows reaching the monsters, the monsters' shots
+// reaching the archer); everything else the battle computes from positions and time.
 public class StageTests : GameTest
 {
-	void Dump(string text) { File.AppendAllText("/tmp/j5/scratch.txt", text + "\n=====\n"); }
+	const string SELECT = "RootInit/page_stage/pop_stage_select";
+	const string CLEAR = "RootInit/page_stage/pop_stage_clear";
+	const string FAIL = "RootInit/page_stage/pop_stage_fail";
+	const string ALERT = "RootInit/pop_alert";
 
 	GameObject Stage { get { return GameObject.Find("RootInit/page_stage"); } }
 
-	int HitMonsters()
+	bool Shown(string path) { return !m_Player.Command("show " + path).StartsWith("refused"); }
+
+	// main → hero page → mode popup → "best stage" mode: the stage select popup.
+	void OpenStageSelect()
 	{
-		int hits = 0;
+		Run("tap RootInit/page_main OnClick_OpenDungeon", "wait 1", "tap RootInit/page_hero OnClick_SelectMode", "wait 2",
+			"tap RootInit/page_hero/pop_select_mode OnClick_Mode1_BestStage", "wait 1");
+	}
+
+	// One flying arrow of the archer reaches each monster on the field (MonsterCrash's trigger).
+	void ShootMonsters()
+	{
 		foreach (Monster m in Stage.GetComponentsInChildren<Monster>())
 		{
 			HeroArrow[] arrows = Stage.GetComponentsInChildren<HeroArrow>();
-			if (arrows.Length == 0) break;
+			if (arrows.Length == 0) return;
 			arrows[0].gameObject.tag = "arrow";
 			m.transform.Find("body").gameObject.SendMessage("OnTriggerEnter2D", arrows[0].GetComponent<Collider2D>());
-			hits++;
 		}
-		return hits;
 	}
 
-	string Pos<T>() where T : Component
+	// The monsters' shots that have reached the archer hit him (HeroCrash's trigger).
+	void MonsterShotsReachTheArcher()
 	{
-		string r = "";
-		foreach (T c in Stage.GetComponentsInChildren<T>()) r += (int)c.transform.localPosition.x + ",";
-		return "[" + r + "]";
+		GameObject hero = Stage.transform.Find("HeroSpine").gameObject;
+		foreach (MonsterArrow a in Stage.GetComponentsInChildren<MonsterArrow>())
+		{
+			if (a.transform.localPosition.x > hero.transform.localPosition.x + 60) continue;
+			a.gameObject.tag = "monster_arrow";
+			hero.transform.Find("HeroCrash").gameObject.SendMessage("OnTriggerEnter2D", a.GetComponent<Collider2D>());
+		}
 	}
 
 	[Fact]
-	public void Scratch()
+	public void StageBattleFellsTheCastleAndPaysTheFirstClear()
 	{
-		File.Delete("/tmp/j5/scratch.txt");
-		var err = new StreamWriter("/tmp/j5/scratch-err.txt") { AutoFlush = true };
-		Console.SetError(err);
 		EnterMain();
-		Dump("fail active self " + Stage.transform.Find("pop_stage_fail").gameObject.activeSelf + " lvl " + Stage.transform.Find("pop_level_up").gameObject.activeSelf);
-		Run("tap RootInit/page_main OnClick_OpenDungeon", "wait 1", "tap RootInit/page_hero OnClick_SelectMode", "wait 2",
-			"tap RootInit/page_hero/pop_select_mode OnClick_Mode1_BestStage", "wait 1",
-			"tap RootInit/page_stage/pop_stage_select OnClick_Start", "wait 2",
-			"tap RootInit/page_stage OnClick_Close_ModeFirstPOP");
-		for (int i = 0; i < 120; i++)
+		OpenStageSelect();
+		Assert.Contains("reward_gold \"2,000\"", Run("show " + SELECT + "/pop/button_start"));
+		// Best stage 1 opens the first-time popup over the battle.
+		Run("tap " + SELECT + " OnClick_Start", "wait 2", "tap RootInit/page_stage OnClick_Close_ModeFirstPOP");
+		Assert.Contains("stage \"1\"", Run("show RootInit/page_stage/UI_Up"));
+
+		// Kills fill the summon energy; hero 1 is summoned whenever it suffices, walks to the
+		// castle and its shots take the castle down.
+		for (int i = 0; i < 200 && !Shown(CLEAR); i++)
 		{
 			Run("wait 0.5");
-			int h = HitMonsters();
-			string energy = m_Player.Command("show RootInit/page_stage/pop_stage_hero/energy");
-			string time = m_Player.Command("show RootInit/page_stage/UI_Up/time");
-			Dump(i + " hits " + h + " " + energy + " " + time + " castle " + m_Player.Command("show RootInit/page_stage/monster_castle_left/gage") + " rem " + page_stage.REMOVE_COUNT + " cr " + page_stage.CREATE_COUNT + " pause " + page_stage.PAUSE + " mon " + Stage.GetComponentsInChildren<Monster>().Length + " arr " + Stage.GetComponentsInChildren<HeroArrow>().Length + " fail " + Stage.transform.Find("pop_stage_fail").gameObject.activeSelf + " hp " + DEF_Balancing.HERO_HP + " teams " + Pos<HeroTeamSpine>() + " monsters " + Pos<Monster>() + " tarr " + Pos<HeroTeamArrow>() + " hero " + Pos<HeroSpine>() + " marr " + Pos<MonsterArrow>());
-			m_Player.Command("tap \"RootInit/page_stage/pop_stage_hero/list_hero/Grid/icon_hero_stage(Clone)#0\" OnClick");
-			if (!m_Player.Command("show RootInit/page_stage/pop_stage_clear").StartsWith("refused")) break;
-			if (!m_Player.Command("show RootInit/page_stage/pop_stage_fail").StartsWith("refused")) break;
+			ShootMonsters();
+			Run("tap \"RootInit/page_stage/pop_stage_hero/list_hero/Grid/icon_hero_stage(Clone)#0\" OnClick");
 		}
-		Dump(m_Player.Command("show RootInit/page_stage"));
+		System.IO.File.AppendAllText("/tmp/j5/dbg.txt", "clear t=" + Time.time + "\n" + m_Player.Command("show " + CLEAR) + "\n" + m_Player.Command("show RootInit/page_stage/pop_stage_hero") + "\n");
+		Assert.True(Shown(CLEAR));
+		Assert.False(Shown(FAIL));
+		Assert.True(page_stage.REMOVE_COUNT > 0);
+		Assert.Equal(2, DEF.HeroBestHeroMode);
+		string first = Run("show " + CLEAR + "/button_first");
+		Assert.Contains("cash \"100\"", first);
+		Assert.Contains("gold \"2000\"", first);
+
+		long cash = DEF.Cash, gold = DEF.GOLD;
+		Run("tap " + CLEAR + " OnClick_FirstClear");
+		Assert.Equal(cash + 100, DEF.Cash);
+		Assert.Equal(gold + 2000, DEF.GOLD);
+	}
+
+	[Fact]
+	public void EmptyLineupCannotStartAStage()
+	{
+		EnterMain();
+		DEF.gHeroStartingList[0] = -1;
+		OpenStageSelect();
+		Assert.Contains(RootGlobal.GetString(RootGlobal.TAG.ALERT_NO_READY_HERO), Run("show " + ALERT));
+		Assert.True(Shown("RootInit/page_hero/pop_select_mode"));
+		Assert.False(Shown("RootInit/page_stage"));
+	}
+
+	[Fact]
+	public void AutoBattleReplaysTheStageUntilTicketsRunOut()
+	{
+		EnterMain();
+		// Stage 300 was cleared; its monsters overpower a lone archer.
+		DEF.HeroBestHeroMode = 301;
+		DEF.HeroFocusHeroMode = 300;
+		OpenStageSelect();
+		Run("tap " + SELECT + " OnClick_AutoStart", "tap " + SELECT + " OnClick_StartAuto_Free",
+			"tap " + SELECT + "/pop_confirm_video OnClick_JustStart");
+		Assert.Equal(50, DEF.gAutoTicket);
+
+		for (int round = 1; round <= 2; round++)
+		{
+			for (int i = 0; i < 600 && !Shown(FAIL); i++)
+			{
+				Run("wait 0.05");
+				MonsterShotsReachTheArcher();
+			}
+			System.IO.File.AppendAllText("/tmp/j5/dbg.txt", "round " + round + " t=" + Time.time + "\n" + m_Player.Command("show " + FAIL) + "\n" + m_Player.Command("show RootInit/page_stage/UI_Up") + "\n");
+			Assert.True(Shown(FAIL));
+			Assert.Equal(50 - round, DEF.gAutoTicket);
+			Assert.Contains("count \"" + round + " / 50\"", Run("show " + FAIL + "/button_auto"));
+			// The retry countdown replays the stage by itself.
+			Run("wait 3");
+			Assert.False(Shown(FAIL));
+			Assert.Contains("Auto \"" + (round + 1) + " / 50\"", Run("show RootInit/page_stage/UI_Up"));
+		}
+	}
+
+	[Fact]
+	public void Auto500NeedsTenFinishedAutoRuns()
+	{
+		EnterMain();
+		DEF.HeroBestHeroMode = 301;
+		DEF.HeroFocusHeroMode = 300;
+		OpenStageSelect();
+		Run("tap " + SELECT + " OnClick_AutoStart", "tap " + SELECT + " OnClick_Free500");
+		Assert.Contains(RootGlobal.GetString(RootGlobal.TAG.ALERT_NEED_500AUTO), Run("show " + ALERT));
+		Assert.Equal(0, DEF.gAutoTicket);
+		Assert.True(Shown(SELECT));
+	}
+
+	[Fact]
+	public void BoostsBoughtWithCashOrAVideo()
+	{
+		EnterMain();
+		DEF.UseCash(500);
+		OpenStageSelect();
+		Run("tap " + SELECT + " OnClick_OpenSkill_2", "tap " + SELECT + "/pop_skill OnClick_Small", "wait 0.1",
+			"tap " + SELECT + "/pop_skill/pop_skill_confirm OnClick_Cash", "wait 0.1");
+		Assert.Equal(400, DEF.Cash);
+		Assert.InRange(DEF.gSkill_2_Gold - DEF.gServerTime, 10790000L, 10800000L);
+		System.IO.File.AppendAllText("/tmp/j5/dbg.txt", m_Player.Command("show " + SELECT) + "\n" + m_Player.Command("show " + ALERT) + "\n");
+		Assert.Contains("m_UIMainTime[1] \"02:59:5", Run("show " + SELECT + "/pop_skill"));
+
+		// No ad is ready: the video reward is granted at once, then the button waits 30 minutes.
+		long end = DEF.gSkill_2_Gold;
+		Run("tap " + SELECT + "/pop_skill OnClick_Video", "wait 0.1");
+		Assert.Equal(end + 1800000L, DEF.gSkill_2_Gold);
+		Assert.True(DEF.gSkill_2_Video_Gold > DEF.gServerTime);
+		Run("tap " + SELECT + "/pop_skill OnClick_Video", "wait 0.1");
+		Assert.Equal(end + 1800000L, DEF.gSkill_2_Gold);
+	}
+
+	[Fact]
+	public void BigBoostWithoutEnoughCashIsRefused()
+	{
+		EnterMain();
+		DEF.UseCash(500);
+		OpenStageSelect();
+		Run("tap " + SELECT + " OnClick_OpenSkill_1", "tap " + SELECT + "/pop_skill OnClick_Big", "wait 0.1",
+			"tap " + SELECT + "/pop_skill/pop_skill_confirm OnClick_Cash");
+		Assert.Contains(RootGlobal.GetString(RootGlobal.TAG.ALERT_LESS_CASH), Run("show " + ALERT));
+		Assert.Equal(500, DEF.Cash);
+		Assert.Equal(0, DEF.gSkill_1_Weapon);
 	}
 }

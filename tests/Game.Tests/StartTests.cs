@@ -72,11 +72,14 @@ public class StartTests : GameTest
 	public void BackKeyOpensExitPopupAndExitBacksUpAndQuits()
 	{
 		EnterMain();
-		Assert.False(Active("RootInit/pop_motion"));
+		// The absent scene shows the gift popup, which would take the back key first.
+		if (Active("RootInit/pop_gift")) Run("tap RootInit/pop_gift OnClick_Close");
+		UnityEngine.GameObject finish = UnityEngine.GameObject.Find("RootInit").GetComponent<RootInit>().m_POPFinish.gameObject;
+		Assert.False(finish.activeInHierarchy);
 		Run("key Escape", "wait 0.2");
-		Assert.True(Active("RootInit/pop_motion"));
+		Assert.True(finish.activeInHierarchy);
 		Run("tap RootInit OnClick_CloseFinishPOP");
-		Assert.False(Active("RootInit/pop_motion"));
+		Assert.False(finish.activeInHierarchy);
 
 		DEF.gRankingID = "j1tester";
 		Run("key Escape", "wait 0.2", "tap RootInit OnClick_Exit");
