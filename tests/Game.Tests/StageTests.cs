@@ -65,10 +65,11 @@ public class StageTests : GameTest
 			ShootMonsters();
 			Run("tap \"RootInit/page_stage/pop_stage_hero/list_hero/Grid/icon_hero_stage(Clone)#0\" OnClick");
 		}
-		System.IO.File.AppendAllText("/tmp/j5/dbg.txt", "clear t=" + Time.time + "\n" + m_Player.Command("show " + CLEAR) + "\n" + m_Player.Command("show RootInit/page_stage/pop_stage_hero") + "\n");
 		Assert.True(Shown(CLEAR));
 		Assert.False(Shown(FAIL));
 		Assert.True(page_stage.REMOVE_COUNT > 0);
+		// The skill button fires by itself once the meter is full (auto skill).
+		Assert.True(DEF.MISSION((int)EN_MISSION.SKILL) > 0);
 		Assert.Equal(2, DEF.HeroBestHeroMode);
 		string first = Run("show " + CLEAR + "/button_first");
 		Assert.Contains("cash \"100\"", first);
@@ -110,7 +111,6 @@ public class StageTests : GameTest
 				Run("wait 0.05");
 				MonsterShotsReachTheArcher();
 			}
-			System.IO.File.AppendAllText("/tmp/j5/dbg.txt", "round " + round + " t=" + Time.time + "\n" + m_Player.Command("show " + FAIL) + "\n" + m_Player.Command("show RootInit/page_stage/UI_Up") + "\n");
 			Assert.True(Shown(FAIL));
 			Assert.Equal(50 - round, DEF.gAutoTicket);
 			Assert.Contains("count \"" + round + " / 50\"", Run("show " + FAIL + "/button_auto"));
@@ -144,7 +144,6 @@ public class StageTests : GameTest
 			"tap " + SELECT + "/pop_skill/pop_skill_confirm OnClick_Cash", "wait 0.1");
 		Assert.Equal(400, DEF.Cash);
 		Assert.InRange(DEF.gSkill_2_Gold - DEF.gServerTime, 10790000L, 10800000L);
-		System.IO.File.AppendAllText("/tmp/j5/dbg.txt", m_Player.Command("show " + SELECT) + "\n" + m_Player.Command("show " + ALERT) + "\n");
 		Assert.Contains("m_UIMainTime[1] \"02:59:5", Run("show " + SELECT + "/pop_skill"));
 
 		// No ad is ready: the video reward is granted at once, then the button waits 30 minutes.
