@@ -1850,6 +1850,12 @@ public class HeroTeamSpine : MonoBehaviour, InterfaceFightUnit
 
         // 히어로 5번의 대기시간을 줄여 주기 위해서
 
+        // The shooter's side gains the MP, on the meter its mode reads.
+        if (m_PageStage.IsPVP() && nOther)
+            page_pvp.HERO_MP_OTHER = DEF_Balancing.HeroMPPlus(nSkill, page_pvp.HERO_MP_OTHER, nOther);
+        else if (m_PageStage.IsPVP())
+            page_pvp.HERO_MP = DEF_Balancing.HeroMPPlus(nSkill, page_pvp.HERO_MP, nOther);
+        else
         page_stage.HERO_MP = DEF_Balancing.HeroMPPlus(nSkill, page_stage.HERO_MP, nOther);
 
 

@@ -29,33 +29,14 @@ public class scroll_ranking_pvp : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The team is the hero data the player uploaded from page_hero: the player's own is made here,
-	/// another's is asked of the server by id.
+	/// The team is the hero data page_hero uploads (getHeroListNetworkData), made here for the
+	/// player's own line.
 	/// </summary>
 	public void OnClick_Button() {
-		string tData;
-		if (m_ID == DEF.gRankingID) {
-			tData = DEF_Balancing_Hero.getHeroListNetworkData();
-		}
-		else {
-			WWWForm wf = new WWWForm();
-			wf.AddField("page", "sc_robin_pvp_otherheroinfo");
-			wf.AddField("id", DEF.gRankingID);
-			wf.AddField("otherID", m_ID);
+		// Another player's team: no request of the sources returns it, so nothing is shown.
+		if (m_ID != DEF.gRankingID) return;
 
-			WWW w = new WWW("http://ranking-gate.example/sc_robin_gate", wf);
-			while (!w.isDone){}
-
-			if (w.error != null) {
-				DEF.DEBUG(w.error);
-				return;
-			}
-			tData = w.text;
-		}
-		// The popup reads the six hero places at fields 7 to 12.
-		if (tData.Split('$').Length < 13) return;
-
-		m_POPRanking.RefreshHerosSpine(tData, m_Ranking, m_ID);
+		m_POPRanking.RefreshHerosSpine(DEF_Balancing_Hero.getHeroListNetworkData(), m_Ranking, m_ID);
 	}
 
 	public void Init(pop_ranking_pvp nPOPRanking) {

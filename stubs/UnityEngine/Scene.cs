@@ -396,7 +396,9 @@ namespace UnityEngine
 		{
 			object w = co.m_Wait;
 			if (w is WaitForSeconds) return s_Ticks >= co.m_WaitUntil;
-			if (w is WWW) return ((WWW)w).isDone;
+			// A request waited on takes no simulated time: the frame waits for the real reply, so
+			// a run does not depend on how fast the server answers.
+			if (w is WWW) { while (!((WWW)w).isDone) System.Threading.Thread.Sleep(1); return true; }
 			if (w is Coroutine) return ((Coroutine)w).m_Done;
 			return co.m_Frame < Time.s_FrameCount;
 		}

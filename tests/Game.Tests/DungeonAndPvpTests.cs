@@ -2,23 +2,35 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
+// Jobs 28-30: mission dungeon, infinite dungeon and PVP, from the hero page's mode popup.
 public class DungeonAndPvpTests : GameTest
 {
-	static GameObject Stage { get { return GameObject.Find("RootInit/page_stage"); } }
+	const string MODES = "RootInit/page_hero/pop_select_mode";
+	const string STAGE = "RootInit/page_stage";
+	const string MISSION = STAGE + "/pop_mission_dungeon";
+	const string INFINITE = STAGE + "/pop_infinite_dungeon";
+	const string PVP = "RootInit/page_hero/pop_pvp";
 
-	// Popups the scene holds hidden until the code opens them (the absent scene makes them active).
+	static GameObject Stage { get { return GameObject.Find(STAGE); } }
+
+	// Popups the scene holds hidden until the code opens them. The absent scene makes them active,
+	// and some act on their own there (the select popup holds the battle, the clear and result
+	// popups restart it).
 	static void SceneHidden()
 	{
-		foreach (string p in new[] { "pop_stage_select", "pop_stage_clear", "pop_stage_fail", "pop_heromode_first", "pop_level_up", "pop_infinite_dungeon/pop_infinite_result" })
-			Stage.transform.Find(p).gameObject.SetActive(false);
+		foreach (string p in new[] { "page_stage/pop_stage_select", "page_stage/pop_stage_clear", "page_stage/pop_stage_fail",
+			"page_stage/pop_heromode_first", "page_stage/pop_level_up", "page_stage/pop_infinite_dungeon/pop_infinite_result",
+			"page_hero/pop_select_mode", "page_hero/pop_pvp/pop_ranking_pvp" })
+			GameObject.Find("RootInit").transform.Find(p).gameObject.SetActive(false);
 	}
 
 	// What Unity's physics would report: each flying arrow, the archer's and the allies', hits the
 	// front monster.
 	static void HitMonsters()
 	{
-		foreach (Component a in Arrows())
+		foreach (Component a in Stage.GetComponentsInChildren<Component>())
 		{
+			if (!(a is HeroArrow) && !(a is HeroTeamArrow)) continue;
 			Monster front = null;
 			foreach (Monster m in Stage.GetComponentsInChildren<Monster>())
 				if (m.IsLive && (front == null || m.transform.localPosition.x < front.transform.localPosition.x)) front = m;
@@ -27,13 +39,8 @@ public class DungeonAndPvpTests : GameTest
 			front.transform.Find("body").gameObject.SendMessage("OnTriggerEnter2D", a.GetComponent<Collider2D>());
 		}
 	}
-	static System.Collections.Generic.IEnumerable<Component> Arrows()
-	{
-		foreach (HeroArrow a in Stage.GetComponentsInChildren<HeroArrow>()) yield return a;
-		foreach (HeroTeamArrow a in Stage.GetComponentsInChildren<HeroTeamArrow>()) yield return a;
-	}
 
-	// What Unity's physics would report: each monster arrow in flight hits the front ally.
+	// ... and each monster arrow in flight hits the front ally.
 	static void HitAllies()
 	{
 		foreach (MonsterArrow a in Stage.GetComponentsInChildren<MonsterArrow>())
@@ -47,71 +54,185 @@ public class DungeonAndPvpTests : GameTest
 		}
 	}
 
-	static string Info()
+	bool Shown(string path) { return !m_Player.Command("show " + path).StartsWith("refused"); }
+
+	// The server answers in real time while the player loop runs simulated time: waits for both.
+	void Until(string path, bool shown)
 	{
-		string r = "\n mon:";
-		foreach (Monster m in Stage.GetComponentsInChildren<Monster>()) if (m.IsLive) r += " " + (int)m.transform.localPosition.x;
-		r += "\n team:";
-		foreach (HeroTeamSpine h in Stage.GetComponentsInChildren<HeroTeamSpine>()) r += " " + (int)h.transform.localPosition.x + (h.gameObject.activeSelf ? "" : "(off)");
-		r += "\n arrows " + Stage.GetComponentsInChildren<HeroArrow>().Length + " teamarrows " + Stage.GetComponentsInChildren<HeroTeamArrow>().Length;
-		return r;
+		for (int i = 0; i < 400 && Shown(path) != shown; i++)
+		{
+			System.Threading.Thread.Sleep(5);
+			Run("wait 0.05");
+		}
+		Assert.True(Shown(path) == shown, path + (shown ? " never shown" : " never hidden"));
 	}
 
-	void Dump(string name, string text) { File.AppendAllText("/tmp/j6/" + name + ".txt", text + "\n=====\n"); }
-
-	[Fact]
-	public void ScratchMission()
+	// Start, the hero page and its mode popup, with the best stage the modes ask for.
+	void OpenModes(long nBest, string nRankingID)
 	{
-		File.Delete("/tmp/j6/m.txt");
 		EnterMain();
 		SceneHidden();
-		DEF.HeroBestHeroMode = 200;
+		DEF.HeroBestHeroMode = nBest;
+		DEF.gRankingID = nRankingID;
+		Run("tap RootInit/page_main OnClick_OpenDungeon", "wait 1", "tap RootInit/page_hero OnClick_SelectMode");
+		Until(MODES, true);
+	}
+
+	static string NewID(string nHead) { return nHead + System.Guid.NewGuid().ToString("N").Substring(0, 6); }
+
+	[Fact]
+	public void MissionDungeonSpendsATicketAndClearsToTheRewardBox()
+	{
+		OpenModes(200, "");
 		DEF.gHeroOpen = 24;
 		for (int h = 0; h < 24; h++) DEF_Balancing_Hero.getHero(h).LEVEL = 50;
-		DEF.gModeMissionDungeonStarting = new int[] { 1, 5, 10, 16, 17, 19 };
-		Run("tap RootInit/page_main OnClick_OpenDungeon", "wait 1", "tap RootInit/page_hero OnClick_SelectMode", "wait 2");
-		Run("tap RootInit/page_hero/pop_select_mode OnClick_Mode3_MissionDungeon", "wait 1");
-		Dump("m", "ticket " + DEF.gMissionDungeonTicket + m_Player.Command("show RootInit/page_stage/pop_mission_dungeon/pop/ticket"));
-		Run("tap RootInit/page_stage/pop_mission_dungeon OnClick_Start", "wait 3");
-		Dump("m", "ticket " + DEF.gMissionDungeonTicket + " cash " + DEF.Cash);
-		for (int i = 0; i < 240; i++)
+		Run("tap " + MODES + " OnClick_Mode3_MissionDungeon", "wait 1");
+		Assert.Contains("time \"3 / 3\"", m_Player.Command("show " + MISSION + "/pop/ticket"));
+		Assert.Contains("level \"1\"", m_Player.Command("show " + MISSION + "/pop/focus"));
+
+		Run("tap " + MISSION + " OnClick_Start", "wait 0.1");
+		Assert.Equal(2, DEF.gMissionDungeonTicket);
+		Assert.Contains("\"LV.1\"", m_Player.Command("show " + STAGE + "/pop_stage_info"));
+		Run("wait 3");
+		for (int i = 0; i < 300 && !Shown(STAGE + "/pop_stage_clear"); i++)
 		{
+			for (int k = 0; k < 6; k++) Run("tap \"" + STAGE + "/pop_stage_hero/list_hero/Grid/icon_hero_stage(Clone)#" + k + "\" OnClick");
 			Run("wait 0.5");
 			HitMonsters();
-			for (int k = 0; k < 6; k++) m_Player.Command("tap \"RootInit/page_stage/pop_stage_hero/list_hero/Grid/icon_hero_stage(Clone)#" + k + "\" OnClick");
-			if (i % 10 == 0) Dump("m", i + " " + m_Player.Command("show RootInit/page_stage/pop_stage_hero/energy") + m_Player.Command("show RootInit/page_stage/UI_Up/time") + " castle " + m_Player.Command("show RootInit/page_stage/monster_castle_left/gage") + " rem " + page_stage.REMOVE_COUNT + " cr " + page_stage.CREATE_COUNT + " pause " + page_stage.PAUSE + " hp " + DEF_Balancing.HERO_HP + Info());
-			if (!m_Player.Command("show RootInit/page_stage/pop_stage_clear").StartsWith("refused")) break;
-			if (!m_Player.Command("show RootInit/page_stage/pop_stage_fail").StartsWith("refused")) break;
 		}
-		Dump("m", m_Player.Command("show RootInit/page_stage/pop_stage_clear") + "\nlevel " + DEF.gMissionDungeonLevel);
-		Run("tap RootInit/page_stage/pop_stage_clear OnClick_OpenMissionReward", "wait 1.5");
-		Dump("m", m_Player.Command("show RootInit/page_stage/pop_stage_clear") + "\ncash " + DEF.Cash);
+		Assert.Contains("level \"1\"", m_Player.Command("show " + STAGE + "/pop_stage_clear"));
+		Assert.Equal(1, DEF.gMissionDungeonLevel);
+
+		Run("tap " + STAGE + "/pop_stage_clear OnClick_OpenMissionReward", "wait 1");
+		string box = m_Player.Command("show " + STAGE + "/pop_stage_clear/pop_stage_clear_mission_reward");
+		Assert.DoesNotContain("box", box);
+		Assert.True(box.Contains("title_weapon") || box.Contains("title_ring") || DEF.Cash == 10, box);
 	}
 
 	[Fact]
-	public void ScratchInfinite()
+	public void MissionDungeonWithoutTicketDoesNotStart()
 	{
-		File.Delete("/tmp/j6/i.txt");
-		EnterMain();
-		SceneHidden();
-		DEF.HeroBestHeroMode = 100;
+		OpenModes(200, "");
+		DEF.gMissionDungeonTicket = 0;
+		DEF.gMissionDungeonTicketTime = DEF.gServerTime + 1800000;
+		Run("tap " + MODES + " OnClick_Mode3_MissionDungeon", "wait 1", "tap " + MISSION + " OnClick_Start", "wait 1");
+
+		Assert.True(Shown(MISSION));
+		Assert.False(Shown(STAGE + "/pop_stage_info"));
+		Assert.Equal(0, DEF.gMissionDungeonTicket);
+		Assert.Contains("button [button_3]", m_Player.Command("show " + MISSION + "/pop/ticket"));
+	}
+
+	[Fact]
+	public void InfiniteRunPaysArtifactPoints()
+	{
+		OpenModes(100, "");
 		DEF.gHeroOpen = 2;
-		Run("tap RootInit/page_main OnClick_OpenDungeon", "wait 1", "tap RootInit/page_hero OnClick_SelectMode", "wait 2");
-		Run("tap RootInit/page_hero/pop_select_mode OnClick_Mode2_InfinitDungeon", "wait 1");
-		Dump("i", m_Player.Command("show RootInit/page_stage/pop_infinite_dungeon"));
-		Run("tap RootInit/page_stage/pop_infinite_dungeon/pop_infinite_first OnClick_OK", "wait 1");
-		string row = "\"RootInit/page_stage/pop_infinite_dungeon/pop_infinite_change/pop/Scroll View/Grid/scroll_item_infinite_starting(Clone)#";
-		Run("tap " + row + "1\" OnClick", "tap " + row + "1\" OnClick", "tap " + row + "0\" OnClick", "tap " + row + "0\" OnClick", "wait 0.5");
-		Dump("i", m_Player.Command("show RootInit/page_stage/pop_infinite_dungeon/pop_infinite_change") + "\nstart " + string.Join(",", DEF.gInfiniteStarting) + " count " + string.Join(",", DEF.gInfiniteHeroCount));
-		Run("tap RootInit/page_stage/pop_infinite_dungeon/pop_infinite_change OnClick_OK", "wait 2");
-		for (int i = 0; i < 240; i++)
+		Run("tap " + MODES + " OnClick_Mode2_InfinitDungeon", "wait 1");
+		Assert.Contains("energy \"3000\"", m_Player.Command("show " + INFINITE));
+		Run("tap " + INFINITE + "/pop_infinite_first OnClick_OK", "wait 1");
+
+		// A row's first tap focuses the hero, the second sets it in the next place.
+		string row = "\"" + INFINITE + "/pop_infinite_change/pop/Scroll View/Grid/scroll_item_infinite_starting(Clone)#";
+		Run("tap " + row + "1\" OnClick", "tap " + row + "1\" OnClick", "tap " + row + "0\" OnClick", "tap " + row + "0\" OnClick");
+		Assert.Contains("count \"2 / 2\"", m_Player.Command("show " + INFINITE + "/pop_infinite_change/pop"));
+		Run("tap " + INFINITE + "/pop_infinite_change OnClick_OK", "wait 2");
+
+		for (int i = 0; i < 400 && !Shown(INFINITE + "/pop_infinite_result"); i++)
 		{
 			Run("wait 0.5");
 			HitMonsters();
 			if (i > 60) HitAllies();
-			if (i % 10 == 0) Dump("i", i + " " + m_Player.Command("show RootInit/page_stage/pop_infinite_dungeon/energy") + m_Player.Command("show RootInit/page_stage/UI_Up/stage") + " cr " + page_stage.CREATE_COUNT + Info());
-			if (!m_Player.Command("show RootInit/page_stage/pop_infinite_dungeon/pop_infinite_result").StartsWith("refused")) break;
 		}
-		Dump("i", m_Player.Command("show RootInit/page_stage/pop_infinite_dungeon/pop_infinite_result") + "\nartifact " + DEF.ARTIFACT + " ing " + DEF.gInfiniteIngTotal);
+		string result = m_Player.Command("show " + INFINITE + "/pop_infinite_result");
+		Assert.True(DEF.ARTIFACT > 0, result);
+		Assert.Contains("point \"" + DEF.ARTIFACT + "\"", result);
+		Assert.Contains("move \"" + DEF.ARTIFACT + "m\"", result);
+		Assert.Equal((int)DEF.ARTIFACT, DEF.gInfiniteIngTotal);
+	}
+
+	[Fact]
+	public void InfiniteDungeonIsLockedBelowStage100()
+	{
+		OpenModes(99, "");
+		Run("tap " + MODES + " OnClick_Mode2_InfinitDungeon", "wait 1");
+
+		Assert.True(Shown(MODES));
+		Assert.False(Shown(STAGE));
+		Assert.Contains(RootGlobal.GetString(RootGlobal.TAG.ALERT_INFINITE_LOCK_100STAGE), m_Player.Command("show"));
+	}
+
+	[Fact]
+	public void PvpMatchAgainstTheStoredOpponentPostsPointsAndRanks()
+	{
+		// The opponent: another player uploads its team on opening the mode popup.
+		string rival = NewID("rv");
+		OpenModes(50, rival);
+		string mine = m_Data + "-me";
+		try
+		{
+			UnityEngine.Player.Start(mine);
+			string me = NewID("me");
+			OpenModes(50, me);
+			Run("tap " + MODES + " OnClick_Mode4_PVP");
+			Until(PVP + "/pop_loading", false);
+			string pvp = m_Player.Command("show " + PVP);
+			Assert.True(pvp.Contains("otherID \"" + rival + "\""), pvp);
+
+			Run("tap " + PVP + " OnClick_StartPVP");
+			Until("RootInit/page_pvp", true);
+			Assert.Equal(9, DEF.gHeroTicket);
+
+			// An arrow of mine hitting an opponent's unit fills my skill meter, not the opponent's.
+			bool hit = false;
+			for (int i = 0; i < 200 && !hit; i++)
+			{
+				Run("wait 0.5");
+				HeroArrow arrow = null;
+				HeroTeamSpine unit = null;
+				foreach (HeroArrow a in GameObject.Find("RootInit/page_pvp").GetComponentsInChildren<HeroArrow>()) if (!a.Other()) arrow = a;
+				foreach (HeroTeamSpine h in GameObject.Find("RootInit/page_pvp").GetComponentsInChildren<HeroTeamSpine>()) if (h.IsLive && h.Other()) unit = h;
+				if (arrow == null || unit == null) continue;
+				arrow.gameObject.tag = "arrow";
+				unit.transform.Find("HeroTeamCrash").gameObject.SendMessage("OnTriggerEnter2D", arrow.GetComponent<Collider2D>());
+				hit = true;
+			}
+			Assert.True(hit);
+			Run("wait 0.1");
+			Assert.True(page_pvp.HERO_MP > 0);
+			Assert.Contains("count \"" + page_pvp.HERO_MP + "\"", m_Player.Command("show RootInit/page_pvp/UI_Down/mp"));
+			Assert.Contains("count \"0\"", m_Player.Command("show RootInit/page_pvp/UI_Down/mp_other"));
+
+			// Neither side breaks through by itself here: the time runs out and the match is lost.
+			for (int i = 0; i < 150 && !Shown("RootInit/page_pvp/pop_pvp_game_over"); i++) Run("wait 1");
+			Assert.True(Shown("RootInit/page_pvp/pop_pvp_game_over/time_over"));
+			Run("tap RootInit/page_pvp/pop_pvp_game_over OnClick_GetResult");
+			Until("RootInit/page_pvp/pop_pvp_game_over/pop_result", true);
+			Assert.Contains("[ff0000]LOSE", m_Player.Command("show RootInit/page_pvp/pop_pvp_game_over/pop_result"));
+
+			// Back on the PVP popup, the ranking lists both players with the posted loss.
+			Run("tap RootInit/page_pvp/pop_pvp_game_over OnClick_GoMain");
+			Until(PVP + "/pop_loading", false);
+			Run("tap " + PVP + " OnClick_PVPRanking");
+			Until(PVP + "/pop_ranking_pvp", true);
+			string ranking = m_Player.Command("show " + PVP + "/pop_ranking_pvp");
+			Assert.Contains("id \"" + rival + "\"", ranking);
+			Assert.Matches("id \"" + me + "\"\\s+point \"100\"\\s+win \"0\"\\s+lose \"1\"", ranking);
+		}
+		finally
+		{
+			Directory.Delete(mine, true);
+		}
+	}
+
+	[Fact]
+	public void PvpWithoutRankingIdAsksForOne()
+	{
+		OpenModes(50, "");
+		Run("tap " + MODES + " OnClick_Mode4_PVP", "wait 1");
+
+		Assert.False(Shown(PVP));
+		Assert.True(Shown("RootInit/page_main"));
+		Assert.True(Shown("RootInit/pop_ranking_id"));
 	}
 }
