@@ -55,9 +55,11 @@ namespace UnityEngine
 					f.SetValue(c, cheat);
 				}
 			// The battle page's popups wait hidden until the code opens them: shown, the result
-			// popups' retry countdown restarts the stage and the level-up popup stops the battle.
+			// popups' retry countdown restarts the stage and the level-up popup stops the battle
+			// (the infinite dungeon's result popup, inside its dungeon popup, reopens the lineup).
 			foreach (Transform t in root.transform.Find("page_stage").m_Children)
 				if (t.name.StartsWith("pop_")) t.gameObject.SetActive(false);
+			root.transform.Find("page_stage/pop_infinite_dungeon/pop_infinite_result").gameObject.SetActive(false);
 
 			foreach (GameObject go in Scene.AllObjects(false))
 				Scene.Send(go, "OnApplicationPause", false);

@@ -13,17 +13,6 @@ public class DungeonAndPvpTests : GameTest
 
 	static GameObject Stage { get { return GameObject.Find(STAGE); } }
 
-	// Popups the scene holds hidden until the code opens them. The absent scene makes them active,
-	// and some act on their own there (the select popup holds the battle, the clear and result
-	// popups restart it).
-	static void SceneHidden()
-	{
-		foreach (string p in new[] { "page_stage/pop_stage_select", "page_stage/pop_stage_clear", "page_stage/pop_stage_fail",
-			"page_stage/pop_heromode_first", "page_stage/pop_level_up", "page_stage/pop_infinite_dungeon/pop_infinite_result",
-			"page_hero/pop_select_mode", "page_hero/pop_pvp/pop_ranking_pvp" })
-			GameObject.Find("RootInit").transform.Find(p).gameObject.SetActive(false);
-	}
-
 	// What Unity's physics would report: each flying arrow, the archer's and the allies', hits the
 	// front monster.
 	static void HitMonsters()
@@ -56,26 +45,13 @@ public class DungeonAndPvpTests : GameTest
 
 	bool Shown(string path) { return !m_Player.Command("show " + path).StartsWith("refused"); }
 
-	// The server answers in real time while the player loop runs simulated time: waits for both.
-	void Until(string path, bool shown)
-	{
-		for (int i = 0; i < 400 && Shown(path) != shown; i++)
-		{
-			System.Threading.Thread.Sleep(5);
-			Run("wait 0.05");
-		}
-		Assert.True(Shown(path) == shown, path + (shown ? " never shown" : " never hidden"));
-	}
-
 	// Start, the hero page and its mode popup, with the best stage the modes ask for.
 	void OpenModes(long nBest, string nRankingID)
 	{
 		EnterMain();
-		SceneHidden();
 		DEF.HeroBestHeroMode = nBest;
 		DEF.gRankingID = nRankingID;
-		Run("tap RootInit/page_main OnClick_OpenDungeon", "wait 1", "tap RootInit/page_hero OnClick_SelectMode");
-		Until(MODES, true);
+		Run("tap RootInit/page_main OnClick_OpenDungeon", "wait 1", "tap RootInit/page_hero OnClick_SelectMode", "wait 2");
 	}
 
 	static string NewID(string nHead) { return nHead + System.Guid.NewGuid().ToString("N").Substring(0, 6); }
@@ -174,13 +150,13 @@ public class DungeonAndPvpTests : GameTest
 			UnityEngine.Player.Start(mine);
 			string me = NewID("me");
 			OpenModes(50, me);
-			Run("tap " + MODES + " OnClick_Mode4_PVP");
-			Until(PVP + "/pop_loading", false);
+			DEF.gOtherID = rival;
+			// The popup asks the server time first, behind the loading popup.
+			Run("tap " + MODES + " OnClick_Mode4_PVP", "wait 3");
 			string pvp = m_Player.Command("show " + PVP);
 			Assert.True(pvp.Contains("otherID \"" + rival + "\""), pvp);
 
-			Run("tap " + PVP + " OnClick_StartPVP");
-			Until("RootInit/page_pvp", true);
+			Run("tap " + PVP + " OnClick_StartPVP", "wait 1");
 			Assert.Equal(9, DEF.gHeroTicket);
 
 			// An arrow of mine hitting an opponent's unit fills my skill meter, not the opponent's.
@@ -206,18 +182,19 @@ public class DungeonAndPvpTests : GameTest
 			// Neither side breaks through by itself here: the time runs out and the match is lost.
 			for (int i = 0; i < 150 && !Shown("RootInit/page_pvp/pop_pvp_game_over"); i++) Run("wait 1");
 			Assert.True(Shown("RootInit/page_pvp/pop_pvp_game_over/time_over"));
-			Run("tap RootInit/page_pvp/pop_pvp_game_over OnClick_GetResult");
-			Until("RootInit/page_pvp/pop_pvp_game_over/pop_result", true);
+			Run("tap RootInit/page_pvp/pop_pvp_game_over OnClick_GetResult", "wait 1");
 			Assert.Contains("[ff0000]LOSE", m_Player.Command("show RootInit/page_pvp/pop_pvp_game_over/pop_result"));
 
 			// Back on the PVP popup, the ranking lists both players with the posted loss.
-			Run("tap RootInit/page_pvp/pop_pvp_game_over OnClick_GoMain");
-			Until(PVP + "/pop_loading", false);
-			Run("tap " + PVP + " OnClick_PVPRanking");
-			Until(PVP + "/pop_ranking_pvp", true);
+			Run("tap RootInit/page_pvp/pop_pvp_game_over OnClick_GoMain", "wait 3", "tap " + PVP + " OnClick_PVPRanking", "wait 1");
 			string ranking = m_Player.Command("show " + PVP + "/pop_ranking_pvp");
 			Assert.Contains("id \"" + rival + "\"", ranking);
 			Assert.Matches("id \"" + me + "\"\\s+point \"100\"\\s+win \"0\"\\s+lose \"1\"", ranking);
+
+			// My own line shows my team.
+			int row = System.Text.RegularExpressions.Regex.Matches(ranking.Substring(0, ranking.IndexOf("id \"" + me + "\"")), "\\bid \"").Count;
+			Run("tap \"" + PVP + "/pop_ranking_pvp/Scroll View/Grid/scroll_ranking_pvp(Clone)#" + row + "\" OnClick_Button");
+			Assert.Contains("name \"" + (row + 1) + "위 " + me + "\"", m_Player.Command("show " + PVP + "/pop_ranking_pvp"));
 		}
 		finally
 		{
