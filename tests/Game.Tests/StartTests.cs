@@ -72,8 +72,6 @@ public class StartTests : GameTest
 	public void BackKeyOpensExitPopupAndExitBacksUpAndQuits()
 	{
 		EnterMain();
-		// The absent scene shows the gift popup, which would take the back key first.
-		if (Active("RootInit/pop_gift")) Run("tap RootInit/pop_gift OnClick_Close");
 		UnityEngine.GameObject finish = UnityEngine.GameObject.Find("RootInit").GetComponent<RootInit>().m_POPFinish.gameObject;
 		Assert.False(finish.activeInHierarchy);
 		Run("key Escape", "wait 0.2");
