@@ -108,7 +108,6 @@ public class UIInput : MonoBehaviour
 			if (m_Label == null) m_Label = transform.Find("label").GetComponent<UILabel>();
 			return m_Label;
 		}
-		set { m_Label = value; }
 	}
 
 	public string value

@@ -13,13 +13,10 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
-		static string m_GameID;
-
 		public static bool isSupported { get { return true; } }
 
 		public static void Initialize(string gameId)
 		{
-			m_GameID = gameId;
 			Debug.Log("Unity Ads init " + gameId + " (no ads)");
 		}
 

@@ -20,7 +20,7 @@ namespace Spine.Unity
 	}
 
 	// Plays its AnimationState on the simulated clock (Time.deltaTime each Update).
-	public class SkeletonAnimation : MonoBehaviour, ISkeletonComponent, IAnimationStateComponent, ISkeletonAnimation
+	public class SkeletonAnimation : MonoBehaviour, IAnimationStateComponent, ISkeletonAnimation
 	{
 		public SkeletonDataAsset skeletonDataAsset;
 
@@ -36,7 +36,6 @@ namespace Spine.Unity
 
 		public Skeleton Skeleton { get { return skeleton; } }
 		public AnimationState AnimationState { get { return state; } }
-		public SkeletonDataAsset SkeletonDataAsset { get { return skeletonDataAsset; } }
 
 		// Name of the animation playing on track 0, or null.
 		public string AnimationName

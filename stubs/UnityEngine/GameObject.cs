@@ -61,12 +61,6 @@ namespace UnityEngine
 				return null;
 			return AddComponent(type);
 		}
-		public T[] GetComponents<T>()
-		{
-			List<T> list = new List<T>();
-			foreach (Component c in m_Components) if (c is T && !c.m_Destroyed) list.Add((T)(object)c);
-			return list.ToArray();
-		}
 		public T GetComponentInChildren<T>()
 		{
 			T[] all = GetComponentsInChildren<T>();

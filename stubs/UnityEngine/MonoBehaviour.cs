@@ -12,7 +12,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return Scene.StartCoroutine(this, routine); }
 		public void Invoke(string methodName, float time) { Scene.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Scene.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Scene.CancelInvoke(this); }
 	}
 
 	public class YieldInstruction { }

@@ -421,10 +421,6 @@ namespace UnityEngine
 			e.repeat = repeat < 0 ? -1 : Math.Max(1, (long)Math.Round(repeat * TICKS));
 			s_Invokes.Add(e);
 		}
-		internal static void CancelInvoke(MonoBehaviour mb)
-		{
-			s_Invokes.RemoveAll(e => e.mb == (object)mb);
-		}
 		static void RunInvokes()
 		{
 			foreach (InvokeEntry e in s_Invokes.ToArray())
