@@ -149,13 +149,12 @@ public class page_sell_ring : MonoBehaviour {
     }
 
     /// <summary>
-    /// Pays out the selected total before removing the rings, then rebuilds the list and reopens
+    /// Pays out the selected total, removes the rings, rebuilds the list, saves, and reopens
     /// with no selection.
     /// </summary>
     public void Sell()
     {
         DEF.UseGoldIAP(m_SellGold);
-        DEF.SAVE();
 
         // Each pass removes one selected ring and then restarts the scan from index 0, because
         // removing a ring shifts the later indices. This repeats until a full pass finds nothing
@@ -181,6 +180,7 @@ public class page_sell_ring : MonoBehaviour {
             }
         }
         DEF_Balancing_Ring.ListRingRefresh();
+        DEF.SAVE();
         // Reopening resets both totals to 0 and refreshes every entry against the updated list.
         Open(-1);
     }

@@ -17,14 +17,6 @@ public class AccountTests : GameTest
 
 	static string Alert(RootGlobal.TAG nTag) { return RootGlobal.GetString(nTag); }
 
-	// The code restarts by quitting (pop_alert GAME_OFF / GAME_RESTART); the player opens the app
-	// again: a new scene on the same data folder, driven by the same commands.
-	void Restart(string nData)
-	{
-		UnityEngine.Player.Start(nData);
-		EnterMain();
-	}
-
 	// A coupon needs a ranking id: with none, the settings hand over to the id popup.
 	void OpenIdPopup()
 	{

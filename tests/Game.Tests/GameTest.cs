@@ -47,6 +47,14 @@ public abstract class GameTest : IDisposable
 		Run("wait 2", "tap RootInit/page_intro OnClick_Touch", "wait 1");
 	}
 
+	/// <summary>The player opens the app again: a new scene on that data folder, then the main page.
+	/// (The code restarts by quitting: pop_alert GAME_OFF / GAME_RESTART.)</summary>
+	protected void Restart(string nData)
+	{
+		UnityEngine.Player.Start(nData);
+		EnterMain();
+	}
+
 	public void Dispose()
 	{
 		try { Directory.Delete(m_Data, true); } catch (IOException) { }

@@ -185,7 +185,10 @@ public class GearAndRingTests : GameTest
 
 		Assert.Equal(new[] { 11002 }, Rings());
 		Assert.Equal(100, DEF.GOLD);
-		Assert.Equal(100, (long)Saved()["m_Gold"]);
+		// The sale is saved: after a restart the sold rings stay gone.
+		Restart(m_Data);
+		Assert.Equal(new[] { 11002 }, Rings());
+		Assert.Equal(100, DEF.GOLD);
 	}
 
 	[Fact]
