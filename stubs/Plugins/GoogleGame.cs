@@ -1,12 +1,15 @@
 // Stand-in for the Google Play Games / Firebase plugin (namespace google.service.game), written from this project's calls.
-// The player is never signed in, so getCurrentUserInfo gives nothing; analytics calls only log.
+// Sign-in signs in the one local player of this machine, whose player id is PLAYER_ID below (two
+// data folders on one server are two devices of that player); analytics calls only log.
 using UnityEngine;
 
 namespace google.service.game
 {
 	public class GoogleGame
 	{
+		const string PLAYER_ID = "g07734100000000000001";
 		static GoogleGame _instance;
+		bool m_SignedIn;
 
 		public static GoogleGame Instance()
 		{
@@ -14,8 +17,9 @@ namespace google.service.game
 			return _instance;
 		}
 
-		public void login(bool showLoginUI, bool requestEmail) { Debug.Log("GoogleGame login: not signed in"); }
-		public string getCurrentUserInfo() { return null; }
+		public void login(bool showLoginUI, bool requestEmail) { m_SignedIn = true; Debug.Log("GoogleGame login: signed in as " + PLAYER_ID); }
+		// Nothing until signed in.
+		public string getCurrentUserInfo() { return m_SignedIn ? "{\"playerID\":\"" + PLAYER_ID + "\"}" : null; }
 		public void showAchievements() { }
 		public void showLeaderboards() { }
 		public void unlockAchievement(string achievementID) { }

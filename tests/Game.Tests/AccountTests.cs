@@ -85,37 +85,37 @@ public class AccountTests : GameTest
 	}
 
 	[Fact]
-	public void CloudSaveComesBackAfterLoadAndRestart()
+	public void CloudSaveComesBackOnTheSignedInPlayersOtherDevice()
 	{
 		EnterMain();
-		// Play sign-in gives no cloud id here: with none, the save sends nothing.
-		Cloud("OnClick_DataSave");
-		Assert.StartsWith("refused", m_Player.Command("show RootInit/pop_alert"));
-		Assert.False(m_Player.quit);
-
-		string tCloud = "cloud" + Tag();
-		DEF.gCloudID = tCloud;
 		DEF.UseCash(777);
+		// Settings ask sign-in for the cloud id and show it.
+		Run("tap RootInit/pop_setting Open");
+		Assert.NotEqual(string.Empty, DEF.gCloudID);
+		Assert.Contains("cloud_id \"" + DEF.gCloudID + "\"", Run("show RootInit/pop_setting/pop"));
 		Cloud("OnClick_DataSave");
 		Assert.Contains(Alert(RootGlobal.TAG.ALERT_FINISH_SAVE), Run("show RootInit/pop_alert"));
 		Run("tap RootInit/pop_alert OnClick_Close");
 		Assert.True(m_Player.quit);
 
-		// The save moved to the server; here a new player signs in with the same id and plays on.
-		Restart(m_Data);
-		Assert.Equal(0, DEF.Cash);
-		DEF.gCloudID = tCloud;
-		DEF.UseCash(5);
-		Cloud("OnClick_DataLoad");
-		Assert.Contains(Alert(RootGlobal.TAG.ALERT_FINISH_LOAD), Run("show RootInit/pop_alert"));
-		Run("tap RootInit/pop_alert OnClick_Close");
-		Assert.True(m_Player.quit);
+		// The same player on a second device: a new game there loads the save and restarts.
+		string tOther = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		try
+		{
+			Restart(tOther);
+			DEF.UseCash(5);
+			Cloud("OnClick_DataLoad");
+			Assert.Contains(Alert(RootGlobal.TAG.ALERT_FINISH_LOAD), Run("show RootInit/pop_alert"));
+			Run("tap RootInit/pop_alert OnClick_Close");
+			Assert.True(m_Player.quit);
 
-		Restart(m_Data);
-		Assert.Contains("count \"777\"", Run("show RootInit/page_main/UI_Up/cash"));
-		// The server gave its save away: a second load finds none.
-		Cloud("OnClick_DataLoad");
-		Assert.Contains(Alert(RootGlobal.TAG.ALERT_LOAD_NODATA), Run("show RootInit/pop_alert"));
+			Restart(tOther);
+			Assert.Contains("count \"777\"", Run("show RootInit/page_main/UI_Up/cash"));
+			// The server gave its save away: a second load finds none.
+			Cloud("OnClick_DataLoad");
+			Assert.Contains(Alert(RootGlobal.TAG.ALERT_LOAD_NODATA), Run("show RootInit/pop_alert"));
+		}
+		finally { Directory.Delete(tOther, true); }
 	}
 
 	[Fact]
@@ -134,8 +134,7 @@ public class AccountTests : GameTest
 		}
 		finally { Console.SetError(tErr); }
 
-		// Not signed in: no cloud id. The coupon goes out as typed, upper case without spaces, and is refused.
-		Assert.Contains("cloud_id \"\"", Run("show RootInit/pop_setting/pop"));
+		// The coupon goes out as typed, upper case without spaces, and is refused.
 		Assert.Contains("\"FREEGIFT1\"", Run("show RootInit/pop_setting/pop/coupon"));
 		Assert.Contains(Alert(RootGlobal.TAG.ALERT_FAULT_COUPON), Run("show RootInit/pop_alert"));
 		Assert.Equal(0, DEF.Cash);
