@@ -107,7 +107,8 @@ namespace UnityEngine
 	public static class Random
 	{
 		static uint s0, s1, s2, s3;
-		static Random() { InitState(0); }
+		// Seeded from the clock, as Unity does; a test may seed it.
+		static Random() { InitState(Environment.TickCount); }
 
 		public static void InitState(int seed)
 		{

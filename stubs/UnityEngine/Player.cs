@@ -18,14 +18,21 @@ namespace UnityEngine
 		// device, which answers it at once; MyIgaworks after it, since its Awake finds RootInit's
 		// popups.
 		static readonly string[] SCENE_BEFORE = { "MyLicense", "MySecurity", "MyUnityADS", "MyGameCenter", "MyTnk_Handler", "MyTnk" };
-		static readonly string[] SCENE_AFTER = { "MyIgaworks" };
+		static readonly string[] SCENE_AFTER = { "MyIgaworks", "MyCloud" };
 		// Scene objects below RootInit that no code finds or creates, reached only by the scene's
 		// buttons: the main page's icons and the popups whose buttons call them directly.
 		static readonly string[] SCENE_IN_ROOT = { "page_main/UI_Icon_Bonus", "page_main/UI_Icon_Event", "page_main/UI_Icon_Armor", "page_main/UI_Icon_WeaponGatcha", "page_hero/pop_hero_shop", "page_hero/pop_mission", "pop_setting" };
-		// Popups below RootInit opened only by a scene button that calls the popup's own method
-		// (the button stands elsewhere): they wait hidden as in the scene, and a tap reaches them
-		// hidden.
+		// The same, waiting hidden from the start as in the scene.
 		static readonly string[] SCENE_HIDDEN = { "pop_armor_list", "pop_gift", "pop_event_hero" };
+		// RootInit's popups and pages that wait hidden until the code opens them (the code shows
+		// the first page itself); the pop_*/page_* objects below them and below the pages too.
+		static readonly string[] SCENE_ROOT_POPUPS = { "pop_setting", "page_shop", "pop_ranking_list", "pop_coupon" };
+		// Popups opened only by a scene button standing elsewhere, which calls the popup's own
+		// method ("path below RootInit:method"): a tap reaches that method while the popup is
+		// hidden, as the button does; its other methods only once it is shown.
+		static readonly string[] SCENE_BUTTON_OPENS = { "pop_armor_list:Open", "pop_gift:Open", "pop_event_hero:Open", "pop_setting:Open", "pop_ranking_list:Open",
+			"page_main/pop_mission_list:OnClick_Open", "page_shop:OpenRuby", "page_shop:OpenGold", "page_shop:OpenDiamond",
+			"page_hero/pop_hero_shop:Open", "page_hero/pop_hero_weapon:Open", "page_hero/pop_mission:Open" };
 
 		public static Player Start(string dataDir)
 		{
@@ -54,12 +61,16 @@ namespace UnityEngine
 					Object.Destroy((GameObject)f.GetValue(c));
 					f.SetValue(c, cheat);
 				}
-			// The battle page's popups wait hidden until the code opens them: shown, the result
-			// popups' retry countdown restarts the stage and the level-up popup stops the battle
-			// (the infinite dungeon's result popup, inside its dungeon popup, reopens the lineup).
-			foreach (Transform t in root.transform.Find("page_stage").m_Children)
-				if (t.name.StartsWith("pop_")) t.gameObject.SetActive(false);
-			root.transform.Find("page_stage/pop_infinite_dungeon/pop_infinite_result").gameObject.SetActive(false);
+			// The popups and sub-pages wait hidden until the code opens them (shown, the battle's
+			// result popups would restart the stage and its level-up popup stop the battle).
+			foreach (Transform t in root.transform.m_Children.ToArray())
+			{
+				bool popup = Array.IndexOf(SCENE_ROOT_POPUPS, t.name) >= 0;
+				if (!popup && !t.name.StartsWith("page_")) continue;
+				foreach (GameObject go in Scene.Subtree(t.gameObject, true))
+					if (go != t.gameObject && (go.name.StartsWith("pop_") || go.name.StartsWith("page_"))) go.SetActive(false);
+				if (popup) t.gameObject.SetActive(false);
+			}
 
 			foreach (GameObject go in Scene.AllObjects(false))
 				Scene.Send(go, "OnApplicationPause", false);
@@ -90,7 +101,7 @@ namespace UnityEngine
 						if (w.Length < 3) return "usage: tap PATH METHOD [ARG]";
 						GameObject go = Resolve(w[1]);
 						if (go == null) return "refused: no object " + w[1];
-						if (!go.activeInHierarchy && !(Array.IndexOf(SCENE_HIDDEN, go.name) >= 0 && go.transform.parent.gameObject.activeInHierarchy))
+						if (!go.activeInHierarchy && !ButtonOpens(go, w[2]))
 							return "refused: " + w[1] + " is not active";
 						string arg = w.Length > 3 ? line.Substring(m[3].Index).Trim() : null;
 						if (!Scene.HasMethod(go, w[2])) return "refused: " + w[1] + " has no " + w[2];
@@ -140,6 +151,14 @@ namespace UnityEngine
 			for (int i = 0; i < n && !quit; i++) Scene.Frame();
 		}
 
+		// A hidden popup whose scene button, standing on the shown screen, calls this method of it.
+		static bool ButtonOpens(GameObject go, string method)
+		{
+			string path = Scene.PathOf(go);
+			return path.StartsWith("RootInit/") && go.transform.parent.gameObject.activeInHierarchy
+				&& Array.IndexOf(SCENE_BUTTON_OPENS, path.Substring("RootInit/".Length) + ":" + method) >= 0;
+		}
+
 		// An existing object by path from a scene root ("RootInit/page_intro"); nothing is made.
 		// "name#N" is the Nth child (from 0) of that name, as list rows are all "row(Clone)".
 		static GameObject Resolve(string path)
@@ -151,7 +170,8 @@ namespace UnityEngine
 			for (int i = 1; i < parts.Length && found != null; i++)
 			{
 				string[] n = parts[i].Split('#');
-				int nth = n.Length > 1 ? int.Parse(n[1]) : 0;
+				int nth = 0;
+				if (n.Length > 1 && !int.TryParse(n[1], out nth)) return null;
 				Transform parent = found.transform;
 				found = null;
 				foreach (Transform c in parent.m_Children)

@@ -41,7 +41,6 @@ namespace UnityEngine
 			Time.s_DeltaTime = 1f / 60f; Time.s_FrameCount = 0;
 			Input.s_Down.Clear(); Input.s_Up.Clear();
 			Application.s_Quit = false;
-			Random.InitState(0);
 			PlayerPrefs.Reset();
 		}
 		static void MarkDestroyed(GameObject go)

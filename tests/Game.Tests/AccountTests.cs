@@ -142,9 +142,12 @@ public class AccountTests : GameTest
 		Assert.Contains("currentActivity.SendEmail(", tLog.ToString());
 		Assert.Contains("currentActivity.GoFacebook(", tLog.ToString());
 
+		// Closed, the settings open again; after a restart they show the saved sound flag.
+		Run("tap RootInit/pop_alert OnClick_Close", "tap RootInit/pop_setting OnClick_Close", "tap RootInit/pop_setting Open");
+		Assert.Contains("m_SoundIcon [ui_setting_6_1]", Run("show RootInit/pop_setting"));
 		Restart(m_Data);
 		Assert.Equal(0, DEF.gSound);
-		Assert.Contains("[ui_setting_6_1]", Run("show RootInit/pop_setting/m_SoundIcon"));
+		Assert.Contains("[ui_setting_6_1]", Run("tap RootInit/pop_setting Open", "show RootInit/pop_setting/m_SoundIcon"));
 	}
 
 	[Fact]

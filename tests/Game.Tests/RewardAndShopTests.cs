@@ -45,6 +45,15 @@ public class RewardAndShopTests : GameTest
 		Assert.Equal(2, DEF.MISSION_LEVEL(4));
 		Assert.Contains("count \"2 / 4\"", Show(row));
 		Assert.Contains("cash \"20\"", Show(MISSION + "/pop/pop_mission_reward"));
+
+		// Closed and reopened, the list shows new progress, and its claim pays the next level.
+		Run("tap " + MISSION + " OnClick_Close");
+		for (int i = 0; i < 2; i++) DEF.MISSION_DO(4);
+		Run("tap " + MISSION + " OnClick_Open", "wait 1");
+		Assert.Contains("count \"4 / 4\"", Show(row));
+		Run("tap \"" + row + "\" OnClick_Reward", "wait 1");
+		Assert.Equal(60L, DEF.Cash);
+		Assert.Equal(3, DEF.MISSION_LEVEL(4));
 	}
 
 	[Fact]
