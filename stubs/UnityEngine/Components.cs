@@ -1,9 +1,10 @@
-// Stand-in for the Unity engine (UnityEngine), written from this project's calls: physics bodies,
-// renderers, audio, camera and the asset types (no assets ship, so these hold only what is set on them).
+// Stand-in for the Unity engine (UnityEngine), written from this project's calls: physics bodies
+// (moved, and their hits raised, by Scene's physics step and trigger pass), renderers, audio,
+// camera and the asset types (no assets ship, so these hold only what is set on them).
 namespace UnityEngine
 {
-	// Bodies move their object by velocity every fixed step; no collision detection (colliders
-	// and tags are scene data).
+	// Bodies move their object by velocity (world units a second, Scene.UNIT_PIXELS px each) every
+	// fixed step; hits come from the scene's trigger pass (colliders are scene data).
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity { get; set; }
@@ -69,14 +70,15 @@ namespace UnityEngine
 		}
 	}
 
-	// An orthographic camera (size 1) on a 720x1280 screen: the screen height spans 2 world units.
+	// An orthographic camera (size 1) on the landscape 1280x720 screen: the screen height spans 2
+	// world units, as NGUI's UI root scales it.
 	public class Camera : Behaviour
 	{
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
-			const float W = 720f, H = 1280f;
+			const float W = 1280f, H = 2 * Scene.UNIT_PIXELS;
 			Vector3 c = transform.position;
-			return new Vector3(c.x + (p.x - W / 2) * 2 / H, c.y + (p.y - H / 2) * 2 / H, p.z);
+			return new Vector3(c.x + (p.x - W / 2) / Scene.UNIT_PIXELS, c.y + (p.y - H / 2) / Scene.UNIT_PIXELS, p.z);
 		}
 	}
 }

@@ -21,7 +21,10 @@ namespace UnityEngine
 
 		public Transform transform { get { return m_Transform; } }
 		public GameObject gameObject { get { return this; } }
-		public string tag { get; set; } = "Untagged";
+		// A tagged object takes part in the trigger pass (tags are scene data the start places).
+		public string tag { get { return m_Tag; } set { m_Tag = value; if (value != "Untagged") Scene.Tagged(this); } }
+		string m_Tag = "Untagged";
+		internal bool m_TagListed;
 
 		public bool activeSelf { get { return m_Active; } }
 		public bool activeInHierarchy

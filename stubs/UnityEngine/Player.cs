@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine), written from this project's calls: the player host.
-// It builds the scene's top-level objects (Unity would load them from the scene file), wakes them,
-// sends OnApplicationPause(false) and runs the player loop on commands:
+// It builds the scene's top-level objects and the battle's scene data (Unity would load them from
+// the scene file), wakes them, sends OnApplicationPause(false) and runs the player loop on commands:
 //   wait SECONDS | tap PATH METHOD [ARG] | key NAME | show [PATH] | quit
 using System;
 using System.IO;
@@ -26,6 +26,22 @@ namespace UnityEngine
 		// (the button stands elsewhere): they wait hidden as in the scene, and a tap reaches them
 		// hidden.
 		static readonly string[] SCENE_HIDDEN = { "pop_armor_list", "pop_gift", "pop_event_hero" };
+		// The battle pages' scene data, set on the templates their Init copies into pools. Tags the
+		// crash handlers read (MonsterCrash, HeroCrash, HeroTeamCrash, HeroArrowSkillCrash): each
+		// shot's own, a monster's, and "head" on its head box (a headshot).
+		static readonly string[] SCENE_TAGS = {
+			"page_stage/HeroArrow", "arrow", "page_stage/HeroTeamArrow", "team_arrow", "page_stage/MonsterArrow", "monster_arrow",
+			"page_stage/Monster", "monster", "page_stage/Monster/head", "head", "page_pvp/HeroArrow", "arrow", "page_pvp/HeroArrow_other", "arrow",
+			"page_pvp/HeroTeamArrow", "team_arrow", "page_pvp/HeroTeamArrow_other", "team_arrow" };
+		// The archers stand where HeroSpine returns them after a knock-back (x -503, the other
+		// +503), on the line every unit walks (y -188: Monster.Create, HeroTeamSpine.Create).
+		static readonly string[] SCENE_ARCHERS = { "page_stage/HeroSpine", "page_pvp/HeroSpine", "page_pvp/HeroSpine_other" };
+		// Each arrow template and the archer whose bow (its rotating bone, HeroSpine.m_HeroRotateSpine)
+		// it leaves from: HeroArrow/HeroArrowSkill.m_BowPosition.
+		static readonly string[] SCENE_BOWS = {
+			"page_stage/HeroArrow", "page_stage/HeroSpine", "page_stage/HeroArrowSkill", "page_stage/HeroSpine",
+			"page_pvp/HeroArrow", "page_pvp/HeroSpine", "page_pvp/HeroArrowSkill", "page_pvp/HeroSpine",
+			"page_pvp/HeroArrow_other", "page_pvp/HeroSpine_other", "page_pvp/HeroArrowSkill_other", "page_pvp/HeroSpine_other" };
 
 		public static Player Start(string dataDir)
 		{
@@ -37,6 +53,16 @@ namespace UnityEngine
 			Assembly game = typeof(Player).Assembly;
 			foreach (string n in SCENE_BEFORE) new GameObject(n).AddComponent(game.GetType(n));
 			GameObject root = new GameObject("RootInit");
+			for (int i = 0; i < SCENE_TAGS.Length; i += 2) root.transform.Find(SCENE_TAGS[i]).gameObject.tag = SCENE_TAGS[i + 1];
+			foreach (string p in SCENE_ARCHERS) root.transform.Find(p).localPosition = new Vector3(p.EndsWith("_other") ? 503 : -503, -188, 0);
+			for (int i = 0; i < SCENE_BOWS.Length; i += 2)
+			{
+				string p = SCENE_BOWS[i];
+				Component arrow = root.transform.Find(p).gameObject.AddComponent(game.GetType(p.Substring(p.LastIndexOf('/') + 1).Replace("_other", "")));
+				FieldInfo f = arrow.GetType().GetField("m_BowPosition");
+				Scene.DestroyNow(((Transform)f.GetValue(arrow)).gameObject);
+				f.SetValue(arrow, root.transform.Find(SCENE_BOWS[i + 1] + "/m_HeroRotateSpine"));
+			}
 			root.AddComponent(game.GetType("RootSprite"));
 			root.AddComponent(game.GetType("RootInit"));
 			foreach (string n in SCENE_AFTER) new GameObject(n).AddComponent(game.GetType(n));

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine), written from this project's calls: the player loop
-// (lifecycle calls by reflection, coroutines, Invoke, Destroy, physics step, simulated time),
-// the absent scene made on demand, inspector fields bound on AddComponent, and Instantiate.
+// (lifecycle calls by reflection, coroutines, Invoke, Destroy, physics step with a plain trigger
+// pass, simulated time), the absent scene made on demand, inspector fields bound on AddComponent,
+// and Instantiate.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,6 +12,16 @@ namespace UnityEngine
 	internal static class Scene
 	{
 		internal const float FIXED = 0.02f;
+		// NGUI pixels a world unit: the UI root makes the landscape 1280x720 screen's height span 2
+		// world units. Positions here are NGUI pixels (plain sums of localPositions), so velocities,
+		// in world units a second, are scaled by it.
+		internal const float UNIT_PIXELS = 360f;
+		// The trigger pass's one hit reach (px) for every pair (collider sizes are scene data).
+		// Positions name the units' feet (y -188); their hit boxes and shots sit up to about 180 px
+		// above: a monster's head box 0.82-1.03 of its 180 scale up (DEF_Balancing_Monster,
+		// page_stage.Init), the monsters' shots 112-230 px up, the allies' 50-200 px. It stays under
+		// the 190-200 px at which the shortest-range monster (200) halts before whom it shoots.
+		internal const float HIT_REACH = 180f;
 		// Time runs in ticks of 1/300 s: a frame (1/60 s) is 5 ticks, a fixed step (0.02 s) 6.
 		const int TICKS = 300, FRAME_TICKS = 5, FIXED_TICKS = 6;
 		const BindingFlags ALL = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -25,6 +36,12 @@ namespace UnityEngine
 		static List<Action> s_Messages = new List<Action>();
 		static List<Rigidbody2D> s_Bodies2D = new List<Rigidbody2D>();
 		static List<Rigidbody> s_Bodies = new List<Rigidbody>();
+		// The trigger pass: the behaviours with an OnTriggerEnter2D handler, the tagged objects,
+		// where each active one stood after the last pass, and the pairs then within reach.
+		static List<MonoBehaviour> s_Receivers = new List<MonoBehaviour>();
+		static List<GameObject> s_Tagged = new List<GameObject>();
+		static Dictionary<GameObject, Vector3> s_LastPos = new Dictionary<GameObject, Vector3>();
+		static HashSet<(GameObject, GameObject)> s_Contacts = new HashSet<(GameObject, GameObject)>();
 		static Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static long s_Ticks, s_FixedTicks;
 
@@ -36,6 +53,7 @@ namespace UnityEngine
 			foreach (GameObject go in new List<GameObject>(s_Roots)) MarkDestroyed(go);
 			s_Roots.Clear(); s_Enabled.Clear(); s_Coroutines.Clear(); s_Invokes.Clear();
 			s_DestroyQueue.Clear(); s_Bodies2D.Clear(); s_Bodies.Clear();
+			s_Receivers.Clear(); s_Tagged.Clear(); s_LastPos.Clear(); s_Contacts.Clear();
 			lock (s_Messages) s_Messages.Clear();
 			s_Ticks = 0; s_FixedTicks = 0; s_Logged.Clear(); s_Placeholders.Clear();
 			Time.s_DeltaTime = 1f / 60f; Time.s_FrameCount = 0;
@@ -124,6 +142,13 @@ namespace UnityEngine
 		{
 			if (c is Rigidbody2D) s_Bodies2D.Add((Rigidbody2D)c);
 			else if (c is Rigidbody) s_Bodies.Add((Rigidbody)c);
+			else if (c is MonoBehaviour && FindMethod(c.GetType(), "OnTriggerEnter2D", 1) != null) s_Receivers.Add((MonoBehaviour)c);
+		}
+		internal static void Tagged(GameObject go)
+		{
+			if (go.m_TagListed) return;
+			go.m_TagListed = true;
+			s_Tagged.Add(go);
 		}
 
 		static IEnumerable<FieldInfo> Fields(Type t)
@@ -286,6 +311,9 @@ namespace UnityEngine
 			foreach (Transform t in go.m_Transform.m_Children) Collect(t.m_GameObject, false, list);
 			foreach (GameObject g in list)
 			{
+				// Shown again (a pooled shot reused), it enters where it now stands, not swept
+				// from where it stood before.
+				s_LastPos.Remove(g);
 				foreach (Component c in g.m_Components.ToArray())
 				{
 					if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
@@ -488,6 +516,7 @@ namespace UnityEngine
 			}
 			else if (c is Rigidbody2D) s_Bodies2D.Remove((Rigidbody2D)c);
 			else if (c is Rigidbody) s_Bodies.Remove((Rigidbody)c);
+			if (mb != null) s_Receivers.Remove(mb);
 			c.m_Destroyed = true;
 		}
 
@@ -524,9 +553,72 @@ namespace UnityEngine
 		static void Physics()
 		{
 			foreach (Rigidbody2D b in s_Bodies2D.ToArray())
-				if (!b.m_Destroyed && b.m_GameObject.activeInHierarchy) b.transform.position += (Vector3)(b.velocity * FIXED);
+				if (!b.m_Destroyed && b.m_GameObject.activeInHierarchy) b.transform.position += (Vector3)(b.velocity * (UNIT_PIXELS * FIXED));
 			foreach (Rigidbody b in s_Bodies.ToArray())
-				if (!b.m_Destroyed && b.m_GameObject.activeInHierarchy) b.transform.position += b.velocity * FIXED;
+				if (!b.m_Destroyed && b.m_GameObject.activeInHierarchy) b.transform.position += b.velocity * (UNIT_PIXELS * FIXED);
+			Triggers();
+		}
+
+		// The trigger pass: an object with an OnTriggerEnter2D handler receives it once, with the
+		// other's Collider2D, when a tagged object comes within HIT_REACH of it (x and y): along both
+		// paths since the last pass, so a fast shot skips no target. A pair within reach stays in
+		// contact; once out of reach it may enter again. Earliest entries go first; an object the
+		// code hid in a handler takes no more. Never itself, its parents or its children.
+		static void Triggers()
+		{
+			s_Tagged.RemoveAll(g => g.m_Destroyed);
+			List<GameObject> tagged = new List<GameObject>(), receivers = new List<GameObject>();
+			foreach (GameObject g in s_Tagged) if (g.tag != "Untagged" && g.activeInHierarchy) tagged.Add(g);
+			foreach (MonoBehaviour r in s_Receivers)
+				if (r.m_GameObject.activeInHierarchy && !receivers.Contains(r.m_GameObject)) receivers.Add(r.m_GameObject);
+			Dictionary<GameObject, Vector3> now = new Dictionary<GameObject, Vector3>();
+			foreach (GameObject g in tagged) now[g] = g.transform.position;
+			foreach (GameObject g in receivers) now[g] = g.transform.position;
+
+			HashSet<(GameObject, GameObject)> contacts = new HashSet<(GameObject, GameObject)>();
+			List<KeyValuePair<float, (GameObject r, GameObject m)>> hits = new List<KeyValuePair<float, (GameObject, GameObject)>>();
+			foreach (GameObject r in receivers)
+			{
+				Vector3 r0, r1 = now[r];
+				bool rNew = !s_LastPos.TryGetValue(r, out r0);
+				foreach (GameObject m in tagged)
+				{
+					Vector3 m0, m1 = now[m];
+					bool fresh = !s_LastPos.TryGetValue(m, out m0) || rNew;
+					// The other's path as seen from the receiver (one just shown enters where it is).
+					Vector3 a = fresh ? m1 - r1 : m0 - r0, b = m1 - r1;
+					float t = Entry(a, b);
+					if (t < 0 || m == r || Related(r, m)) continue;
+					if (b.x * b.x + b.y * b.y <= HIT_REACH * HIT_REACH) contacts.Add((r, m));
+					if (fresh || !s_Contacts.Contains((r, m))) hits.Add(new KeyValuePair<float, (GameObject, GameObject)>(t, (r, m)));
+				}
+			}
+			s_Contacts = contacts;
+			// A stable sort: equal entries keep the receivers' and tagged objects' order.
+			foreach (var h in System.Linq.Enumerable.OrderBy(hits, h => h.Key))
+				if (h.Value.r.activeInHierarchy && h.Value.m.activeInHierarchy)
+					Send(h.Value.r, "OnTriggerEnter2D", h.Value.m.GetComponent<Collider2D>());
+
+			s_LastPos.Clear();
+			foreach (GameObject g in now.Keys) if (g.activeInHierarchy) s_LastPos[g] = g.transform.position;
+		}
+		// The first fraction of the path from a to b (x and y) within HIT_REACH of the origin, or -1.
+		static float Entry(Vector3 a, Vector3 b)
+		{
+			float rr = HIT_REACH * HIT_REACH, aa = a.x * a.x + a.y * a.y;
+			if (aa <= rr) return 0;
+			float dx = b.x - a.x, dy = b.y - a.y, dd = dx * dx + dy * dy, ad = a.x * dx + a.y * dy;
+			// |a + t d|^2 = rr: the smaller root of dd t^2 + 2 ad t + aa - rr = 0.
+			float disc = ad * ad - dd * (aa - rr);
+			if (dd == 0 || disc < 0) return -1;
+			float t = (-ad - (float)Math.Sqrt(disc)) / dd;
+			return t >= 0 && t <= 1 ? t : -1;
+		}
+		static bool Related(GameObject x, GameObject y)
+		{
+			for (Transform t = x.transform.m_Parent; t != null; t = t.m_Parent) if (t.m_GameObject == y) return true;
+			for (Transform t = y.transform.m_Parent; t != null; t = t.m_Parent) if (t.m_GameObject == x) return true;
+			return false;
 		}
 
 		// Whether the frame framesAhead from now runs a fixed step.

@@ -11,38 +11,6 @@ public class DungeonAndPvpTests : GameTest
 	const string INFINITE = STAGE + "/pop_infinite_dungeon";
 	const string PVP = "RootInit/page_hero/pop_pvp";
 
-	static GameObject Stage { get { return GameObject.Find(STAGE); } }
-
-	// What Unity's physics would report: each flying arrow, the archer's and the allies', hits the
-	// front monster.
-	static void HitMonsters()
-	{
-		foreach (Component a in Stage.GetComponentsInChildren<Component>())
-		{
-			if (!(a is HeroArrow) && !(a is HeroTeamArrow)) continue;
-			Monster front = null;
-			foreach (Monster m in Stage.GetComponentsInChildren<Monster>())
-				if (m.IsLive && (front == null || m.transform.localPosition.x < front.transform.localPosition.x)) front = m;
-			if (front == null) return;
-			a.gameObject.tag = a is HeroArrow ? "arrow" : "team_arrow";
-			front.transform.Find("body").gameObject.SendMessage("OnTriggerEnter2D", a.GetComponent<Collider2D>());
-		}
-	}
-
-	// ... and each monster arrow in flight hits the front ally.
-	static void HitAllies()
-	{
-		foreach (MonsterArrow a in Stage.GetComponentsInChildren<MonsterArrow>())
-		{
-			HeroTeamSpine front = null;
-			foreach (HeroTeamSpine h in Stage.GetComponentsInChildren<HeroTeamSpine>())
-				if (h.IsLive && (front == null || h.transform.localPosition.x > front.transform.localPosition.x)) front = h;
-			if (front == null) return;
-			a.gameObject.tag = "monster_arrow";
-			front.transform.Find("HeroTeamCrash").gameObject.SendMessage("OnTriggerEnter2D", a.GetComponent<Collider2D>());
-		}
-	}
-
 	bool Shown(string path) { return !m_Player.Command("show " + path).StartsWith("refused"); }
 
 	// Start, the hero page and its mode popup, with the best stage the modes ask for.
@@ -74,7 +42,6 @@ public class DungeonAndPvpTests : GameTest
 		{
 			for (int k = 0; k < 6; k++) Run("tap \"" + STAGE + "/pop_stage_hero/list_hero/Grid/icon_hero_stage(Clone)#" + k + "\" OnClick");
 			Run("wait 0.5");
-			HitMonsters();
 		}
 		Assert.Contains("level \"1\"", m_Player.Command("show " + STAGE + "/pop_stage_clear"));
 		Assert.Equal(1, DEF.gMissionDungeonLevel);
@@ -114,12 +81,7 @@ public class DungeonAndPvpTests : GameTest
 		Assert.Contains("count \"2 / 2\"", m_Player.Command("show " + INFINITE + "/pop_infinite_change/pop"));
 		Run("tap " + INFINITE + "/pop_infinite_change OnClick_OK", "wait 2");
 
-		for (int i = 0; i < 400 && !Shown(INFINITE + "/pop_infinite_result"); i++)
-		{
-			Run("wait 0.5");
-			HitMonsters();
-			if (i > 60) HitAllies();
-		}
+		for (int i = 0; i < 400 && !Shown(INFINITE + "/pop_infinite_result"); i++) Run("wait 0.5");
 		string result = m_Player.Command("show " + INFINITE + "/pop_infinite_result");
 		Assert.True(DEF.ARTIFACT > 0, result);
 		Assert.Contains("point \"" + DEF.ARTIFACT + "\"", result);
@@ -159,30 +121,20 @@ public class DungeonAndPvpTests : GameTest
 			Run("tap " + PVP + " OnClick_StartPVP", "wait 1");
 			Assert.Equal(9, DEF.gHeroTicket);
 
-			// An arrow of mine hitting an opponent's unit fills my skill meter, not the opponent's.
-			bool hit = false;
-			for (int i = 0; i < 200 && !hit; i++)
+			// Each side's arrows hitting the other's units fill its skill meter; the opponent's
+			// units break through here and the match is lost.
+			long mp = 0, mpOther = 0;
+			for (int i = 0; i < 150 && !Shown("RootInit/page_pvp/pop_pvp_game_over"); i++)
 			{
-				Run("wait 0.5");
-				HeroArrow arrow = null;
-				HeroTeamSpine unit = null;
-				foreach (HeroArrow a in GameObject.Find("RootInit/page_pvp").GetComponentsInChildren<HeroArrow>()) if (!a.Other()) arrow = a;
-				foreach (HeroTeamSpine h in GameObject.Find("RootInit/page_pvp").GetComponentsInChildren<HeroTeamSpine>()) if (h.IsLive && h.Other()) unit = h;
-				if (arrow == null || unit == null) continue;
-				arrow.gameObject.tag = "arrow";
-				unit.transform.Find("HeroTeamCrash").gameObject.SendMessage("OnTriggerEnter2D", arrow.GetComponent<Collider2D>());
-				hit = true;
+				Run("wait 1");
+				mp = System.Math.Max(mp, page_pvp.HERO_MP);
+				mpOther = System.Math.Max(mpOther, page_pvp.HERO_MP_OTHER);
 			}
-			Assert.True(hit);
-			Run("wait 0.1");
-			Assert.True(page_pvp.HERO_MP > 0);
-			Assert.Contains("count \"" + page_pvp.HERO_MP + "\"", m_Player.Command("show RootInit/page_pvp/UI_Down/mp"));
-			Assert.Contains("count \"0\"", m_Player.Command("show RootInit/page_pvp/UI_Down/mp_other"));
-
-			// Neither side breaks through by itself here: the time runs out and the match is lost.
-			for (int i = 0; i < 150 && !Shown("RootInit/page_pvp/pop_pvp_game_over"); i++) Run("wait 1");
-			Assert.True(Shown("RootInit/page_pvp/pop_pvp_game_over/time_over"));
-			Run("tap RootInit/page_pvp/pop_pvp_game_over OnClick_GetResult", "wait 1");
+			Assert.True(mp > 0 && mpOther > 0);
+			Assert.True(Shown("RootInit/page_pvp/pop_pvp_game_over/game_over"));
+			Assert.Equal(0, DEF_Balancing.HERO_HP);
+			// (Shots still in flight reopen the popup; they land within the first seconds.)
+			Run("wait 3", "tap RootInit/page_pvp/pop_pvp_game_over OnClick_GetResult", "wait 1");
 			Assert.Contains("[ff0000]LOSE", m_Player.Command("show RootInit/page_pvp/pop_pvp_game_over/pop_result"));
 
 			// Back on the PVP popup, the ranking lists both players with the posted loss.

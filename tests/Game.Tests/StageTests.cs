@@ -2,9 +2,7 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 24, 26 and 27: the stage battle, auto battle and boosts, from the hero page's mode popup.
-// The engine stand-in detects no collisions, so where Unity's physics would report a hit the test
-// raises that trigger itself (the archer's arrows reaching the monsters, the monsters' shots
-// reaching the archer); everything else the battle computes from positions and time.
+// The hits come from the engine stand-in's trigger pass, on the start's own scene data.
 public class StageTests : GameTest
 {
 	const string SELECT = "RootInit/page_stage/pop_stage_select";
@@ -23,30 +21,6 @@ public class StageTests : GameTest
 			"tap RootInit/page_hero/pop_select_mode OnClick_Mode1_BestStage", "wait 1");
 	}
 
-	// One flying arrow of the archer reaches each monster on the field (MonsterCrash's trigger).
-	void ShootMonsters()
-	{
-		foreach (Monster m in Stage.GetComponentsInChildren<Monster>())
-		{
-			HeroArrow[] arrows = Stage.GetComponentsInChildren<HeroArrow>();
-			if (arrows.Length == 0) return;
-			arrows[0].gameObject.tag = "arrow";
-			m.transform.Find("body").gameObject.SendMessage("OnTriggerEnter2D", arrows[0].GetComponent<Collider2D>());
-		}
-	}
-
-	// The monsters' shots that have reached the archer hit him (HeroCrash's trigger).
-	void MonsterShotsReachTheArcher()
-	{
-		GameObject hero = Stage.transform.Find("HeroSpine").gameObject;
-		foreach (MonsterArrow a in Stage.GetComponentsInChildren<MonsterArrow>())
-		{
-			if (a.transform.localPosition.x > hero.transform.localPosition.x + 60) continue;
-			a.gameObject.tag = "monster_arrow";
-			hero.transform.Find("HeroCrash").gameObject.SendMessage("OnTriggerEnter2D", a.GetComponent<Collider2D>());
-		}
-	}
-
 	[Fact]
 	public void StageBattleFellsTheCastleAndPaysTheFirstClear()
 	{
@@ -57,18 +31,18 @@ public class StageTests : GameTest
 		Run("tap " + SELECT + " OnClick_Start", "wait 2", "tap RootInit/page_stage OnClick_Close_ModeFirstPOP");
 		Assert.Contains("stage \"1\"", Run("show RootInit/page_stage/UI_Up"));
 
-		// Kills fill the summon energy; hero 1 is summoned whenever it suffices, walks to the
-		// castle and its shots take the castle down.
+		// The archer's hits fill the summon energy; hero 1 is summoned whenever it suffices, walks
+		// to the castle and its shots take the castle down. The skill fires once the meter is full.
+		long gold0 = DEF.GOLD;
 		for (int i = 0; i < 200 && !Shown(CLEAR); i++)
-		{
-			Run("wait 0.5");
-			ShootMonsters();
-			Run("tap \"RootInit/page_stage/pop_stage_hero/list_hero/Grid/icon_hero_stage(Clone)#0\" OnClick");
-		}
+			Run("wait 0.5", "tap \"RootInit/page_stage/pop_stage_hero/list_hero/Grid/icon_hero_stage(Clone)#0\" OnClick",
+				"tap RootInit/page_stage OnClick_Skill");
 		Assert.True(Shown(CLEAR));
 		Assert.False(Shown(FAIL));
+		Assert.True(page_stage.gHeroTeamGoal);
 		Assert.True(page_stage.REMOVE_COUNT > 0);
-		// The skill button fires by itself once the meter is full (auto skill).
+		Assert.True(DEF.EXP > 0);
+		Assert.True(DEF.GOLD > gold0);
 		Assert.True(DEF.MISSION((int)EN_MISSION.SKILL) > 0);
 		Assert.Equal(2, DEF.HeroBestHeroMode);
 		string first = Run("show " + CLEAR + "/button_first");
@@ -106,12 +80,9 @@ public class StageTests : GameTest
 
 		for (int round = 1; round <= 2; round++)
 		{
-			for (int i = 0; i < 600 && !Shown(FAIL); i++)
-			{
-				Run("wait 0.05");
-				MonsterShotsReachTheArcher();
-			}
+			for (int i = 0; i < 120 && !Shown(FAIL); i++) Run("wait 0.5");
 			Assert.True(Shown(FAIL));
+			Assert.Equal(0, DEF_Balancing.HERO_HP);
 			Assert.Equal(50 - round, DEF.gAutoTicket);
 			Assert.Contains("count \"" + round + " / 50\"", Run("show " + FAIL + "/button_auto"));
 			// The retry countdown replays the stage by itself.
