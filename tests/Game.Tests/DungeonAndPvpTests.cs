@@ -132,8 +132,8 @@ public class DungeonAndPvpTests : GameTest
 			}
 			Assert.True(mp > 0 && mpOther > 0);
 			Assert.True(Shown("RootInit/page_pvp/pop_pvp_game_over/game_over"));
-			Assert.Equal(0, DEF_Balancing.HERO_HP);
-			// (Shots still in flight reopen the popup; they land within the first seconds.)
+			// (Shots still in flight take more and reopen the popup; they land within the first seconds.)
+			Assert.True(DEF_Balancing.HERO_HP <= 0);
 			Run("wait 3", "tap RootInit/page_pvp/pop_pvp_game_over OnClick_GetResult", "wait 1");
 			Assert.Contains("[ff0000]LOSE", m_Player.Command("show RootInit/page_pvp/pop_pvp_game_over/pop_result"));
 
