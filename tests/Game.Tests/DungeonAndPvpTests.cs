@@ -1,5 +1,4 @@
 using System.IO;
-using UnityEngine;
 using Xunit;
 
 // Jobs 28-30: mission dungeon, infinite dungeon and PVP, from the hero page's mode popup.

@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 // Jobs 24, 26 and 27: the stage battle, auto battle and boosts, from the hero page's mode popup.
@@ -9,8 +8,6 @@ public class StageTests : GameTest
 	const string CLEAR = "RootInit/page_stage/pop_stage_clear";
 	const string FAIL = "RootInit/page_stage/pop_stage_fail";
 	const string ALERT = "RootInit/pop_alert";
-
-	GameObject Stage { get { return GameObject.Find("RootInit/page_stage"); } }
 
 	bool Shown(string path) { return !m_Player.Command("show " + path).StartsWith("refused"); }
 
