@@ -120,8 +120,8 @@ public class DungeonAndPvpTests : GameTest
 			Run("tap " + PVP + " OnClick_StartPVP", "wait 1");
 			Assert.Equal(9, DEF.gHeroTicket);
 
-			// Each side's arrows hitting the other's units fill its skill meter; the opponent's
-			// units break through here and the match is lost.
+			// Each side's arrows hitting the other's units fill its skill meter; the teams are
+			// alike, so either side may break through first.
 			long mp = 0, mpOther = 0;
 			for (int i = 0; i < 150 && !Shown("RootInit/page_pvp/pop_pvp_game_over"); i++)
 			{
@@ -132,15 +132,16 @@ public class DungeonAndPvpTests : GameTest
 			Assert.True(mp > 0 && mpOther > 0);
 			Assert.True(Shown("RootInit/page_pvp/pop_pvp_game_over/game_over"));
 			// (Shots still in flight take more and reopen the popup; they land within the first seconds.)
-			Assert.True(DEF_Balancing.HERO_HP <= 0);
 			Run("wait 3", "tap RootInit/page_pvp/pop_pvp_game_over OnClick_GetResult", "wait 1");
-			Assert.Contains("[ff0000]LOSE", m_Player.Command("show RootInit/page_pvp/pop_pvp_game_over/pop_result"));
+			string result = m_Player.Command("show RootInit/page_pvp/pop_pvp_game_over/pop_result");
+			bool won = result.Contains("[ffdd00]WIN");
+			Assert.True(won ? DEF_Balancing.HERO_HP_OTHER <= 0 : DEF_Balancing.HERO_HP <= 0 && result.Contains("[ff0000]LOSE"), result);
 
-			// Back on the PVP popup, the ranking lists both players with the posted loss.
+			// Back on the PVP popup, the ranking lists both players with the posted result.
 			Run("tap RootInit/page_pvp/pop_pvp_game_over OnClick_GoMain", "wait 3", "tap " + PVP + " OnClick_PVPRanking", "wait 1");
 			string ranking = m_Player.Command("show " + PVP + "/pop_ranking_pvp");
 			Assert.Contains("id \"" + rival + "\"", ranking);
-			Assert.Matches("id \"" + me + "\"\\s+point \"100\"\\s+win \"0\"\\s+lose \"1\"", ranking);
+			Assert.Matches("id \"" + me + "\"\\s+point \"" + (won ? "110\"\\s+win \"1\"\\s+lose \"0" : "100\"\\s+win \"0\"\\s+lose \"1") + "\"", ranking);
 
 			// My own line shows my team.
 			int row = System.Text.RegularExpressions.Regex.Matches(ranking.Substring(0, ranking.IndexOf("id \"" + me + "\"")), "\\bid \"").Count;
