@@ -130,12 +130,14 @@ public class DungeonAndPvpTests : GameTest
 				mpOther = System.Math.Max(mpOther, page_pvp.HERO_MP_OTHER);
 			}
 			Assert.True(mp > 0 && mpOther > 0);
-			Assert.True(Shown("RootInit/page_pvp/pop_pvp_game_over/game_over"));
+			// A match that no side wins in its two minutes ends "Time Over", as a loss.
+			bool timeOver = Shown("RootInit/page_pvp/pop_pvp_game_over/time_over");
+			Assert.True(timeOver || Shown("RootInit/page_pvp/pop_pvp_game_over/game_over"));
 			// (Shots still in flight take more and reopen the popup; they land within the first seconds.)
 			Run("wait 3", "tap RootInit/page_pvp/pop_pvp_game_over OnClick_GetResult", "wait 1");
 			string result = m_Player.Command("show RootInit/page_pvp/pop_pvp_game_over/pop_result");
 			bool won = result.Contains("[ffdd00]WIN");
-			Assert.True(won ? DEF_Balancing.HERO_HP_OTHER <= 0 : DEF_Balancing.HERO_HP <= 0 && result.Contains("[ff0000]LOSE"), result);
+			Assert.True(won ? DEF_Balancing.HERO_HP_OTHER <= 0 : (DEF_Balancing.HERO_HP <= 0 || timeOver) && result.Contains("[ff0000]LOSE"), result);
 
 			// Back on the PVP popup, the ranking lists both players with the posted result.
 			Run("tap RootInit/page_pvp/pop_pvp_game_over OnClick_GoMain", "wait 3", "tap " + PVP + " OnClick_PVPRanking", "wait 1");
