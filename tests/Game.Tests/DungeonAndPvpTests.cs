@@ -143,7 +143,7 @@ public class DungeonAndPvpTests : GameTest
 			Run("tap RootInit/page_pvp/pop_pvp_game_over OnClick_GoMain", "wait 3", "tap " + PVP + " OnClick_PVPRanking", "wait 1");
 			string ranking = m_Player.Command("show " + PVP + "/pop_ranking_pvp");
 			Assert.Contains("id \"" + rival + "\"", ranking);
-			Assert.Matches("id \"" + me + "\"\\s+point \"" + (won ? "110\"\\s+win \"1\"\\s+lose \"0" : "100\"\\s+win \"0\"\\s+lose \"1") + "\"", ranking);
+			Assert.Matches("id \"" + me + "\"\\s+point \"" + (won ? 110 : 100) + "\"\\s+win \"" + (won ? 1 : 0) + "\"\\s+lose \"" + (won ? 0 : 1) + "\"", ranking);
 
 			// My own line shows my team.
 			int row = System.Text.RegularExpressions.Regex.Matches(ranking.Substring(0, ranking.IndexOf("id \"" + me + "\"")), "\\bid \"").Count;
