@@ -33,6 +33,14 @@ namespace UnityEngine
 		static readonly string[] SCENE_BUTTON_OPENS = { "pop_armor_list:Open", "pop_gift:Open", "pop_event_hero:Open", "pop_setting:Open", "pop_ranking_list:Open",
 			"page_main/pop_mission_list:OnClick_Open", "page_shop:OpenRuby", "page_shop:OpenGold", "page_shop:OpenDiamond",
 			"page_hero/pop_hero_shop:Open", "page_hero/pop_hero_weapon:Open", "page_hero/pop_mission:Open" };
+		// Panels named like popups that stand shown inside their tab or page and show and hide with
+		// it: no code opens them, and the package panels refresh their buttons every FixedUpdate.
+		static readonly string[] SCENE_SHOWN_PANELS = { "page_shop/ruby/pop_ruby_package", "page_shop/gold/pop_gold_package",
+			"page_main/page_upgrade_ring/pop/page_make_ring/pop_ring_percent" };
+		// A shown panel's handler that only its own scene button calls ("path:method", the button
+		// below it): refused while the code hides that button (the VIP claim, until bought and daily).
+		static readonly string[] SCENE_PANEL_BUTTONS = { "page_shop/gold/pop_gold_package:OnClick_Reward", "button_after/button",
+			"page_shop/ruby/pop_ruby_package:OnClick_Reward", "button_after/button" };
 		// The battle pages' scene data, set on the templates their Init copies into pools. Tags the
 		// crash handlers read (MonsterCrash, HeroCrash, HeroTeamCrash, HeroArrowSkillCrash): each
 		// shot's own, a monster's, and "head" on its head box (a headshot).
@@ -94,7 +102,8 @@ namespace UnityEngine
 				bool popup = Array.IndexOf(SCENE_ROOT_POPUPS, t.name) >= 0;
 				if (!popup && !t.name.StartsWith("page_")) continue;
 				foreach (GameObject go in Scene.Subtree(t.gameObject, true))
-					if (go != t.gameObject && (go.name.StartsWith("pop_") || go.name.StartsWith("page_"))) go.SetActive(false);
+					if (go != t.gameObject && (go.name.StartsWith("pop_") || go.name.StartsWith("page_"))
+						&& Array.IndexOf(SCENE_SHOWN_PANELS, Scene.PathOf(go).Substring("RootInit/".Length)) < 0) go.SetActive(false);
 				if (popup) t.gameObject.SetActive(false);
 			}
 
@@ -129,6 +138,9 @@ namespace UnityEngine
 						if (go == null) return "refused: no object " + w[1];
 						if (!go.activeInHierarchy && !ButtonOpens(go, w[2]))
 							return "refused: " + w[1] + " is not active";
+						int b = Array.IndexOf(SCENE_PANEL_BUTTONS, Scene.PathOf(go).Replace("RootInit/", "") + ":" + w[2]);
+						if (b >= 0 && !go.transform.Find(SCENE_PANEL_BUTTONS[b + 1]).gameObject.activeInHierarchy)
+							return "refused: " + w[1] + "/" + SCENE_PANEL_BUTTONS[b + 1] + " is not active";
 						string arg = w.Length > 3 ? line.Substring(m[3].Index).Trim() : null;
 						if (!Scene.HasMethod(go, w[2])) return "refused: " + w[1] + " has no " + w[2];
 						// The touch lands just before a frame that runs a fixed step, so that frame

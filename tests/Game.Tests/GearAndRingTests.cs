@@ -137,7 +137,9 @@ public class GearAndRingTests : GameTest
 		string make = RING + "/pop/page_make_ring";
 
 		Run("tap " + SLOT + "0 OnClick", "wait 0.5", "tap " + RING + " OnClick_Make", "wait 0.2",
-			Row(make, "a10001#0"), Row(make, "a10001#1"), Row(make, "a10001#2"), "tap " + make + " OnClick_Make", "wait 0.2");
+			Row(make, "a10001#0"), Row(make, "a10001#1"), Row(make, "a10001#2"));
+		Assert.Contains("percent \"[FFFFFFFF]73.0%\"", Run("show " + make + "/pop_ring_percent/percent/grade_1"));
+		Run("tap " + make + " OnClick_Make", "wait 0.2");
 		Assert.Contains("count \"1500\"", Run("show " + make + "/pop_make_confirm"));
 		Run("tap " + make + "/pop_make_confirm OnClick_OK", "wait 0.5");
 

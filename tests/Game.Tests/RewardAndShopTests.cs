@@ -6,6 +6,8 @@ public class RewardAndShopTests : GameTest
 {
 	const string HERO_INFO = "RootInit/page_main/pop_hero_info";
 	const string MISSION = "RootInit/page_main/pop_mission_list";
+	const string RUBY_VIP = "RootInit/page_shop/ruby/pop_ruby_package";
+	const string GOLD_VIP = "RootInit/page_shop/gold/pop_gold_package";
 	const string ARMOR_ROW = "RootInit/pop_armor_list/Scroll View/Grid/scroll_item_armor_list(Clone)#0";
 
 	string Show(string path) { return m_Player.Command("show \"" + path + "\""); }
@@ -128,6 +130,19 @@ public class RewardAndShopTests : GameTest
 		Run("tap RootInit/page_shop OnClick_ButtonBuyCoinBy1000Cash", "tap RootInit/page_shop OnClick_GoldBuyFinal", "wait 1");
 		Assert.Equal(300L, DEF.Cash);
 		Assert.Equal(DEF_Balancing.Coin1000Cash() * 2, DEF.GOLD);
+
+		// The VIP packs' daily rewards: not paid unbought; bought on an earlier day, once a day.
+		long gold = DEF.GOLD;
+		Assert.StartsWith("refused", m_Player.Command("tap " + GOLD_VIP + " OnClick_Reward"));
+		DEF.g3000VIPRuby = DEF.g3000VIPGold = DEF.gServerTimeBase - 24 * 60 * 60 * 1000L;
+		Run("wait 0.1", "tap " + GOLD_VIP + " OnClick_Reward", "wait 0.1", "tap RootInit/page_shop OpenRuby", "wait 1", "tap " + RUBY_VIP + " OnClick_Reward", "wait 0.1");
+		Assert.Equal(gold + DEF_Balancing.CoinBounceVideo() * 20, DEF.GOLD);
+		Assert.Equal(1300L, DEF.Cash);
+		Assert.StartsWith("refused", m_Player.Command("tap " + RUBY_VIP + " OnClick_Reward"));
+		Run("tap RootInit/page_shop OpenGold", "wait 1");
+		Assert.StartsWith("refused", m_Player.Command("tap " + GOLD_VIP + " OnClick_Reward"));
+		Assert.Equal(1300L, DEF.Cash);
+		Assert.Equal(gold + DEF_Balancing.CoinBounceVideo() * 20, DEF.GOLD);
 	}
 
 	[Fact]
