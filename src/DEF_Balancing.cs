@@ -275,9 +275,17 @@ public class DEF_Balancing
 			{
 				long pMP						= DEF_Balancing_Weapon.HP_MAX(nAttackIsOther);
 				long pUp						= (pMP * pRingSet / 1000);
-				// This always writes the shared HERO_HP field, whichever side is attacking.
-				HERO_HP							+= pUp;
-				HERO_HP							= HERO_HP > pMP ? pMP : HERO_HP;
+				// This writes the HP field of the attacking side.
+				if(nAttackIsOther)
+				{
+					HERO_HP_OTHER				+= pUp;
+					HERO_HP_OTHER				= HERO_HP_OTHER > pMP ? pMP : HERO_HP_OTHER;
+				}
+				else
+				{
+					HERO_HP						+= pUp;
+					HERO_HP						= HERO_HP > pMP ? pMP : HERO_HP;
+				}
 			}
 			//------------------------
 			gCriticalDamage	= true;
@@ -322,8 +330,16 @@ public class DEF_Balancing
 		{
 			long pMP						= DEF_Balancing_Weapon.HP_MAX(nOther);
 			long pUp						= (pMP * 10 / 100);
-			HERO_HP							+= pUp;
-			HERO_HP							= HERO_HP > pMP ? pMP : HERO_HP;
+			if(nOther)
+			{
+				HERO_HP_OTHER				+= pUp;
+				HERO_HP_OTHER				= HERO_HP_OTHER > pMP ? pMP : HERO_HP_OTHER;
+			}
+			else
+			{
+				HERO_HP						+= pUp;
+				HERO_HP						= HERO_HP > pMP ? pMP : HERO_HP;
+			}
 		}
 	}
 	public static long HeroMPPlus(bool nSkill, long nHeroMP, bool nOther = false)
@@ -438,7 +454,7 @@ public class DEF_Balancing
 				pField			= (long)(nDamage * 0.9f);
 		//------------------------
 		if( nDefenBufHeroNO10 > 0 )
-			if( DEF_Balancing_Hero.getHero(8, nDefenderIsOther).STAR >= 1 )
+			if( DEF_Balancing_Hero.getHero(9, nDefenderIsOther).STAR >= 1 )
 				pField			= (long)(nDamage * 0.8f);
 			else
 				pField			= (long)(nDamage * 0.9f);
