@@ -1663,9 +1663,9 @@ public class DEF_Balancing_Hero
             return RootGlobal.TEXT_SPEED[0];
         else if (nSpeed < 2.0f)
             return RootGlobal.TEXT_SPEED[1];
-        else if (nSpeed > 3.0f)
+        else if (nSpeed < 3.0f)
             return RootGlobal.TEXT_SPEED[2];
-        else if (nSpeed > 5.0f)
+        else if (nSpeed < 5.0f)
             return RootGlobal.TEXT_SPEED[3];
         else if (nSpeed < 10.0f)
             return RootGlobal.TEXT_SPEED[4];
