@@ -283,11 +283,11 @@ public class DEF_Balancing_Hero_Mission
 		{
 			num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList3, 2);
 		}
-		// With nOther set, 20 is added to the base HP before the percentage is taken, not to the
-		// percentage. Example: 100 HP with 60% gives 120 * 60 / 100 = 72.
+		// With nOther set, 20 more percentage points are added, as in the attack bonus.
+		// Example: 100 HP with 60% gives 100 * 80 / 100 = 80.
 		if (nOther)
 		{
-			nNowHP += 20L;
+			num += 20L;
 		}
 		return nNowHP * num / 100L;
 	}
