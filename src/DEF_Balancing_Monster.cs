@@ -522,9 +522,8 @@ public class DEF_Balancing_Monster
 			int num5 = 1000;
 			int num6 = nLevel - num5;
 			num5 = 1200;
-			// The clamp compares against the band's upper bound (1200, 1400, ...), not against the
-			// band width 200.
-			num6 = ((num6 <= num5) ? num6 : num5);
+			// The clamp limits each band to its width of 200 levels.
+			num6 = ((num6 <= 200) ? num6 : 200);
 			// Example for type 0 at level 1100: 50 + 44000 = 44050, plus 40 * 100 * 2 = 8000,
 			// giving 52050.
 			num += num3 * num6 * 2;
@@ -532,57 +531,57 @@ public class DEF_Balancing_Monster
 			{
 				num6 = nLevel - num5;
 				num5 = 1400;
-				num6 = ((num6 <= num5) ? num6 : num5);
+				num6 = ((num6 <= 200) ? num6 : 200);
 				num += num3 * num6 * 4;
 				if (nLevel > num5)
 				{
 					num6 = nLevel - num5;
 					num5 = 1600;
-					num6 = ((num6 <= num5) ? num6 : num5);
+					num6 = ((num6 <= 200) ? num6 : 200);
 					num += num3 * num6 * 6;
 					if (nLevel > num5)
 					{
 						num6 = nLevel - num5;
 						num5 = 1800;
-						num6 = ((num6 <= num5) ? num6 : num5);
+						num6 = ((num6 <= 200) ? num6 : 200);
 						num += num3 * num6 * 8;
 						if (nLevel > num5)
 						{
 							num6 = nLevel - num5;
 							num5 = 2000;
-							num6 = ((num6 <= num5) ? num6 : num5);
+							num6 = ((num6 <= 200) ? num6 : 200);
 							num += num3 * num6 * 10;
 							if (nLevel > num5)
 							{
 								num6 = nLevel - num5;
 								num5 = 2200;
-								num6 = ((num6 <= num5) ? num6 : num5);
+								num6 = ((num6 <= 200) ? num6 : 200);
 								num += num3 * num6 * 12;
 								if (nLevel > num5)
 								{
 									num6 = nLevel - num5;
 									num5 = 2400;
-									num6 = ((num6 <= num5) ? num6 : num5);
+									num6 = ((num6 <= 200) ? num6 : 200);
 									num += num3 * num6 * 14;
 									if (nLevel > num5)
 									{
 										num6 = nLevel - num5;
 										num5 = 2600;
-										num6 = ((num6 <= num5) ? num6 : num5);
+										num6 = ((num6 <= 200) ? num6 : 200);
 										num += num3 * num6 * 16;
 										if (nLevel > num5)
 										{
 											num6 = nLevel - num5;
 											num5 = 2800;
-											// In the last band, levels past 3000 keep adding at
-											// rate * 18 because this clamp uses 3000.
-											num6 = ((num6 <= num5) ? num6 : num5);
+											// Each band is limited to 200 levels, so levels past
+											// 3000 add only the linear part.
+											num6 = ((num6 <= 200) ? num6 : 200);
 											num += num3 * num6 * 18;
 											if (nLevel > num5)
 											{
 												num6 = nLevel - num5;
 												num5 = 3000;
-												num6 = ((num6 <= num5) ? num6 : num5);
+												num6 = ((num6 <= 200) ? num6 : 200);
 												num += num3 * num6 * 20;
 											}
 										}
