@@ -1385,7 +1385,7 @@ public class HeroTeamSpine : MonoBehaviour, InterfaceFightUnit
 
                 {
 
-                    m_TempVec.x -= 40;
+                    m_TempVec.x -= m_Other ? -40 : 40;
 
                 }
 
@@ -1393,7 +1393,7 @@ public class HeroTeamSpine : MonoBehaviour, InterfaceFightUnit
 
                 {
 
-                    m_TempVec.x -= 80;
+                    m_TempVec.x -= m_Other ? -80 : 80;
 
                 }
 
@@ -1548,7 +1548,7 @@ public class HeroTeamSpine : MonoBehaviour, InterfaceFightUnit
 
                 m_TempVec = this.transform.localPosition;
 
-                m_TempVec.x -= 60;
+                m_TempVec.x -= m_Other ? -60 : 60;
 
                 this.transform.localPosition = m_TempVec;
 
