@@ -376,8 +376,8 @@ public class Monster : MonoBehaviour, InterfaceFightUnit
 			Destroy(tempDieEffect.gameObject, 1.0f);
 		}
 
-		// m_Sort is already -1 here, so ATT is asked for sort -1, not the sort that died.
-		return DEF_Balancing_Monster.ATT(m_Sort, m_Level);
+		// m_Sort is already -1 here, so ATT is asked for the saved sort that died.
+		return DEF_Balancing_Monster.ATT(nTemp, m_Level);
 	}
 
 	// 스테이지 다시 시작~~! 재활용가능시~~!
