@@ -217,6 +217,10 @@ public class RootInit : MonoBehaviour
 		CheckBanner();
 
 		m_PageShop.UpdateVideoButton();
+	}
+
+	void Update()
+	{
 
 
 		// The flag lets only one back-key coroutine run at a time; presses during the 0.1 second

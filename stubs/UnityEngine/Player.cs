@@ -154,8 +154,6 @@ namespace UnityEngine
 					{
 						KeyCode k;
 						if (w.Length < 2 || !Enum.TryParse(w[1], out k)) return "refused: unknown key " + (w.Length > 1 ? w[1] : "");
-						// Down and up each on a frame that runs a fixed step, so FixedUpdate sees them.
-						while (!quit && !(Scene.FrameHasFixed(1) && Scene.FrameHasFixed(2))) Scene.Frame();
 						Input.s_Down.Add(k);
 						Frames(1);
 						Input.s_Down.Remove(k);
