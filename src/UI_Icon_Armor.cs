@@ -24,8 +24,8 @@ public class UI_Icon_Armor : MonoBehaviour
 				nCount_0++;
 			}
 		}
-		// The count text only changes when the badge turns on; while it stays on, the old number
-		// remains until the count falls to zero.
+		// The count text is refreshed whenever the badge is on; the badge hides
+		// when the count falls to zero.
 		if(m_UICount.gameObject.activeSelf == false)
 		{
 			if(nCount_0 > 0)
@@ -43,6 +43,10 @@ public class UI_Icon_Armor : MonoBehaviour
 			if(nCount_0 == 0)
 			{
 				m_UICount.gameObject.SetActive(false);
+			}
+			else
+			{
+				m_UICount.text = nCount_0.ToString();
 			}
 		}
 
