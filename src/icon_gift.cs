@@ -8,6 +8,7 @@ using DS2.UI.NGUI;
 using DS2.UI.NGUI.Flow;
 using DS2.UI.NGUI.RootPage;
 using System;
+using System.Collections;
 using DS2.UI.NGUI.Menu;
 using LitJson;
 using UnityEngine;
@@ -39,34 +40,38 @@ public class icon_gift: MonoBehaviour
 			form.AddField ("market", RootInit.MARKET);
 			form.AddField ("langauge", RootInit.LANGUAGE);
 			WWW tWWW = new UnityEngine.WWW ("http://game-gate.example/gate", form);
-			// Busy-waits on the request, blocking the calling frame until the server replies.
-			while (!tWWW.isDone)
+			StartCoroutine (WaitGiftCount (tWWW));
+		}
+	}
+
+	//-----------------------------------
+	private IEnumerator WaitGiftCount (WWW tWWW)
+	{
+		// Waits for the request across frames, then updates the badge.
+		yield return tWWW;
+		DEF.DEBUG ("Gift Count : " + tWWW.text);
+		if (tWWW.error == null)
+		{
+			// A reply of the form "c_N" gives the count; any other reply leaves the badge
+			// unchanged.
+			if (tWWW.text.StartsWith ("c_"))
 			{
-			}
-			DEF.DEBUG ("Gift Count : " + tWWW.text);
-			if (tWWW.error == null)
-			{
-				// A reply of the form "c_N" gives the count; any other reply leaves the badge
-				// unchanged.
-				if (tWWW.text.StartsWith ("c_"))
+				// int.Parse throws if the text after "c_" is not a number.
+				int nCount = int.Parse (tWWW.text.Replace ("c_", ""));
+				if (nCount > 0) 
 				{
-					// int.Parse throws if the text after "c_" is not a number.
-					int nCount = int.Parse (tWWW.text.Replace ("c_", ""));
-					if (nCount > 0) 
-					{
-						m_UICount.gameObject.SetActive (true);
-						m_UICount.text = nCount.ToString ();
-					} 
-					else 
-					{
-						m_UICount.gameObject.SetActive (false);
-					}
+					m_UICount.gameObject.SetActive (true);
+					m_UICount.text = nCount.ToString ();
+				} 
+				else 
+				{
+					m_UICount.gameObject.SetActive (false);
 				}
 			}
-			else
-			{
-				m_UICount.gameObject.SetActive (false);
-			}
+		}
+		else
+		{
+			m_UICount.gameObject.SetActive (false);
 		}
 	}
 
