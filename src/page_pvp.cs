@@ -182,7 +182,7 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
         this.m_Touch.AutoStart();
         // The end time is fixed against server time, not local time, so pauses of the local clock
         // do not stretch the match.
-        this.m_GameTime = DEF.gServerTime + 120000L;
+        this.m_GameTime = DEF.gServerTime + 180000L;
     }
 
     public bool IsPVP()
@@ -1041,14 +1041,14 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
     {
         if (nOther)
         {
-            // This gate returns only when both a result is showing and a volley is running;
+            // This gate returns when either a result is showing or a volley is running;
             // otherwise MP decides.
-            if (this.CheckGameOver() && !this.m_EndSkillOther)
+            if (this.CheckGameOver() || !this.m_EndSkillOther)
             {
                 return;
             }
         }
-        else if (this.CheckGameOver() && !this.m_EndSkill)
+        else if (this.CheckGameOver() || !this.m_EndSkill)
         {
             return;
         }

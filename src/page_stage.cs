@@ -1264,9 +1264,8 @@ public class page_stage : MonoBehaviour, InterfaceFightStage
   public void OnClick_Skill()
   {
 
-    // Fires when the game is not over, or when the previous skill has finished. For example,
-    // spacebar can fire a skill after game over once m_EndSkill is true.
-    if (CheckGameOver() && m_EndSkill == false)
+    // Fires only while the game is not over and the previous skill has finished.
+    if (CheckGameOver() || m_EndSkill == false)
     {
       return;
     }

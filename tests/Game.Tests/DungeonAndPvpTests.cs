@@ -119,18 +119,21 @@ public class DungeonAndPvpTests : GameTest
 
 			Run("tap " + PVP + " OnClick_StartPVP", "wait 1");
 			Assert.Equal(9, DEF.gHeroTicket);
+			// The clock counts down from three minutes.
+			Run("wait 5");
+			Assert.Matches("time \"02:5\\d\"", m_Player.Command("show RootInit/page_pvp/UI_Up"));
 
 			// Each side's arrows hitting the other's units fill its skill meter; the teams are
 			// alike, so either side may break through first.
 			long mp = 0, mpOther = 0;
-			for (int i = 0; i < 150 && !Shown("RootInit/page_pvp/pop_pvp_game_over"); i++)
+			for (int i = 0; i < 200 && !Shown("RootInit/page_pvp/pop_pvp_game_over"); i++)
 			{
 				Run("wait 1");
 				mp = System.Math.Max(mp, page_pvp.HERO_MP);
 				mpOther = System.Math.Max(mpOther, page_pvp.HERO_MP_OTHER);
 			}
 			Assert.True(mp > 0 && mpOther > 0);
-			// A match that no side wins in its two minutes ends "Time Over", as a loss.
+			// A match that no side wins in its three minutes ends "Time Over", as a loss.
 			bool timeOver = Shown("RootInit/page_pvp/pop_pvp_game_over/time_over");
 			Assert.True(timeOver || Shown("RootInit/page_pvp/pop_pvp_game_over/game_over"));
 			// (Shots still in flight take more and reopen the popup; they land within the first seconds.)
