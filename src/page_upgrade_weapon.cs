@@ -51,6 +51,7 @@ public class page_upgrade_weapon : MonoBehaviour {
 	}
 
 	public void OnClick_Close() {
+		if (gIngUpgrade) return;
 		gameObject.SetActive(false);
 		DEF.SAVE();
 		DEF.SAVE_NOW();
