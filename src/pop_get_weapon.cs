@@ -184,6 +184,12 @@ public class pop_get_weapon : MonoBehaviour
         {
             gUnityADS = false;
 
+            if (DEF_Balancing_Weapon.CheckInAllFull() == true)
+            {
+                m_POPAlert.Open(RootGlobal.GetString(RootGlobal.TAG.ALERT_WEAPON_OVER));
+                return;
+            }
+
             // Video cooldown: 1200000 added to server time, in the server time's units.
             DEF.gBonusWeaponTime = DEF.gServerTime + 1200000;
             DoWeaponGatcha();
