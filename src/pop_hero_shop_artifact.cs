@@ -78,6 +78,7 @@ public class pop_hero_shop_artifact : MonoBehaviour {
         	DEF.UseCash(-aCash);
             // 43200000 ms is 12 hours.
             DEF.gArtifactShopTime += 43200000L;
+            DEF.gArtifactShopADDCount++;
 			DEF.SAVE();
 			DEF.SAVE_NOW();
 		}
