@@ -36,9 +36,9 @@ public class pop_infinite_result : MonoBehaviour
             DEF.gBestInfinite = gPoint;
         }
         
-        // The reward is added to the running total before the labels are drawn, so the total label
+        // The distance is added to the running total before the labels are drawn, so the total label
         // already includes this run.
-        DEF.gInfiniteIngTotal += gPoint;
+        DEF.gInfiniteIngTotal += m_Total;
         
         m_UIPOP.Play();
         m_TempStr.Remove(0, m_TempStr.Length);m_TempStr.Append(m_Total.ToString());m_TempStr.Append("m");
