@@ -25,6 +25,8 @@ public class pop_loading : MonoBehaviour
         this.gameObject.SetActive(true);
         m_UIPOP = transform.GetComponent<UIPanel>();
         m_SendUserInfo = false;
+        m_Timer = 0;
+        m_Frame = 0f;
         m_Sound.Stop();
         m_POPMotion.Load();
     }
@@ -35,7 +37,7 @@ public class pop_loading : MonoBehaviour
         SendUserData();
         m_Frame += Time.deltaTime;
 
-		// m_Frame is never reset, so once past 0.5 seconds a fade step runs on every fixed update.
+		// m_Frame is not reset between steps, so once past 0.5 seconds a fade step runs on every fixed update.
 		if(m_Frame > 0.5f){
             m_UIPOP.alpha = (10 - m_Timer) * 0.1f;
             m_Timer ++;
