@@ -139,7 +139,7 @@ public class pop_mission_dungeon : MonoBehaviour {
 	public void OnClick_Level_Right()
 	{
 		// Focus cannot move right past level 19, even if DEF.gMissionDungeonLevel is higher.
-		if (DEF.gMissionDungeonLevel >= 19) return;
+		if (DEF.gMissionDungeonLevelFocus >= 19) return;
 		// Focus stays at or below the highest reached level, so only cleared or current levels can
 		// be picked.
 		if (DEF.gMissionDungeonLevelFocus < DEF.gMissionDungeonLevel) {

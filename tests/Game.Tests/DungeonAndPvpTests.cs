@@ -52,6 +52,17 @@ public class DungeonAndPvpTests : GameTest
 	}
 
 	[Fact]
+	public void MissionDungeonFocusReachesTheLastLevel()
+	{
+		OpenModes(200, "");
+		Run("tap " + MODES + " OnClick_Mode3_MissionDungeon", "wait 1");
+		DEF.gMissionDungeonLevel = 19;
+		DEF.gMissionDungeonLevelFocus = 18;
+		Run("tap " + MISSION + " OnClick_Level_Right", "wait 0.1");
+		Assert.Contains("level \"20\"", m_Player.Command("show " + MISSION + "/pop/focus"));
+	}
+
+	[Fact]
 	public void MissionDungeonWithoutTicketDoesNotStart()
 	{
 		OpenModes(200, "");
