@@ -301,7 +301,20 @@ public class pop_pvp : MonoBehaviour {
 		}
 	}
 
+	void ResetStartState()
+	{
+		if(m_StartPvPState == START.RANKING)
+			m_POPNetwork.gameObject.SetActive(false);
+
+		m_StartPvPState = START.NONE;
+	}
+
 	void OpenRanking()
+	{
+		StartCoroutine(OpenRankingRoutine());
+	}
+
+	IEnumerator OpenRankingRoutine()
 	{
 		WWWForm wf = new WWWForm();
 		
@@ -312,7 +325,7 @@ public class pop_pvp : MonoBehaviour {
 		
 		WWW w = new WWW("http://ranking-gate.example/sc_robin_gate", wf);
 		
-		while (!w.isDone){}
+		yield return w;
 		
 		if (w.error == null)
 		{
@@ -578,6 +591,7 @@ public class pop_pvp : MonoBehaviour {
 						gPVPVerEndTime = -1;
 						
 						Debug.LogError("[ROBIN] pop_pvp error : " + w.text);
+						ResetStartState();
 						
 						m_POPRetry.gameObject.SetActive(true);
 						
@@ -587,6 +601,7 @@ public class pop_pvp : MonoBehaviour {
 				else
 				{
 					Debug.LogError("[ROBIN] pop_pvp error : " + w.error);
+					ResetStartState();
 					
 					m_POPRetry.gameObject.SetActive(true);
 					
@@ -675,6 +690,7 @@ public class pop_pvp : MonoBehaviour {
 					else
 					{
 						Debug.LogError("[ROBIN] pop_pvp error : " + w_rc.error);
+						ResetStartState();
 						
 						m_POPRetry.gameObject.SetActive(true);
 						

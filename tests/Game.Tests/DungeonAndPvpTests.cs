@@ -171,6 +171,23 @@ public class DungeonAndPvpTests : GameTest
 	}
 
 	[Fact]
+	public void PvpStartsAgainAfterANetworkError()
+	{
+		OpenModes(50, NewID("ne"));
+		Run("tap " + MODES + " OnClick_Mode4_PVP", "wait 3");
+		string server = System.Environment.GetEnvironmentVariable("GAME_SERVER");
+		// No server answers on port 1.
+		System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1");
+		Run("tap " + PVP + " OnClick_StartPVP", "wait 1");
+		Assert.True(Shown(PVP + "/pop_retry"));
+		Assert.Equal(10, DEF.gHeroTicket);
+
+		System.Environment.SetEnvironmentVariable("GAME_SERVER", server);
+		Run("tap " + PVP + " OnClick_Retry", "wait 3", "tap " + PVP + " OnClick_StartPVP", "wait 1");
+		Assert.Equal(9, DEF.gHeroTicket);
+	}
+
+	[Fact]
 	public void PvpWithoutRankingIdAsksForOne()
 	{
 		OpenModes(50, "");
