@@ -612,7 +612,7 @@ public class pop_stage_select : MonoBehaviour
                     {
                         // The next refill is set for the remaining part of the current hour after
                         // now.
-                        DEF.gHeroTicketTime = DEF.gServerTime + t_OverTime;
+                        DEF.gHeroTicketTime = DEF.gServerTime + (3600000 - t_OverTime);
                     }
                     else
                     {
