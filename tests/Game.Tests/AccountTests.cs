@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 31-35: ranking id, stage ranking, cloud save/load, settings, anti-cheat.
+// Ranking id, stage ranking, cloud save/load, settings, anti-cheat.
 public class AccountTests : GameTest
 {
 	// Ids are kept on the one server of the test run: each test makes its own. Letters a-p only,

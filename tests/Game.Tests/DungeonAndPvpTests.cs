@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-// Jobs 28-30: mission dungeon, infinite dungeon and PVP, from the hero page's mode popup.
+// Mission dungeon, infinite dungeon and PVP, from the hero page's mode popup.
 public class DungeonAndPvpTests : GameTest
 {
 	const string MODES = "RootInit/page_hero/pop_select_mode";

@@ -2,7 +2,7 @@ using System.Linq;
 using LitJson;
 using Xunit;
 
-// Jobs 4-10: gear upgrade, pets, ring slots, making and selling rings, the ring and gear draws,
+// Gear upgrade, pets, ring slots, making and selling rings, the ring and gear draws,
 // each from the start through the main page's taps.
 public class GearAndRingTests : GameTest
 {

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Jobs 18-23: the hero page (page_main OnClick_OpenDungeon) and its popups.
+// The hero page (page_main OnClick_OpenDungeon) and its popups.
 public class HeroTests : GameTest
 {
 	const string HERO = "RootInit/page_hero";

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Jobs 11-17: stat points, daily missions, bonus gold, armour-set rewards, gift box, shop and
+// Stat points, daily missions, bonus gold, armour-set rewards, gift box, shop and
 // event packs, each driven from the start through the Player.
 public class RewardAndShopTests : GameTest
 {

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Jobs 24, 26 and 27: the stage battle, auto battle and boosts, from the hero page's mode popup.
+// The stage battle, auto battle and boosts, from the hero page's mode popup.
 // The hits come from the engine stand-in's trigger pass, on the start's own scene data.
 public class StageTests : GameTest
 {

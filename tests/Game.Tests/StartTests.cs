@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Threading;
 using Xunit;
 
-// Jobs 1-3, 25 and 36: the title, the main page, the back key and exit, the main page's stage
+// The title, the main page, the back key and exit, the main page's stage
 // button and the bag page, each from the start.
 public class StartTests : GameTest
 {
