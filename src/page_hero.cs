@@ -211,7 +211,7 @@ public class page_hero : MonoBehaviour
     public bool OnClick_Start_Dungeon()
     {
         // Each mode is locked behind a best-stage threshold: dungeon 200, infinite 100, PVP 50.
-        if (DEF.HeroBestHeroMode < 200)
+        if (DEF.HeroBestHeroMode < pop_select_mode.LOCK_MISSION_DUNGEON)
         {
             m_POPAlert.Open(RootGlobal.GetString(RootGlobal.TAG.ALERT_MISSION_LOCK_200STAGE));
             return false;
@@ -224,7 +224,7 @@ public class page_hero : MonoBehaviour
 
     public bool OnClick_Start_Infinite()
     {
-        if (DEF.HeroBestHeroMode < 100)
+        if (DEF.HeroBestHeroMode < pop_select_mode.LOCK_INFINITE_DUNGEON)
         {
             m_POPAlert.Open(RootGlobal.GetString(RootGlobal.TAG.ALERT_INFINITE_LOCK_100STAGE));
             return false;
@@ -237,7 +237,7 @@ public class page_hero : MonoBehaviour
 
     public bool OnClick_PVP()
     {
-        if (DEF.HeroBestHeroMode < 50)
+        if (DEF.HeroBestHeroMode < pop_select_mode.LOCK_PVP_DUNGEON)
         {
             m_POPAlert.Open(RootGlobal.GetString(RootGlobal.TAG.ALERT_PVP_LOCK_50STAGE));
             return false;

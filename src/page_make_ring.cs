@@ -425,7 +425,7 @@ public class page_make_ring : MonoBehaviour
 	{
 		// The kind comes from a number between 0 and 17. It is then passed through BlockRing, and
 		// is replaced by the shared kind when every consumed ring had the same kind.
-		int nSort = Random.Range(0, 1000)%18;
+		int nSort = Random.Range(0, 1000)%DEF_Balancing_Ring.RING_SORT_COUNT;
 		nSort = DEF_Balancing_Ring.BlockRing(nSort);
 		// Same
 		if(nIsSame)

@@ -106,7 +106,7 @@ public class pop_get_ring : MonoBehaviour
 
 
             // Symbol 0..17, then passed through BlockRing, which may replace it.
-            int nRingSymbol = Random.Range(0, 1000) % 18;
+            int nRingSymbol = Random.Range(0, 1000) % DEF_Balancing_Ring.RING_SORT_COUNT;
             nRingSymbol = DEF_Balancing_Ring.BlockRing(nRingSymbol);
 
             int nRingLine = Random.Range(0, 1000) % 10;

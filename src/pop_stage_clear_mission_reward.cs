@@ -138,7 +138,7 @@ public class pop_stage_clear_mission_reward : MonoBehaviour {
 				if( nPercent < DEF_Balancing.getMissionWeaponPercent( nLevel ) ) {
 					nHitCash	= false;
 
-					int nSort = Random.Range( 0, 1000 ) %18;
+					int nSort = Random.Range( 0, 1000 ) %DEF_Balancing_Ring.RING_SORT_COUNT;
 					nSort = DEF_Balancing_Ring.BlockRing( nSort );
 					int nInitGrade = 0;
 					int nSuccGrade = 0;

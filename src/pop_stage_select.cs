@@ -166,7 +166,7 @@ public class pop_stage_select : MonoBehaviour
             DEF.HeroFocusHeroMode++;
             // The focus may be at most 29 ahead of the best stage and never beyond MAX_STAGE; the
             // smaller cap wins.
-            DEF.HeroFocusHeroMode = DEF.HeroFocusHeroMode > DEF.HeroBestHeroMode +29 ? DEF.HeroBestHeroMode + 29 : DEF.HeroFocusHeroMode;
+            DEF.HeroFocusHeroMode = DEF.HeroFocusHeroMode > DEF.HeroBestHeroMode + MAX_JUMP ? DEF.HeroBestHeroMode + MAX_JUMP : DEF.HeroFocusHeroMode;
             DEF.HeroFocusHeroMode = DEF.HeroFocusHeroMode > MAX_STAGE ? MAX_STAGE : DEF.HeroFocusHeroMode;
         }
         RefreshText();
@@ -177,7 +177,7 @@ public class pop_stage_select : MonoBehaviour
         if (DEF.HeroFocusHeroMode < MAX_STAGE)
         {
             DEF.HeroFocusHeroMode += 10;
-            DEF.HeroFocusHeroMode = DEF.HeroFocusHeroMode > DEF.HeroBestHeroMode + 29 ? DEF.HeroBestHeroMode + 29 : DEF.HeroFocusHeroMode;
+            DEF.HeroFocusHeroMode = DEF.HeroFocusHeroMode > DEF.HeroBestHeroMode + MAX_JUMP ? DEF.HeroBestHeroMode + MAX_JUMP : DEF.HeroFocusHeroMode;
             DEF.HeroFocusHeroMode = DEF.HeroFocusHeroMode > MAX_STAGE ? MAX_STAGE : DEF.HeroFocusHeroMode;
         }
         RefreshText();
