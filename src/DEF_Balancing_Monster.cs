@@ -204,27 +204,27 @@ public class DEF_Balancing_Monster
 	{
 		if (nMonster == 0)
 		{
-			float num = 2.5f + (float)(DEF.HeroFocusHeroMode * 5L) * 0.0025f;
-			num = ((num <= 7.5f) ? num : 7.5f);
-			return num;
+			float tSpeed = 2.5f + (float)(DEF.HeroFocusHeroMode * 5L) * 0.0025f;
+			tSpeed = ((tSpeed <= 7.5f) ? tSpeed : 7.5f);
+			return tSpeed;
 		}
 		if (nMonster == 1)
 		{
-			float num2 = 2f + (float)(DEF.HeroFocusHeroMode * 5L) * 0.00015f;
-			num2 = ((num2 <= 5f) ? num2 : 5f);
-			return num2;
+			float tSpeed = 2f + (float)(DEF.HeroFocusHeroMode * 5L) * 0.00015f;
+			tSpeed = ((tSpeed <= 5f) ? tSpeed : 5f);
+			return tSpeed;
 		}
 		if (nMonster == 2)
 		{
-			float num3 = 3.5f + (float)(DEF.HeroFocusHeroMode * 5L) * 0.0002f;
-			num3 = ((num3 <= 7.5f) ? num3 : 7.5f);
-			return num3;
+			float tSpeed = 3.5f + (float)(DEF.HeroFocusHeroMode * 5L) * 0.0002f;
+			tSpeed = ((tSpeed <= 7.5f) ? tSpeed : 7.5f);
+			return tSpeed;
 		}
 		if (nMonster == 3)
 		{
-			float num4 = 4f + (float)(DEF.HeroFocusHeroMode * 5L) * 0.0003f;
-			num4 = ((num4 <= 10f) ? num4 : 10f);
-			return num4;
+			float tSpeed = 4f + (float)(DEF.HeroFocusHeroMode * 5L) * 0.0003f;
+			tSpeed = ((tSpeed <= 10f) ? tSpeed : 10f);
+			return tSpeed;
 		}
 		return 1.5f;
 	}
@@ -237,21 +237,21 @@ public class DEF_Balancing_Monster
 	{
 		if (nMonster == 0)
 		{
-			float num = 1f - (float)(DEF.HeroFocusHeroMode * 5L) * 0.0005f;
-			num = ((num >= 0.5f) ? num : 0.5f);
-			return num;
+			float tTime = 1f - (float)(DEF.HeroFocusHeroMode * 5L) * 0.0005f;
+			tTime = ((tTime >= 0.5f) ? tTime : 0.5f);
+			return tTime;
 		}
 		if (nMonster == 1)
 		{
-			float num2 = 5f - (float)(DEF.HeroFocusHeroMode * 5L) * 0.002f;
-			num2 = ((num2 >= 3f) ? num2 : 3f);
-			return num2;
+			float tTime = 5f - (float)(DEF.HeroFocusHeroMode * 5L) * 0.002f;
+			tTime = ((tTime >= 3f) ? tTime : 3f);
+			return tTime;
 		}
 		if (nMonster == 2)
 		{
-			float num3 = 0.5f - (float)(DEF.HeroFocusHeroMode * 5L) * 0.0005f;
-			num3 = ((num3 >= 0.2f) ? num3 : 0.2f);
-			return num3;
+			float tTime = 0.5f - (float)(DEF.HeroFocusHeroMode * 5L) * 0.0005f;
+			tTime = ((tTime >= 0.2f) ? tTime : 0.2f);
+			return tTime;
 		}
 		if (nMonster == 3)
 		{
@@ -267,169 +267,167 @@ public class DEF_Balancing_Monster
 	/// </summary>
 	public static long ATT(int nMonster, int nLevel)
 	{
-		long num = 0L;
-		int num2 = nMonster;
-		if (num2 != 0)
+		long tStat = 0L;
+		if (nMonster != 0)
 		{
-			if (num2 != 1)
+			if (nMonster != 1)
 			{
-				if (num2 != 2)
+				if (nMonster != 2)
 				{
-					if (num2 != 3)
+					if (nMonster != 3)
 					{
-						num = (long)(200 + nLevel * 50);
+						tStat = 200 + nLevel * 50;
 					}
 					else
 					{
-						num = (long)(200 + nLevel * 30);
+						tStat = 200 + nLevel * 30;
 					}
 				}
 				else
 				{
-					num = (long)(10 + nLevel);
+					tStat = 10 + nLevel;
 				}
 			}
 			else
 			{
-				num = (long)(300 + nLevel * 10);
+				tStat = 300 + nLevel * 10;
 			}
 		}
 		else
 		{
-			num = (long)(50 + nLevel * 5);
+			tStat = 50 + nLevel * 5;
 		}
 		// Example for type 0 at level 1100: the base is 50 + 5500 = 5550, and the first band adds
 		// 5 * 100 * 2 = 1000, giving 6550.
 		if (nLevel >= 1000)
 		{
-			int num3 = 0;
-			int num4 = nMonster;
-			if (num4 != 0)
+			int tRate = 0;
+			if (nMonster != 0)
 			{
-				if (num4 != 1)
+				if (nMonster != 1)
 				{
-					if (num4 != 2)
+					if (nMonster != 2)
 					{
-						if (num4 != 3)
+						if (nMonster != 3)
 						{
-							num3 = 50;
+							tRate = 50;
 						}
 						else
 						{
-							num3 = 30;
+							tRate = 30;
 						}
 					}
 					else
 					{
-						num3 = 1;
+						tRate = 1;
 					}
 				}
 				else
 				{
-					num3 = 10;
+					tRate = 10;
 				}
 			}
 			else
 			{
-				num3 = 5;
+				tRate = 5;
 			}
-			int num5 = 1000;
-			int num6 = nLevel - num5;
-			num5 = 1200;
-			num6 = ((num6 <= 200) ? num6 : 200);
-			// num3 * num6 is multiplied as an int, then scaled in float and truncated to long, so
+			int tBandEnd = 1000;
+			int tBandLevels = nLevel - tBandEnd;
+			tBandEnd = 1200;
+			tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+			// tRate * tBandLevels is multiplied as an int, then scaled in float and truncated to long, so
 			// very large bands lose float precision.
-			num += (long)((float)(num3 * num6) * 2f);
-			if (nLevel > num5)
+			tStat += (long)((float)(tRate * tBandLevels) * 2f);
+			if (nLevel > tBandEnd)
 			{
-				num6 = nLevel - num5;
-				num5 = 1400;
-				num6 = ((num6 <= 200) ? num6 : 200);
-				num += (long)((float)(num3 * num6) * 4f);
-				if (nLevel > num5)
+				tBandLevels = nLevel - tBandEnd;
+				tBandEnd = 1400;
+				tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+				tStat += (long)((float)(tRate * tBandLevels) * 4f);
+				if (nLevel > tBandEnd)
 				{
-					num6 = nLevel - num5;
-					num5 = 1600;
-					num6 = ((num6 <= 200) ? num6 : 200);
-					num += (long)((float)(num3 * num6) * 8f);
-					if (nLevel > num5)
+					tBandLevels = nLevel - tBandEnd;
+					tBandEnd = 1600;
+					tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+					tStat += (long)((float)(tRate * tBandLevels) * 8f);
+					if (nLevel > tBandEnd)
 					{
-						num6 = nLevel - num5;
-						num5 = 1800;
-						num6 = ((num6 <= 200) ? num6 : 200);
-						num += (long)((float)(num3 * num6) * 16f);
-						if (nLevel > num5)
+						tBandLevels = nLevel - tBandEnd;
+						tBandEnd = 1800;
+						tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+						tStat += (long)((float)(tRate * tBandLevels) * 16f);
+						if (nLevel > tBandEnd)
 						{
-							num6 = nLevel - num5;
-							num5 = 2000;
-							num6 = ((num6 <= 200) ? num6 : 200);
-							num += (long)((float)(num3 * num6) * 32f);
-							if (nLevel > num5)
+							tBandLevels = nLevel - tBandEnd;
+							tBandEnd = 2000;
+							tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+							tStat += (long)((float)(tRate * tBandLevels) * 32f);
+							if (nLevel > tBandEnd)
 							{
-								num6 = nLevel - num5;
-								num5 = 2200;
-								num6 = ((num6 <= 200) ? num6 : 200);
-								num += (long)((float)(num3 * num6) * 64f);
-								if (nLevel > num5)
+								tBandLevels = nLevel - tBandEnd;
+								tBandEnd = 2200;
+								tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+								tStat += (long)((float)(tRate * tBandLevels) * 64f);
+								if (nLevel > tBandEnd)
 								{
-									num6 = nLevel - num5;
-									num5 = 2400;
-									num6 = ((num6 <= 200) ? num6 : 200);
-									num += (long)((float)(num3 * num6) * 128f);
-									if (nLevel > num5)
+									tBandLevels = nLevel - tBandEnd;
+									tBandEnd = 2400;
+									tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+									tStat += (long)((float)(tRate * tBandLevels) * 128f);
+									if (nLevel > tBandEnd)
 									{
-										num6 = nLevel - num5;
-										num5 = 2600;
-										num6 = ((num6 <= 200) ? num6 : 200);
-										num += (long)((float)(num3 * num6) * 256f);
-										if (nLevel > num5)
+										tBandLevels = nLevel - tBandEnd;
+										tBandEnd = 2600;
+										tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+										tStat += (long)((float)(tRate * tBandLevels) * 256f);
+										if (nLevel > tBandEnd)
 										{
-											num6 = nLevel - num5;
-											num5 = 2800;
-											num6 = ((num6 <= 200) ? num6 : 200);
-											num += (long)((float)(num3 * num6) * 512f);
-											if (nLevel > num5)
+											tBandLevels = nLevel - tBandEnd;
+											tBandEnd = 2800;
+											tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+											tStat += (long)((float)(tRate * tBandLevels) * 512f);
+											if (nLevel > tBandEnd)
 											{
-												num6 = nLevel - num5;
-												num5 = 3000;
-												num6 = ((num6 <= 200) ? num6 : 200);
-												num += (long)((float)(num3 * num6) * 1024f);
-												if (nLevel > num5)
+												tBandLevels = nLevel - tBandEnd;
+												tBandEnd = 3000;
+												tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+												tStat += (long)((float)(tRate * tBandLevels) * 1024f);
+												if (nLevel > tBandEnd)
 												{
-													num6 = nLevel - num5;
-													num5 = 3200;
-													num6 = ((num6 <= 200) ? num6 : 200);
-													num += (long)((float)(num3 * num6) * 2048f);
-													if (nLevel > num5)
+													tBandLevels = nLevel - tBandEnd;
+													tBandEnd = 3200;
+													tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+													tStat += (long)((float)(tRate * tBandLevels) * 2048f);
+													if (nLevel > tBandEnd)
 													{
-														num6 = nLevel - num5;
-														num5 = 3400;
-														num6 = ((num6 <= 200) ? num6 : 200);
-														num += (long)((float)(num3 * num6) * 4096f);
-														if (nLevel > num5)
+														tBandLevels = nLevel - tBandEnd;
+														tBandEnd = 3400;
+														tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+														tStat += (long)((float)(tRate * tBandLevels) * 4096f);
+														if (nLevel > tBandEnd)
 														{
-															num6 = nLevel - num5;
-															num5 = 3600;
-															num6 = ((num6 <= 200) ? num6 : 200);
-															num += (long)((float)(num3 * num6) * 4096f * 2f);
-															if (nLevel > num5)
+															tBandLevels = nLevel - tBandEnd;
+															tBandEnd = 3600;
+															tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+															tStat += (long)((float)(tRate * tBandLevels) * 4096f * 2f);
+															if (nLevel > tBandEnd)
 															{
-																num6 = nLevel - num5;
-																num5 = 3800;
-																num6 = ((num6 <= 200) ? num6 : 200);
-																num += (long)((float)(num3 * num6) * 4096f * 4f);
-																if (nLevel > num5)
+																tBandLevels = nLevel - tBandEnd;
+																tBandEnd = 3800;
+																tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+																tStat += (long)((float)(tRate * tBandLevels) * 4096f * 4f);
+																if (nLevel > tBandEnd)
 																{
-																	num6 = nLevel - num5;
-																	num5 = 4000;
-																	num6 = ((num6 <= 200) ? num6 : 200);
-																	num += (long)((float)(num3 * num6) * 4096f * 8f);
-																	if (nLevel > num5)
+																	tBandLevels = nLevel - tBandEnd;
+																	tBandEnd = 4000;
+																	tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+																	tStat += (long)((float)(tRate * tBandLevels) * 4096f * 8f);
+																	if (nLevel > tBandEnd)
 																	{
-																		num6 = nLevel - num5;
-																		num5 = 4200;
-																		num6 = ((num6 <= 200) ? num6 : 200);
-																		num += (long)((float)(num3 * num6) * 4096f * 16f);
+																		tBandLevels = nLevel - tBandEnd;
+																		tBandEnd = 4200;
+																		tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+																		tStat += (long)((float)(tRate * tBandLevels) * 4096f * 16f);
 																	}
 																}
 															}
@@ -446,7 +444,7 @@ public class DEF_Balancing_Monster
 				}
 			}
 		}
-		return num;
+		return tStat;
 	}
 
 	/// <summary>
@@ -455,134 +453,132 @@ public class DEF_Balancing_Monster
 	/// </summary>
 	public static long HP(int nMonster, int nLevel)
 	{
-		long num = 0L;
-		int num2 = nMonster;
-		if (num2 != 0)
+		long tStat = 0L;
+		if (nMonster != 0)
 		{
-			if (num2 != 1)
+			if (nMonster != 1)
 			{
-				if (num2 != 2)
+				if (nMonster != 2)
 				{
-					if (num2 != 3)
+					if (nMonster != 3)
 					{
-						num = (long)(50 + nLevel * 100);
+						tStat = 50 + nLevel * 100;
 					}
 					else
 					{
-						num = (long)(50 + nLevel * 20);
+						tStat = 50 + nLevel * 20;
 					}
 				}
 				else
 				{
-					num = (long)(50 + nLevel * 60);
+					tStat = 50 + nLevel * 60;
 				}
 			}
 			else
 			{
-				num = (long)(50 + nLevel * 80);
+				tStat = 50 + nLevel * 80;
 			}
 		}
 		else
 		{
-			num = (long)(50 + nLevel * 40);
+			tStat = 50 + nLevel * 40;
 		}
 		if (nLevel >= 1000)
 		{
-			int num3 = 0;
-			int num4 = nMonster;
-			if (num4 != 0)
+			int tRate = 0;
+			if (nMonster != 0)
 			{
-				if (num4 != 1)
+				if (nMonster != 1)
 				{
-					if (num4 != 2)
+					if (nMonster != 2)
 					{
-						if (num4 != 3)
+						if (nMonster != 3)
 						{
-							num3 = 100;
+							tRate = 100;
 						}
 						else
 						{
-							num3 = 20;
+							tRate = 20;
 						}
 					}
 					else
 					{
-						num3 = 60;
+						tRate = 60;
 					}
 				}
 				else
 				{
-					num3 = 80;
+					tRate = 80;
 				}
 			}
 			else
 			{
-				num3 = 40;
+				tRate = 40;
 			}
-			int num5 = 1000;
-			int num6 = nLevel - num5;
-			num5 = 1200;
+			int tBandEnd = 1000;
+			int tBandLevels = nLevel - tBandEnd;
+			tBandEnd = 1200;
 			// The clamp limits each band to its width of 200 levels.
-			num6 = ((num6 <= 200) ? num6 : 200);
+			tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
 			// Example for type 0 at level 1100: 50 + 44000 = 44050, plus 40 * 100 * 2 = 8000,
 			// giving 52050.
-			num += num3 * num6 * 2;
-			if (nLevel > num5)
+			tStat += tRate * tBandLevels * 2;
+			if (nLevel > tBandEnd)
 			{
-				num6 = nLevel - num5;
-				num5 = 1400;
-				num6 = ((num6 <= 200) ? num6 : 200);
-				num += num3 * num6 * 4;
-				if (nLevel > num5)
+				tBandLevels = nLevel - tBandEnd;
+				tBandEnd = 1400;
+				tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+				tStat += tRate * tBandLevels * 4;
+				if (nLevel > tBandEnd)
 				{
-					num6 = nLevel - num5;
-					num5 = 1600;
-					num6 = ((num6 <= 200) ? num6 : 200);
-					num += num3 * num6 * 6;
-					if (nLevel > num5)
+					tBandLevels = nLevel - tBandEnd;
+					tBandEnd = 1600;
+					tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+					tStat += tRate * tBandLevels * 6;
+					if (nLevel > tBandEnd)
 					{
-						num6 = nLevel - num5;
-						num5 = 1800;
-						num6 = ((num6 <= 200) ? num6 : 200);
-						num += num3 * num6 * 8;
-						if (nLevel > num5)
+						tBandLevels = nLevel - tBandEnd;
+						tBandEnd = 1800;
+						tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+						tStat += tRate * tBandLevels * 8;
+						if (nLevel > tBandEnd)
 						{
-							num6 = nLevel - num5;
-							num5 = 2000;
-							num6 = ((num6 <= 200) ? num6 : 200);
-							num += num3 * num6 * 10;
-							if (nLevel > num5)
+							tBandLevels = nLevel - tBandEnd;
+							tBandEnd = 2000;
+							tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+							tStat += tRate * tBandLevels * 10;
+							if (nLevel > tBandEnd)
 							{
-								num6 = nLevel - num5;
-								num5 = 2200;
-								num6 = ((num6 <= 200) ? num6 : 200);
-								num += num3 * num6 * 12;
-								if (nLevel > num5)
+								tBandLevels = nLevel - tBandEnd;
+								tBandEnd = 2200;
+								tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+								tStat += tRate * tBandLevels * 12;
+								if (nLevel > tBandEnd)
 								{
-									num6 = nLevel - num5;
-									num5 = 2400;
-									num6 = ((num6 <= 200) ? num6 : 200);
-									num += num3 * num6 * 14;
-									if (nLevel > num5)
+									tBandLevels = nLevel - tBandEnd;
+									tBandEnd = 2400;
+									tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+									tStat += tRate * tBandLevels * 14;
+									if (nLevel > tBandEnd)
 									{
-										num6 = nLevel - num5;
-										num5 = 2600;
-										num6 = ((num6 <= 200) ? num6 : 200);
-										num += num3 * num6 * 16;
-										if (nLevel > num5)
+										tBandLevels = nLevel - tBandEnd;
+										tBandEnd = 2600;
+										tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+										tStat += tRate * tBandLevels * 16;
+										if (nLevel > tBandEnd)
 										{
-											num6 = nLevel - num5;
-											num5 = 2800;
+											tBandLevels = nLevel - tBandEnd;
+											tBandEnd = 2800;
 											// Each band is limited to 200 levels, so levels past
 											// 3000 add only the linear part.
-											num6 = ((num6 <= 200) ? num6 : 200);
-											num += num3 * num6 * 18;
-											if (nLevel > num5)
+											tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+											tStat += tRate * tBandLevels * 18;
+											if (nLevel > tBandEnd)
 											{
-												num6 = nLevel - num5;
-												num5 = 3000;
-												num6 = ((num6 <= 200) ? num6 : 200);
-												num += num3 * num6 * 20;
+												tBandLevels = nLevel - tBandEnd;
+												tBandEnd = 3000;
+												tBandLevels = ((tBandLevels <= 200) ? tBandLevels : 200);
+												tStat += tRate * tBandLevels * 20;
 											}
 										}
 									}
@@ -593,7 +589,7 @@ public class DEF_Balancing_Monster
 				}
 			}
 		}
-		return num;
+		return tStat;
 	}
 
 	/// <summary>
@@ -602,17 +598,17 @@ public class DEF_Balancing_Monster
 	/// </summary>
 	public static long GOLD(long nFocusStage)
 	{
-		long num = 1L;
+		long tGold = 1L;
 		if (nFocusStage < 100L)
 		{
-			num = 20L + nFocusStage % 100L / 10L;
+			tGold = 20L + nFocusStage % 100L / 10L;
 		}
 		else
 		{
-			num = nFocusStage / 100L * 10L + 20L + nFocusStage % 100L / 10L;
+			tGold = nFocusStage / 100L * 10L + 20L + nFocusStage % 100L / 10L;
 		}
-		num = ((num <= 1000L) ? num : 1000L);
-		return num;
+		tGold = ((tGold <= 1000L) ? tGold : 1000L);
+		return tGold;
 	}
 
 	/// <summary>
@@ -620,7 +616,6 @@ public class DEF_Balancing_Monster
 	/// </summary>
 	public static long RewardWeaponMaxLevel(long nFocusStage)
 	{
-		long result = 1L;
-		return result;
+		return 1L;
 	}
 }
