@@ -224,25 +224,25 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
     {
         // Picks the live unit with the smallest signed gap from the attacker. A unit already past
         // the attacker gives a negative gap, so it wins over any unit still ahead.
-        float n = 10000f;
-        int nIndex = -1;
+        float nGetX = 10000f;
+        int nGetIndex = -1;
         if (nIsAttackOther)
         {
             for (int i = 0; i < this.m_HeroTeamSpine.Length; i++)
             {
                 if (this.m_HeroTeamSpine[i].IsLive)
                 {
-                    float num3 = nAttackerPosx - this.m_HeroTeamSpine[i].transform.localPosition.x;
-                    if (num3 < n)
+                    float tGab = nAttackerPosx - this.m_HeroTeamSpine[i].transform.localPosition.x;
+                    if (tGab < nGetX)
                     {
-                        n = num3;
-                        nIndex = i;
+                        nGetX = tGab;
+                        nGetIndex = i;
                     }
                 }
             }
-            if (nIndex >= 0)
+            if (nGetIndex >= 0)
             {
-                return this.m_HeroTeamSpine[nIndex].gameObject;
+                return this.m_HeroTeamSpine[nGetIndex].gameObject;
             }
         }
         else
@@ -253,17 +253,17 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
                 {
                     // The sign is flipped for the other side because the two teams advance from
                     // opposite ends of the x axis.
-                    float num3 = this.m_HeroTeamSpineOther[i].transform.localPosition.x - nAttackerPosx;
-                    if (num3 < n)
+                    float tGab = this.m_HeroTeamSpineOther[i].transform.localPosition.x - nAttackerPosx;
+                    if (tGab < nGetX)
                     {
-                        n = num3;
-                        nIndex = i;
+                        nGetX = tGab;
+                        nGetIndex = i;
                     }
                 }
             }
-            if (nIndex >= 0)
+            if (nGetIndex >= 0)
             {
-                return this.m_HeroTeamSpineOther[nIndex].gameObject;
+                return this.m_HeroTeamSpineOther[nGetIndex].gameObject;
             }
         }
         return null;
@@ -272,15 +272,15 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
     public bool CanIAttackTarget(int nHero, Vector3 nVec, float nRange, bool nOther)
     {
         // Only 70% of the stated range counts. A unit at 100 range engages targets within 70.
-        float num = nRange * 0.7f;
+        float tRange = nRange * 0.7f;
         if (nOther)
         {
             for (int i = 0; i < this.m_HeroTeamSpine.Length; i++)
             {
                 if (this.m_HeroTeamSpine[i].gameObject.activeSelf && this.m_HeroTeamSpine[i].IsLive)
                 {
-                    float num3 = nVec.x - this.m_HeroTeamSpine[i].transform.localPosition.x;
-                    if (num3 < num)
+                    float tGab = nVec.x - this.m_HeroTeamSpine[i].transform.localPosition.x;
+                    if (tGab < tRange)
                     {
                         return true;
                     }
@@ -288,7 +288,7 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
             }
             // -450 and +450 are the hero base lines. Once the attacker is within reach of the
             // enemy base, it may attack even with no live unit in the way.
-            if ((-4.5f * 100f) + num > nVec.x)
+            if ((-4.5f * 100f) + tRange > nVec.x)
             {
                 return true;
             }
@@ -299,14 +299,14 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
             {
                 if (this.m_HeroTeamSpineOther[i].gameObject.activeSelf && this.m_HeroTeamSpineOther[i].IsLive)
                 {
-                    float num3 = this.m_HeroTeamSpineOther[i].transform.localPosition.x - nVec.x;
-                    if (num3 < num)
+                    float tGab = this.m_HeroTeamSpineOther[i].transform.localPosition.x - nVec.x;
+                    if (tGab < tRange)
                     {
                         return true;
                     }
                 }
             }
-            if ((4.5f * 100f) - num < nVec.x)
+            if ((4.5f * 100f) - tRange < nVec.x)
             {
                 return true;
             }
@@ -316,23 +316,23 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
 
     public void CreateTeamHero(int nStartingListIndex, int nHero, bool nCreateIsOther)
     {
-        int nIndex = nHero;
-        int getCreateHeroTeamCount = 1;
-        int num3 = 0;
-        getCreateHeroTeamCount = DEF_Balancing.getCreateHeroTeamCount(nIndex, nCreateIsOther);
-        DEF_Balancing.Effect_CallHero(nIndex, base.gameObject, nCreateIsOther);
+        int tCreateHero = nHero;
+        int tCount = 1;
+        int tCreateCount = 0;
+        tCount = DEF_Balancing.getCreateHeroTeamCount(tCreateHero, nCreateIsOther);
+        DEF_Balancing.Effect_CallHero(tCreateHero, base.gameObject, nCreateIsOther);
         if (nCreateIsOther)
         {
             for (int i = 0; i < this.m_HeroTeamSpineOther.Length; i++)
             {
-                // Create returns false for busy slots. nNum counts the units actually placed, so a
-                // full pool yields fewer units than requested, and the panel count matches only
-                // those placed.
-                if (this.m_HeroTeamSpineOther[i].Create(nIndex, num3))
+                // Create returns false for busy slots. tCreateCount counts the units actually
+                // placed, so a full pool yields fewer units than requested, and the panel count
+                // matches only those placed.
+                if (this.m_HeroTeamSpineOther[i].Create(tCreateHero, tCreateCount))
                 {
-                    num3++;
+                    tCreateCount++;
                     this.m_POPStageHeroOther.AddHeroCount(nStartingListIndex);
-                    if (num3 >= getCreateHeroTeamCount)
+                    if (tCreateCount >= tCount)
                     {
                         return;
                     }
@@ -343,11 +343,11 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
         {
             for (int i = 0; i < this.m_HeroTeamSpine.Length; i++)
             {
-                if (this.m_HeroTeamSpine[i].Create(nIndex, num3))
+                if (this.m_HeroTeamSpine[i].Create(tCreateHero, tCreateCount))
                 {
-                    num3++;
+                    tCreateCount++;
                     this.m_POPStageHero.AddHeroCount(nStartingListIndex);
-                    if (num3 >= getCreateHeroTeamCount)
+                    if (tCreateCount >= tCount)
                     {
                         return;
                     }
@@ -370,7 +370,6 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
 
     public void DamageNearByTarget(int nAttackHero, int nGab, float nPosx, bool nDamagerIsOther)
     {
-        int num = 0;
         if (nDamagerIsOther)
         {
             for (int j = 0; j < this.m_HeroTeamSpineOther.Length; j++)
@@ -382,7 +381,6 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
                     if (this.m_HeroTeamSpineOther[j].transform.localPosition.x < (nPosx + nGab))
                     {
                         this.m_HeroTeamSpineOther[j].DamageByTeamArrow(nAttackHero, 1f, false);
-                        num++;
                     }
                 }
             }
@@ -396,7 +394,6 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
                     if (this.m_HeroTeamSpine[j].transform.localPosition.x < (nPosx + nGab))
                     {
                         this.m_HeroTeamSpine[j].DamageByTeamArrow(nAttackHero, 1f, false);
-                        num++;
                     }
                 }
             }
@@ -431,7 +428,7 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
 
     public int IsPlayHero(int nHero, bool nFinderIsOther)
     {
-        int num = 0;
+        int tPlay = 0;
         if (nFinderIsOther)
         {
             for (int i = 0; i < this.m_HeroTeamSpineOther.Length; i++)
@@ -440,7 +437,7 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
                 // 18, 20 and 22 as damage modifiers.
                 if (this.m_HeroTeamSpineOther[i].IsLive && (this.m_HeroTeamSpineOther[i].HERO == nHero))
                 {
-                    num++;
+                    tPlay++;
                 }
             }
         }
@@ -450,11 +447,11 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
             {
                 if (this.m_HeroTeamSpine[i].IsLive && (this.m_HeroTeamSpine[i].HERO == nHero))
                 {
-                    num++;
+                    tPlay++;
                 }
             }
         }
-        return num;
+        return tPlay;
     }
 
     /// <summary>
@@ -865,16 +862,16 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
             this.m_HeroArrowSkill[i].Init(base.gameObject, false);
         }
         skill.gameObject.SetActive(false);
-        HeroTeamArrow arrow2 = (HeroTeamArrow) base.transform.Find("HeroTeamArrow").GetComponent(typeof(HeroTeamArrow));
+        HeroTeamArrow teamArrow = (HeroTeamArrow) base.transform.Find("HeroTeamArrow").GetComponent(typeof(HeroTeamArrow));
         for (int i = 0; i < this.m_HeroTeamArrow.Length; i++)
         {
-            this.m_HeroTeamArrow[i] = GameObject.Instantiate<HeroTeamArrow>(arrow2, arrow2.transform.position, Quaternion.identity);
-            this.m_HeroTeamArrow[i].transform.parent = arrow2.transform.parent;
+            this.m_HeroTeamArrow[i] = GameObject.Instantiate<HeroTeamArrow>(teamArrow, teamArrow.transform.position, Quaternion.identity);
+            this.m_HeroTeamArrow[i].transform.parent = teamArrow.transform.parent;
             this.m_HeroTeamArrow[i].transform.localScale = new Vector3(70f, 70f, 70f);
             this.m_HeroTeamArrow[i].gameObject.SetActive(false);
             this.m_HeroTeamArrow[i].Init(base.gameObject, false);
         }
-        arrow2.gameObject.SetActive(false);
+        teamArrow.gameObject.SetActive(false);
         HeroTeamSpine spine = (HeroTeamSpine) base.transform.Find("HeroTeamSpine").GetComponent(typeof(HeroTeamSpine));
         for (int i = 0; i < this.m_HeroTeamSpine.Length; i++)
         {
@@ -909,16 +906,16 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
             this.m_HeroArrowSkillOther[i].Init(base.gameObject, true);
         }
         skill.gameObject.SetActive(false);
-        arrow2 = (HeroTeamArrow) base.transform.Find("HeroTeamArrow_other").GetComponent(typeof(HeroTeamArrow));
+        teamArrow = (HeroTeamArrow) base.transform.Find("HeroTeamArrow_other").GetComponent(typeof(HeroTeamArrow));
         for (int i = 0; i < this.m_HeroTeamArrow.Length; i++)
         {
-            this.m_HeroTeamArrowOther[i] = GameObject.Instantiate<HeroTeamArrow>(arrow2, arrow2.transform.position, Quaternion.identity);
-            this.m_HeroTeamArrowOther[i].transform.parent = arrow2.transform.parent;
+            this.m_HeroTeamArrowOther[i] = GameObject.Instantiate<HeroTeamArrow>(teamArrow, teamArrow.transform.position, Quaternion.identity);
+            this.m_HeroTeamArrowOther[i].transform.parent = teamArrow.transform.parent;
             this.m_HeroTeamArrowOther[i].transform.localScale = new Vector3(-70f, 70f, 70f);
             this.m_HeroTeamArrowOther[i].gameObject.SetActive(false);
             this.m_HeroTeamArrowOther[i].Init(base.gameObject, true);
         }
-        arrow2.gameObject.SetActive(false);
+        teamArrow.gameObject.SetActive(false);
         spine = (HeroTeamSpine) base.transform.Find("HeroTeamSpine_other").GetComponent(typeof(HeroTeamSpine));
         for (int i = 0; i < this.m_HeroTeamSpine.Length; i++)
         {
@@ -978,28 +975,28 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
         if (this.m_ShowHeroHP != DEF_Balancing.HERO_HP)
         {
             this.m_ShowHeroHP = DEF_Balancing.HERO_HP;
-            float num = this.m_ShowHeroHP;
+            float tFill = this.m_ShowHeroHP;
             // The fraction is computed before the clamp below. The clamp only keeps the label from
             // showing a negative number.
-            num /= ((float) this.m_MaxHP);
-            this.m_UIHPGage.fillAmount = num;
+            tFill /= this.m_MaxHP;
+            this.m_UIHPGage.fillAmount = tFill;
             this.m_ShowHeroHP = (this.m_ShowHeroHP < 0L) ? 0L : this.m_ShowHeroHP;
             this.m_UIHP.text = this.m_ShowHeroHP.ToString();
         }
         if (this.m_ShowHeroMP != HERO_MP)
         {
             this.m_ShowHeroMP = HERO_MP;
-            float num = this.m_ShowHeroMP;
-            num /= ((float) DEF_Balancing_Weapon.MP_MAX(false));
-            this.m_UIMPGage.fillAmount = num;
+            float tFill = this.m_ShowHeroMP;
+            tFill /= DEF_Balancing_Weapon.MP_MAX(false);
+            this.m_UIMPGage.fillAmount = tFill;
             this.m_UIMP.text = this.m_ShowHeroMP.ToString();
-            num = this.m_ShowHeroMP;
+            tFill = this.m_ShowHeroMP;
             // The skill button fills against a flat 100 MP, whatever MP_MAX is, because DoSkill
             // spends exactly 100. Reaching 1 fires the skill at once, so the player's skill is
             // automatic as well as clickable.
-            num /= 100f;
-            this.m_UIButtonSkillSprite.fillAmount = num;
-            if (num >= 1f)
+            tFill /= 100f;
+            this.m_UIButtonSkillSprite.fillAmount = tFill;
+            if (tFill >= 1f)
             {
                 this.OnClick_Skill();
             }
@@ -1007,25 +1004,25 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
         if (this.m_ShowHeroHPOther != DEF_Balancing.HERO_HP_OTHER)
         {
             this.m_ShowHeroHPOther = DEF_Balancing.HERO_HP_OTHER;
-            float num = this.m_ShowHeroHPOther;
-            num /= ((float) this.m_OtherMaxHP);
-            this.m_UIHPGageOther.fillAmount = num;
+            float tFill = this.m_ShowHeroHPOther;
+            tFill /= this.m_OtherMaxHP;
+            this.m_UIHPGageOther.fillAmount = tFill;
             this.m_ShowHeroHPOther = (this.m_ShowHeroHPOther < 0L) ? 0L : this.m_ShowHeroHPOther;
             this.m_UIHPOther.text = this.m_ShowHeroHPOther.ToString();
         }
         if (this.m_ShowHeroMPOther != HERO_MP_OTHER)
         {
             this.m_ShowHeroMPOther = HERO_MP_OTHER;
-            float num = this.m_ShowHeroMPOther;
-            num /= (float)this.m_OtherMaxMP;
-            this.m_UIMPGageOther.fillAmount = num;
+            float tFill = this.m_ShowHeroMPOther;
+            tFill /= this.m_OtherMaxMP;
+            this.m_UIMPGageOther.fillAmount = tFill;
             this.m_UIMPOther.text = this.m_ShowHeroMPOther.ToString();
-            num = this.m_ShowHeroMPOther;
+            tFill = this.m_ShowHeroMPOther;
             // The opponent also spends a flat 100 MP per skill, so the button fills against 100,
             // not against m_OtherMaxMP, which only scales the MP gauge.
-            num /= 100f;
-            this.m_UIButtonSkillSpriteOther.fillAmount = num;
-            if (num >= 1f)
+            tFill /= 100f;
+            this.m_UIButtonSkillSpriteOther.fillAmount = tFill;
+            if (tFill >= 1f)
             {
                 this.DoSkill(true);
             }
@@ -1133,12 +1130,12 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
         // result is shown.
         if (!this.CheckGameOver() && this.m_Touch.IsAuto())
         {
-            long num9;
-            long num = DEF_Balancing_Weapon.STATE_SPD(DEF_Balancing_Weapon.GetListWeapon(DEF_Balancing_Weapon.WEAPON.BOW)[0], true);
-            num = DEF_Balancing_Weapon.SetHeroState(RootGlobal.LABEL.STATE_SPD, num, true);
+            long tTickStep;
+            long tSpeed = DEF_Balancing_Weapon.STATE_SPD(DEF_Balancing_Weapon.GetListWeapon(DEF_Balancing_Weapon.WEAPON.BOW)[0], true);
+            tSpeed = DEF_Balancing_Weapon.SetHeroState(RootGlobal.LABEL.STATE_SPD, tSpeed, true);
             // Tick length for the opponent's auto-fire, in seconds, from the last digit of its
             // speed stat. For speed 23: 23 % 10 = 3, so 0.05 - 0.0015 = 0.0485 s.
-            float num2 = 0.05f - (0.0005f * (num % 10L));
+            float tTick = 0.05f - (0.0005f * (tSpeed % 10L));
             float deltaTime = Time.deltaTime;
             long ring = DEF_Balancing_Ring.getValueFromSetting(RootGlobal.RING.SPD, true);
             if (ring > 0L)
@@ -1149,43 +1146,43 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
                 deltaTime /= 1000f;
             }
             this.m_FrameOtherArrow += deltaTime;
-            if (this.m_FrameOtherArrow > num2)
+            if (this.m_FrameOtherArrow > tTick)
             {
                 // Subtracting the tick instead of zeroing keeps the leftover time, so the firing
                 // rate does not drift with frame length.
-                this.m_FrameOtherArrow -= num2;
+                this.m_FrameOtherArrow -= tTick;
                 this.m_20FrameOtherArrow++;
-                // Fires on every num9-th tick, from the tens of the speed stat. For speed 23, 5 -
-                // 2 = 3, so every third tick. A speed of 50 or more would give zero or less, and
-                // that is raised to 1 (every tick), which also keeps the modulo off zero.
-                num9 = 5L - (num / 10L);
-                num9 = (num9 <= 0L) ? 1L : num9;
-                if ((this.m_20FrameOtherArrow % num9) == 0f)
+                // Fires on every tTickStep-th tick, from the tens of the speed stat. For speed 23,
+                // 5 - 2 = 3, so every third tick. A speed of 50 or more would give zero or less,
+                // and that is raised to 1 (every tick), which also keeps the modulo off zero.
+                tTickStep = 5L - (tSpeed / 10L);
+                tTickStep = (tTickStep <= 0L) ? 1L : tTickStep;
+                if ((this.m_20FrameOtherArrow % tTickStep) == 0f)
                 {
-                    HeroArrow.SORT normal = HeroArrow.SORT.NORMAL;
+                    HeroArrow.SORT tSort = HeroArrow.SORT.NORMAL;
                     ring = DEF_Balancing_Ring.getValueFromSetting(RootGlobal.RING.ICE_ARROW, true);
                     // Random.Range(0, 10000) % 1000 is evenly spread over 0..999, so a ring value
                     // is a per-mille chance; 50 means about 5%. Ice is also gated on
                     // page_stage.REMOVE_COUNT staying under 10.
                     if ((ring > (UnityEngine.Random.Range(0, 10000) % 1000)) && (page_stage.REMOVE_COUNT < 10))
                     {
-                        normal = HeroArrow.SORT.ICE;
+                        tSort = HeroArrow.SORT.ICE;
                     }
                     // Checked after ice, so a through roll replaces an ice roll made on the same
                     // shot.
                     ring = DEF_Balancing_Ring.getValueFromSetting(RootGlobal.RING.THROUGH, true);
                     if (ring > (UnityEngine.Random.Range(0, 10000) % 1000))
                     {
-                        normal = HeroArrow.SORT.THROUGH;
+                        tSort = HeroArrow.SORT.THROUGH;
                     }
                     // A double-shot roll queues an extra arrow with count 1 before the regular
                     // count 0 arrow. Both use the same sort.
                     ring = DEF_Balancing_Ring.getValueFromSetting(RootGlobal.RING.X2_ARROW, true);
                     if (ring > (UnityEngine.Random.Range(0, 10000) % 1000))
                     {
-                        this.MakeArrowOther(1, normal);
+                        this.MakeArrowOther(1, tSort);
                     }
-                    this.MakeArrowOther(0, normal);
+                    this.MakeArrowOther(0, tSort);
                 }
             }
         }
@@ -1228,10 +1225,10 @@ public class page_pvp : MonoBehaviour, InterfaceFightStage
                 this.m_ShowStage = (int) this.m_ShowTime;
                 // The gauge shows the elapsed fraction of a 180-second span. With 90 s left: (180
                 // - 90) / 180 = 0.5. A negative remainder would push it past 1, so it is clamped.
-                float num = 180 - this.m_ShowStage;
-                num /= 180f;
-                num = (num > 1f) ? 1f : num;
-                this.m_UIStageGage.fillAmount = num;
+                float tFill = 180 - this.m_ShowStage;
+                tFill /= 180f;
+                tFill = (tFill > 1f) ? 1f : tFill;
+                this.m_UIStageGage.fillAmount = tFill;
             }
         }
     }
