@@ -45,12 +45,12 @@ public class DEF_Balancing_Ring
 	/// </summary>
 	public static int BlockRing(int nSort)
 	{
-		int num = nSort;
-		if (num == 14)
+		int tSort = nSort;
+		if (tSort == 14)
 		{
-			num = 0;
+			tSort = 0;
 		}
-		return num;
+		return tSort;
 	}
 
 	public static void Init()
@@ -65,7 +65,7 @@ public class DEF_Balancing_Ring
 	/// </summary>
 	public static void LoadList(string nLoad)
 	{
-		string[] array = nLoad.Split(new char[]
+		string[] tSplit = nLoad.Split(new char[]
 		{
 			'$'
 		});
@@ -77,9 +77,9 @@ public class DEF_Balancing_Ring
 		{
 			for (int j = 0; j < DEF_Balancing_Ring.m_ListRing.Length; j++)
 			{
-				if (j < array.Length)
+				if (j < tSplit.Length)
 				{
-					DEF_Balancing_Ring.m_ListRing[j] = int.Parse(array[j]);
+					DEF_Balancing_Ring.m_ListRing[j] = int.Parse(tSplit[j]);
 				}
 				else
 				{
@@ -147,19 +147,19 @@ public class DEF_Balancing_Ring
 	/// </summary>
 	public static void ListRingRefresh()
 	{
-		int[] array = new int[DEF_Balancing_Ring.m_ListRing.Length];
+		int[] tOldList = new int[DEF_Balancing_Ring.m_ListRing.Length];
 		for (int i = 0; i < DEF_Balancing_Ring.m_ListRing.Length; i++)
 		{
-			array[i] = DEF_Balancing_Ring.m_ListRing[i];
+			tOldList[i] = DEF_Balancing_Ring.m_ListRing[i];
 			DEF_Balancing_Ring.m_ListRing[i] = -1;
 		}
-		int num = 0;
-		for (int j = 0; j < array.Length; j++)
+		int tCount = 0;
+		for (int j = 0; j < tOldList.Length; j++)
 		{
-			if (array[j] >= 0)
+			if (tOldList[j] >= 0)
 			{
-				DEF_Balancing_Ring.m_ListRing[num] = array[j];
-				num++;
+				DEF_Balancing_Ring.m_ListRing[tCount] = tOldList[j];
+				tCount++;
 			}
 		}
 	}
@@ -169,7 +169,6 @@ public class DEF_Balancing_Ring
 	/// </summary>
 	public static int GetFocusRing(int nSlot)
 	{
-		int result = -1;
 		for (int i = 0; i < DEF_Balancing_Ring.m_ListRing.Length; i++)
 		{
 			if (DEF_Balancing_Ring.m_ListRing[i] >= 10000 && DEF_Balancing_Ring.m_ListRing[i] / 10000 == nSlot + 1)
@@ -177,12 +176,11 @@ public class DEF_Balancing_Ring
 				return DEF_Balancing_Ring.m_ListRing[i];
 			}
 		}
-		return result;
+		return -1;
 	}
 
 	public static int GetFocusRingIndex(int nSlot)
 	{
-		int result = -1;
 		for (int i = 0; i < DEF_Balancing_Ring.m_ListRing.Length; i++)
 		{
 			if (DEF_Balancing_Ring.m_ListRing[i] >= 10000 && DEF_Balancing_Ring.m_ListRing[i] / 10000 == nSlot + 1)
@@ -190,7 +188,7 @@ public class DEF_Balancing_Ring
 				return i;
 			}
 		}
-		return result;
+		return -1;
 	}
 
 	/// <summary>
@@ -199,21 +197,21 @@ public class DEF_Balancing_Ring
 	/// </summary>
 	public static int getValueFromSetting(RootGlobal.RING nRingSort, bool nOther = false)
 	{
-		int num = 0;
+		int tValue = 0;
 		for (int i = 0; i < 5; i++)
 		{
-			int num2 = DEF_Balancing_Ring.GetFocusRing(i);
+			int tRing = DEF_Balancing_Ring.GetFocusRing(i);
 			if (nOther)
 			{
-				num2 = pop_pvp.gOtherRing[i];
+				tRing = pop_pvp.gOtherRing[i];
 			}
-			if (num2 >= 0 && DEF_Balancing_Ring.getSort(num2) == (int)nRingSort)
+			if (tRing >= 0 && DEF_Balancing_Ring.getSort(tRing) == (int)nRingSort)
 			{
-				num += DEF_Balancing_Ring.getValue(num2);
-				return num;
+				tValue += DEF_Balancing_Ring.getValue(tRing);
+				return tValue;
 			}
 		}
-		return num;
+		return tValue;
 	}
 
 	/// <summary>
@@ -222,19 +220,19 @@ public class DEF_Balancing_Ring
 	/// </summary>
 	public static bool CheckDuplicate(int nSlot, int nRing)
 	{
-		int num = 0;
+		int tValue = 0;
 		for (int i = 0; i < 5; i++)
 		{
 			if (i != nSlot)
 			{
-				int num2 = DEF_Balancing_Ring.GetFocusRing(i);
-				if (num2 >= 0 && DEF_Balancing_Ring.getSort(num2) == DEF_Balancing_Ring.getSort(nRing))
+				int tRing = DEF_Balancing_Ring.GetFocusRing(i);
+				if (tRing >= 0 && DEF_Balancing_Ring.getSort(tRing) == DEF_Balancing_Ring.getSort(nRing))
 				{
-					num += DEF_Balancing_Ring.getValue(num2);
+					tValue += DEF_Balancing_Ring.getValue(tRing);
 				}
 			}
 		}
-		return num > 0;
+		return tValue > 0;
 	}
 
 	public static int getSlotOpenPrice()
@@ -244,29 +242,29 @@ public class DEF_Balancing_Ring
 
 	public static string getIconSprite(int nRing)
 	{
-		int num = DEF_Balancing_Ring.getSort(nRing);
+		int tSort = DEF_Balancing_Ring.getSort(nRing);
 		DEF_Balancing_Ring.m_TempStr.Remove(0, DEF_Balancing_Ring.m_TempStr.Length);
 		DEF_Balancing_Ring.m_TempStr.Append("ring_icon_");
-		DEF_Balancing_Ring.m_TempStr.Append((num + 1).ToString());
+		DEF_Balancing_Ring.m_TempStr.Append((tSort + 1).ToString());
 		return DEF_Balancing_Ring.m_TempStr.ToString();
 	}
 
 	public static string getIconBackSprite(int nRing)
 	{
-		int num = DEF_Balancing_Ring.getGrade(nRing);
+		int tGrade = DEF_Balancing_Ring.getGrade(nRing);
 		DEF_Balancing_Ring.m_TempStr.Remove(0, DEF_Balancing_Ring.m_TempStr.Length);
 		DEF_Balancing_Ring.m_TempStr.Append("grade_");
-		DEF_Balancing_Ring.m_TempStr.Append((num + 1).ToString());
+		DEF_Balancing_Ring.m_TempStr.Append((tGrade + 1).ToString());
 		return DEF_Balancing_Ring.m_TempStr.ToString();
 	}
 
 	public static string getName(int nRing, int nLine)
 	{
-		int num = DEF_Balancing_Ring.getGrade(nRing);
-		int num2 = DEF_Balancing_Ring.getSort(nRing);
+		int tGrade = DEF_Balancing_Ring.getGrade(nRing);
+		int tSort = DEF_Balancing_Ring.getSort(nRing);
 		DEF_Balancing_Ring.m_TempStr.Remove(0, DEF_Balancing_Ring.m_TempStr.Length);
-		DEF_Balancing_Ring.m_TempStr.Append(RootGlobal.GRADE_COLOR[num]);
-		DEF_Balancing_Ring.m_TempStr.Append(RootGlobal.GRADE_NAME[num]);
+		DEF_Balancing_Ring.m_TempStr.Append(RootGlobal.GRADE_COLOR[tGrade]);
+		DEF_Balancing_Ring.m_TempStr.Append(RootGlobal.GRADE_NAME[tGrade]);
 		if (nLine == 2)
 		{
 			DEF_Balancing_Ring.m_TempStr.Append("\n");
@@ -275,7 +273,7 @@ public class DEF_Balancing_Ring
 		{
 			DEF_Balancing_Ring.m_TempStr.Append(" ");
 		}
-		DEF_Balancing_Ring.m_TempStr.Append(RootGlobal.RING_NAME[num2]);
+		DEF_Balancing_Ring.m_TempStr.Append(RootGlobal.RING_NAME[tSort]);
 		return DEF_Balancing_Ring.m_TempStr.ToString();
 	}
 
@@ -315,26 +313,24 @@ public class DEF_Balancing_Ring
 	/// </summary>
 	public static string getText(int nRing)
 	{
-		int num = DEF_Balancing_Ring.getGrade(nRing);
-		int num2 = DEF_Balancing_Ring.getSort(nRing);
+		int tSort = DEF_Balancing_Ring.getSort(nRing);
 		DEF_Balancing_Ring.m_TempStr.Remove(0, DEF_Balancing_Ring.m_TempStr.Length);
-		if (num2 == 8 || num2 == 9)
+		if (tSort == 8 || tSort == 9)
 		{
-			int value = DEF_Balancing_Ring.getValue(nRing);
-			DEF_Balancing_Ring.m_TempStr.Append(value);
+			DEF_Balancing_Ring.m_TempStr.Append(DEF_Balancing_Ring.getValue(nRing));
 		}
 		else
 		{
-			int value2 = DEF_Balancing_Ring.getValue(nRing) / 10;
-			int num3 = DEF_Balancing_Ring.getValue(nRing) % 10;
-			DEF_Balancing_Ring.m_TempStr.Append(value2);
-			if (num3 > 0)
+			int tWhole = DEF_Balancing_Ring.getValue(nRing) / 10;
+			int tTenths = DEF_Balancing_Ring.getValue(nRing) % 10;
+			DEF_Balancing_Ring.m_TempStr.Append(tWhole);
+			if (tTenths > 0)
 			{
 				DEF_Balancing_Ring.m_TempStr.Append(".");
-				DEF_Balancing_Ring.m_TempStr.Append(num3);
+				DEF_Balancing_Ring.m_TempStr.Append(tTenths);
 			}
 		}
-		return RootGlobal.RING_TEXT[num2].Replace("[00]", DEF_Balancing_Ring.m_TempStr.ToString());
+		return RootGlobal.RING_TEXT[tSort].Replace("[00]", DEF_Balancing_Ring.m_TempStr.ToString());
 	}
 
 	/// <summary>
@@ -342,8 +338,8 @@ public class DEF_Balancing_Ring
 	/// </summary>
 	public static long getSellPrice(int nRing)
 	{
-		int num = DEF_Balancing_Ring.getGrade(nRing);
-		return (long)(50 + num * (100 * num));
+		int tGrade = DEF_Balancing_Ring.getGrade(nRing);
+		return 50 + tGrade * (100 * tGrade);
 	}
 
 	/// <summary>
@@ -351,8 +347,8 @@ public class DEF_Balancing_Ring
 	/// </summary>
 	public static long getMakePrice(int nRing)
 	{
-		int num = DEF_Balancing_Ring.getGrade(nRing);
-		return (long)(100 + num * (200 * num)) * 5L;
+		int tGrade = DEF_Balancing_Ring.getGrade(nRing);
+		return (100 + tGrade * (200 * tGrade)) * 5L;
 	}
 
 	/// <summary>
@@ -361,46 +357,46 @@ public class DEF_Balancing_Ring
 	/// </summary>
 	public static int getValue(int nRing)
 	{
-		int num = DEF_Balancing_Ring.getGrade(nRing);
-		int num2 = DEF_Balancing_Ring.getLevel(nRing);
+		int tGrade = DEF_Balancing_Ring.getGrade(nRing);
+		int tLevel = DEF_Balancing_Ring.getLevel(nRing);
 		switch ((RootGlobal.RING)DEF_Balancing_Ring.getSort(nRing))
 		{
 		case RootGlobal.RING.ATT:
-			return (num + 1) * 200 + num2 * 20;
+			return (tGrade + 1) * 200 + tLevel * 20;
 		case RootGlobal.RING.SPD:
-			return (num + 1) * 100 + num2 * 10;
+			return (tGrade + 1) * 100 + tLevel * 10;
 		case RootGlobal.RING.HP:
-			return (num + 1) * 200 + num2 * 20;
+			return (tGrade + 1) * 200 + tLevel * 20;
 		case RootGlobal.RING.MP:
-			return (num + 1) * 200 + num2 * 20;
+			return (tGrade + 1) * 200 + tLevel * 20;
 		case RootGlobal.RING.MP_REFILL:
-			return (num + 1) * 100 + num2 * 10;
+			return (tGrade + 1) * 100 + tLevel * 10;
 		case RootGlobal.RING.LUCK:
-			return (num + 1) * 30 + num2 * 3;
+			return (tGrade + 1) * 30 + tLevel * 3;
 		case RootGlobal.RING.CRT:
-			return (num + 1) * 200 + num2 * 20;
+			return (tGrade + 1) * 200 + tLevel * 20;
 		case RootGlobal.RING.PUSH:
-			return (num + 1) * 10 + num2;
+			return (tGrade + 1) * 10 + tLevel;
 		case RootGlobal.RING.SKILL:
-			return (num + 1) * 200 + num2 * 20;
+			return (tGrade + 1) * 200 + tLevel * 20;
 		case RootGlobal.RING.SKILL_LV:
-			return num + 1;
+			return tGrade + 1;
 		case RootGlobal.RING.SUPERCRT:
-			return (num + 1) * 30 + num2 * 3;
+			return (tGrade + 1) * 30 + tLevel * 3;
 		case RootGlobal.RING.ICE_ARROW:
-			return (num + 1) * 20 + num2 * 2;
+			return (tGrade + 1) * 20 + tLevel * 2;
 		case RootGlobal.RING.X2_ARROW:
-			return (num + 1) * 30 + num2 * 3;
+			return (tGrade + 1) * 30 + tLevel * 3;
 		case RootGlobal.RING.X2_PUSH:
-			return (num + 1) * 30 + num2 * 3;
+			return (tGrade + 1) * 30 + tLevel * 3;
 		case RootGlobal.RING.THROUGH:
-			return (num + 1) * 30 + num2 * 3;
+			return (tGrade + 1) * 30 + tLevel * 3;
 		case RootGlobal.RING.CROSS_ATT:
-			return (num + 1) * 30 + num2 * 3;
+			return (tGrade + 1) * 30 + tLevel * 3;
 		case RootGlobal.RING.RECOVER_CRT:
-			return (num + 1) * 10 + num2;
+			return (tGrade + 1) * 10 + tLevel;
 		case RootGlobal.RING.RECOVER_KILL:
-			return (num + 1) * 10 + num2;
+			return (tGrade + 1) * 10 + tLevel;
 		default:
 			return 0;
 		}
