@@ -110,16 +110,16 @@ public class DEF_Balancing_Hero_Mission
 	/// </summary>
 	public static int GetListMissionMin(int nList)
 	{
-		int num = DEF_Balancing_Hero.getHero(DEF_Balancing_Hero_Mission.GetMissionList(nList)[0], false).STAR;
+		int tMinStar = DEF_Balancing_Hero.getHero(DEF_Balancing_Hero_Mission.GetMissionList(nList)[0], false).STAR;
 		for (int i = 0; i < 4; i++)
 		{
-			int sTAR = DEF_Balancing_Hero.getHero(DEF_Balancing_Hero_Mission.GetMissionList(nList)[i], false).STAR;
-			if (num > sTAR)
+			int tStar = DEF_Balancing_Hero.getHero(DEF_Balancing_Hero_Mission.GetMissionList(nList)[i], false).STAR;
+			if (tMinStar > tStar)
 			{
-				num = sTAR;
+				tMinStar = tStar;
 			}
 		}
-		return num;
+		return tMinStar;
 	}
 
 	/// <summary>
@@ -174,61 +174,61 @@ public class DEF_Balancing_Hero_Mission
 	/// </summary>
 	public static long getHeroMissionAttackValue(int nHero, long nNowAttack, bool nOther)
 	{
-		long num = 0L;
+		long tPercent = 0L;
 		if (DEF_Balancing_Hero.HeroJob(nHero) == DEF_Balancing_Hero.JOB.WARRIOR)
 		{
-			int nList = 0;
+			int tJobList = 0;
 			if (DEF.getMissionClear(0, nOther) > 0)
 			{
-				num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList, 0);
+				tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tJobList, 0);
 			}
 			if (DEF.getMissionClear(1, nOther) > 0)
 			{
-				num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList, 1);
+				tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tJobList, 1);
 			}
 			if (DEF.getMissionClear(2, nOther) > 0)
 			{
-				num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList, 2);
+				tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tJobList, 2);
 			}
 		}
 		else if (DEF_Balancing_Hero.HeroJob(nHero) == DEF_Balancing_Hero.JOB.ARCHER)
 		{
-			int nList2 = 2;
+			int tJobList = 2;
 			if (DEF.getMissionClear(6, nOther) > 0)
 			{
-				num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList2, 0);
+				tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tJobList, 0);
 			}
 			if (DEF.getMissionClear(7, nOther) > 0)
 			{
-				num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList2, 1);
+				tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tJobList, 1);
 			}
 			if (DEF.getMissionClear(8, nOther) > 0)
 			{
-				num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList2, 2);
+				tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tJobList, 2);
 			}
 		}
-		int nList3 = 4;
+		int tAllList = 4;
 		if (DEF.getMissionClear(12, nOther) > 0)
 		{
-			num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList3, 0);
+			tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tAllList, 0);
 		}
 		if (DEF.getMissionClear(13, nOther) > 0)
 		{
-			num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList3, 1);
+			tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tAllList, 1);
 		}
 		if (DEF.getMissionClear(14, nOther) > 0)
 		{
-			num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList3, 2);
+			tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tAllList, 2);
 		}
 		// With nOther set, 15 more percentage points are added. Example: all six relevant missions
 		// cleared gives 10+20+30+10+20+30 = 120, plus 15 = 135, so an attack of 1000 yields 1350.
 		if (nOther)
 		{
-			num += 15L;
+			tPercent += 15L;
 		}
 		// Multiplies before dividing so that small percentages survive the long division. The
 		// result is truncated, so 99 * 10 / 100 = 9.
-		return nNowAttack * num / 100L;
+		return nNowAttack * tPercent / 100L;
 	}
 
 	/// <summary>
@@ -237,58 +237,58 @@ public class DEF_Balancing_Hero_Mission
 	/// </summary>
 	public static long getHeroMissionHPValue(int nHero, long nNowHP, bool nOther)
 	{
-		long num = 0L;
+		long tPercent = 0L;
 		if (DEF_Balancing_Hero.HeroJob(nHero) == DEF_Balancing_Hero.JOB.WARRIOR)
 		{
-			int nList = 1;
+			int tJobList = 1;
 			if (DEF.getMissionClear(3, nOther) > 0)
 			{
-				num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList, 0);
+				tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tJobList, 0);
 			}
 			if (DEF.getMissionClear(4, nOther) > 0)
 			{
-				num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList, 1);
+				tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tJobList, 1);
 			}
 			if (DEF.getMissionClear(5, nOther) > 0)
 			{
-				num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList, 2);
+				tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tJobList, 2);
 			}
 		}
 		else if (DEF_Balancing_Hero.HeroJob(nHero) == DEF_Balancing_Hero.JOB.ARCHER)
 		{
-			int nList2 = 3;
+			int tJobList = 3;
 			if (DEF.getMissionClear(9, nOther) > 0)
 			{
-				num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList2, 0);
+				tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tJobList, 0);
 			}
 			if (DEF.getMissionClear(10, nOther) > 0)
 			{
-				num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList2, 1);
+				tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tJobList, 1);
 			}
 			if (DEF.getMissionClear(11, nOther) > 0)
 			{
-				num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList2, 2);
+				tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tJobList, 2);
 			}
 		}
-		int nList3 = 5;
+		int tAllList = 5;
 		if (DEF.getMissionClear(15, nOther) > 0)
 		{
-			num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList3, 0);
+			tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tAllList, 0);
 		}
 		if (DEF.getMissionClear(16, nOther) > 0)
 		{
-			num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList3, 1);
+			tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tAllList, 1);
 		}
 		if (DEF.getMissionClear(17, nOther) > 0)
 		{
-			num += (long)DEF_Balancing_Hero_Mission.getMissionValue(nList3, 2);
+			tPercent += DEF_Balancing_Hero_Mission.getMissionValue(tAllList, 2);
 		}
 		// With nOther set, 20 more percentage points are added, as in the attack bonus.
 		// Example: 100 HP with 60% gives 100 * 80 / 100 = 80.
 		if (nOther)
 		{
-			num += 20L;
+			tPercent += 20L;
 		}
-		return nNowHP * num / 100L;
+		return nNowHP * tPercent / 100L;
 	}
 }
