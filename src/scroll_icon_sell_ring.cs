@@ -26,10 +26,10 @@ public class scroll_icon_sell_ring : MonoBehaviour
 		{
 			// The name key is the same as on the other ring cells: grade 2, sort 4 gives "a30005",
 			// and empty cells get "z10000000".
-			int num = (DEF_Balancing_Ring.getGrade(ring) + 1) * 10000 + DEF_Balancing_Ring.getSort(ring) + 1;
+			int tNameKey = (DEF_Balancing_Ring.getGrade(ring) + 1) * 10000 + DEF_Balancing_Ring.getSort(ring) + 1;
 			this.m_TempStr.Remove(0, this.m_TempStr.Length);
 			this.m_TempStr.Append("a");
-			this.m_TempStr.Append(num.ToString());
+			this.m_TempStr.Append(tNameKey.ToString());
 			this.gameObject.name = this.m_TempStr.ToString();
 			this.m_UIIcon.gameObject.SetActive(true);
 			this.m_UIIcon.spriteName = DEF_Balancing_Ring.getIconSprite(DEF_Balancing_Ring.GetListRing()[this.m_Index]);
