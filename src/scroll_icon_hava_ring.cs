@@ -28,10 +28,10 @@ public class scroll_icon_hava_ring : MonoBehaviour
 		{
 			// The object name is built as "a" + (grade+1)*10000 + (sort+1), so grade 2, sort 4
 			// gives "a30005". Grades stay ordered only while sort+1 stays below 10000.
-			int num = (DEF_Balancing_Ring.getGrade(ring) + 1) * 10000 + DEF_Balancing_Ring.getSort(ring) + 1;
+			int tNameKey = (DEF_Balancing_Ring.getGrade(ring) + 1) * 10000 + DEF_Balancing_Ring.getSort(ring) + 1;
 			this.m_TempStr.Remove(0, this.m_TempStr.Length);
 			this.m_TempStr.Append("a");
-			this.m_TempStr.Append(num.ToString());
+			this.m_TempStr.Append(tNameKey.ToString());
 			this.gameObject.name = this.m_TempStr.ToString();
 			this.m_UIIcon.gameObject.SetActive(true);
 			this.m_UIIcon.spriteName = DEF_Balancing_Ring.getIconSprite(DEF_Balancing_Ring.GetListRing()[this.m_Index]);
