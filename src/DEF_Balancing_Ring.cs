@@ -171,7 +171,7 @@ public class DEF_Balancing_Ring
 	{
 		for (int i = 0; i < DEF_Balancing_Ring.m_ListRing.Length; i++)
 		{
-			if (DEF_Balancing_Ring.m_ListRing[i] >= 10000 && DEF_Balancing_Ring.m_ListRing[i] / 10000 == nSlot + 1)
+			if (DEF_Balancing_Ring.m_ListRing[i] >= FocusValue && DEF_Balancing_Ring.m_ListRing[i] / FocusValue == nSlot + 1)
 			{
 				return DEF_Balancing_Ring.m_ListRing[i];
 			}
@@ -183,7 +183,7 @@ public class DEF_Balancing_Ring
 	{
 		for (int i = 0; i < DEF_Balancing_Ring.m_ListRing.Length; i++)
 		{
-			if (DEF_Balancing_Ring.m_ListRing[i] >= 10000 && DEF_Balancing_Ring.m_ListRing[i] / 10000 == nSlot + 1)
+			if (DEF_Balancing_Ring.m_ListRing[i] >= FocusValue && DEF_Balancing_Ring.m_ListRing[i] / FocusValue == nSlot + 1)
 			{
 				return i;
 			}
@@ -282,7 +282,7 @@ public class DEF_Balancing_Ring
 	/// </summary>
 	public static int getGrade(int nRing)
 	{
-		return nRing % 10000 / 1000 - 1;
+		return nRing % FocusValue / 1000 - 1;
 	}
 
 	public static int getSort(int nRing)
@@ -304,7 +304,7 @@ public class DEF_Balancing_Ring
 
 	public static int getFocus(int nFocusRing)
 	{
-		return nFocusRing / 10000 - 1;
+		return nFocusRing / FocusValue - 1;
 	}
 
 	/// <summary>

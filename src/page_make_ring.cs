@@ -106,7 +106,7 @@ public class page_make_ring : MonoBehaviour
 
 		RefreshText(nRing);
 
-		int nGrade = (nRing%10000)/1000 - 1;
+		int nGrade = (nRing%DEF_Balancing_Ring.FocusValue)/1000 - 1;
 		RefreshPercent(nGrade, true);
 		RefreshPercentText();
 	}
@@ -118,7 +118,7 @@ public class page_make_ring : MonoBehaviour
 
 		RefreshText(nRing);
 
-		int nGrade = (nRing%10000)/1000 - 1;
+		int nGrade = (nRing%DEF_Balancing_Ring.FocusValue)/1000 - 1;
 		RefreshPercent(nGrade, false);
 		RefreshPercentText();
 	}

@@ -100,7 +100,7 @@ public class page_upgrade_ring : MonoBehaviour {
 
 				// Values of 10000 or more mark a ring that is equipped, so only the take-off
 				// button is offered.
-				if ( nRing >= 10000 )
+				if ( nRing >= DEF_Balancing_Ring.FocusValue )
 				{
 					m_UIButton_SetOff.gameObject.SetActive( true );
 
@@ -180,11 +180,11 @@ public class page_upgrade_ring : MonoBehaviour {
 			// Take the ring already in this slot off before marking the new one, so the slot never
 			// holds two rings.
 			if ( old_focus >= 0 )
-				DEF_Balancing_Ring.GetListRing()[old_focus] = DEF_Balancing_Ring.GetListRing()[old_focus] - 10000*(nIndex+1);
+				DEF_Balancing_Ring.GetListRing()[old_focus] = DEF_Balancing_Ring.GetListRing()[old_focus] - DEF_Balancing_Ring.FocusValue*(nIndex+1);
 				
 			// Equipping adds 10000 per slot number plus one, e.g. ring value 5 in slot 0 becomes
 			// 10005 and in slot 2 becomes 30005.
-			DEF_Balancing_Ring.GetListRing()[m_Focus] = DEF_Balancing_Ring.GetListRing()[m_Focus] + 10000*(nIndex+1);
+			DEF_Balancing_Ring.GetListRing()[m_Focus] = DEF_Balancing_Ring.GetListRing()[m_Focus] + DEF_Balancing_Ring.FocusValue*(nIndex+1);
 				
 			m_PageMain.RefreshSettingRing();
 			
@@ -205,7 +205,7 @@ public class page_upgrade_ring : MonoBehaviour {
 		{
 			// Reverses the SetOn offset for the current slot. The button is only shown for values
 			// at 10000 or above.
-			DEF_Balancing_Ring.GetListRing()[m_Focus] = DEF_Balancing_Ring.GetListRing()[m_Focus] - 10000*(nIndex+1);
+			DEF_Balancing_Ring.GetListRing()[m_Focus] = DEF_Balancing_Ring.GetListRing()[m_Focus] - DEF_Balancing_Ring.FocusValue*(nIndex+1);
 				
 			m_PageMain.RefreshSettingRing();
 			

@@ -38,7 +38,7 @@ public class scroll_icon_hava_ring : MonoBehaviour
 			this.m_UIIconBack.spriteName = DEF_Balancing_Ring.getIconBackSprite(DEF_Balancing_Ring.GetListRing()[this.m_Index]);
 			this.m_UIFocus.gameObject.SetActive(false);
 			// Ring values of 10000 and above show the equip mark.
-			if (ring >= 10000)
+			if (ring >= DEF_Balancing_Ring.FocusValue)
 			{
 				this.m_UIEquip.gameObject.SetActive(true);
 			}
