@@ -355,7 +355,7 @@ public class DEF_Balancing
 	//--------------------------------------------------------------------
 	// 공격력 증폭 기본값
 	public static long getHeroTeamDamage(int nAttackHero, float nMulti, bool nReflact,
-		int nAttackBuffHeroNO5, int nAttackBuffHeroNO18, int nAttackBuffHeroNO19,
+		int nAttackBuffHeroNO6, int nAttackBuffHeroNO18, int nAttackBuffHeroNO19,
 		int nAttackBuffHeroNO21, int nAttackBuffHeroNO23, int nAttackerHero19DieCount, 
 		bool nAttackerIsOther = false)
 	{
@@ -391,7 +391,7 @@ public class DEF_Balancing
 			}
 		}
 		//------------------------
-		if( nAttackBuffHeroNO5 > 0 )
+		if( nAttackBuffHeroNO6 > 0 )
 			if( DEF_Balancing_Hero.getHero(5, nAttackerIsOther).STAR >= 5 )
 				pField			= (long)(pField * 1.1f);
 		//------------------------
