@@ -156,9 +156,9 @@ public class page_sell_ring : MonoBehaviour {
     {
         DEF.UseGoldIAP(m_SellGold);
 
-        // Each pass removes one selected ring and then restarts the scan from index 0, because
-        // removing a ring shifts the later indices. This repeats until a full pass finds nothing
-        // selected.
+        // Each pass removes one selected ring and then restarts the scan from index 0. Removing
+        // only marks the entry free, so indices stay put until ListRingRefresh packs the list
+        // below. This repeats until a full pass finds nothing selected.
         bool Loop = true;
         while (Loop)
         {
