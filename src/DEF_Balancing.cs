@@ -275,17 +275,8 @@ public class DEF_Balancing
 			{
 				long pMP						= DEF_Balancing_Weapon.HP_MAX(nAttackIsOther);
 				long pUp						= (pMP * pRingSet / 1000);
-				// This writes the HP field of the attacking side.
-				if(nAttackIsOther)
-				{
-					HERO_HP_OTHER				+= pUp;
-					HERO_HP_OTHER				= HERO_HP_OTHER > pMP ? pMP : HERO_HP_OTHER;
-				}
-				else
-				{
-					HERO_HP						+= pUp;
-					HERO_HP						= HERO_HP > pMP ? pMP : HERO_HP;
-				}
+				// This heals the attacking side.
+				RecoverHeroHP(pUp, pMP, nAttackIsOther);
 			}
 			//------------------------
 			gCriticalDamage	= true;
@@ -330,16 +321,21 @@ public class DEF_Balancing
 		{
 			long pMP						= DEF_Balancing_Weapon.HP_MAX(nOther);
 			long pUp						= (pMP * 10 / 100);
-			if(nOther)
-			{
-				HERO_HP_OTHER				+= pUp;
-				HERO_HP_OTHER				= HERO_HP_OTHER > pMP ? pMP : HERO_HP_OTHER;
-			}
-			else
-			{
-				HERO_HP						+= pUp;
-				HERO_HP						= HERO_HP > pMP ? pMP : HERO_HP;
-			}
+			RecoverHeroHP(pUp, pMP, nOther);
+		}
+	}
+	// Raises the HP field of the given side by nUp, capped at nMax.
+	static void RecoverHeroHP(long nUp, long nMax, bool nOther)
+	{
+		if(nOther)
+		{
+			HERO_HP_OTHER				+= nUp;
+			HERO_HP_OTHER				= HERO_HP_OTHER > nMax ? nMax : HERO_HP_OTHER;
+		}
+		else
+		{
+			HERO_HP						+= nUp;
+			HERO_HP						= HERO_HP > nMax ? nMax : HERO_HP;
 		}
 	}
 	public static long HeroMPPlus(bool nSkill, long nHeroMP, bool nOther = false)
