@@ -799,11 +799,11 @@ public class DEF_Balancing
 		else if( nAttackHero == 15 )
 		{
 			int chun					= 40;
-			if(DEF_Balancing_Hero.getHero(14, nAttakerIsOther).STAR >= 2)
+			if(DEF_Balancing_Hero.getHero(15, nAttakerIsOther).STAR >= 2)
 				chun						= 80;
 			if( UnityEngine.Random.Range(0, 100) < chun )
 			{
-				if( DEF_Balancing_Hero.getHero(14, nAttakerIsOther).STAR >= 5 )
+				if( DEF_Balancing_Hero.getHero(15, nAttakerIsOther).STAR >= 5 )
 					oStop			= 4;
 				else
 					oStop			= 2;

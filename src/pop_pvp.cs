@@ -323,7 +323,7 @@ public class pop_pvp : MonoBehaviour {
 		wf.AddField("version", DEF.gInfo_VerCode);
 		wf.AddField("package", DEF.gInfo_Package);
 		
-		WWW w = new WWW("http://ranking-gate.example/sc_robin_gate", wf);
+		WWW w = new WWW("https://ranking-gate.example/sc_robin_gate", wf);
 		
 		yield return w;
 		
@@ -536,7 +536,7 @@ public class pop_pvp : MonoBehaviour {
 				wf.AddField("market", RootInit.MARKET);
 				wf.AddField("language", RootInit.LANGUAGE);
 				
-				WWW w = new WWW("http://ranking-gate.example/sc_robin_gate", wf);
+				WWW w = new WWW("https://ranking-gate.example/sc_robin_gate", wf);
 				
 				yield return w;
 				
@@ -634,7 +634,7 @@ public class pop_pvp : MonoBehaviour {
 						wf_rc.AddField("mode", "CHECK");
 					}
 					
-					WWW w_rc = new WWW("http://ranking-gate.example/sc_robin_gate", wf_rc);
+					WWW w_rc = new WWW("https://ranking-gate.example/sc_robin_gate", wf_rc);
 					
 					yield return w_rc;
 					
@@ -761,7 +761,7 @@ public class pop_pvp : MonoBehaviour {
 						wf.AddField("otherID", "_New_");
 					}
 					
-					WWW w = new WWW("http://ranking-gate.example/sc_robin_gate", wf);
+					WWW w = new WWW("https://ranking-gate.example/sc_robin_gate", wf);
 					
 					yield return w;
 					
@@ -1205,7 +1205,7 @@ public class pop_pvp : MonoBehaviour {
 		wf.AddField("win", nWin);
 		wf.AddField("lose", nLose);
 		
-		WWW w = new WWW("http://ranking-gate.example/sc_robin_gate", wf);
+		WWW w = new WWW("https://ranking-gate.example/sc_robin_gate", wf);
 		
 		while (!w.isDone){}
 		

@@ -53,6 +53,21 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
+	public void Hero15StopFollowsItsOwnStars()
+	{
+		// At two stars its stop chance doubles to 80%; at five the stop lasts twice as long (4, not 2).
+		DEF_Balancing_Hero.getHero(14).STAR = 0;
+		DEF_Balancing_Hero.getHero(15).STAR = 5;
+		int nStops = 0;
+		for (int i = 0; i < 200; i++)
+		{
+			int nStop = DEF_Balancing.EffectStop_AfterAttack(15, 0);
+			if (nStop != 0) { Assert.Equal(4, nStop); nStops++; }
+		}
+		Assert.InRange(nStops, 120, 200);
+	}
+
+	[Fact]
 	public void EmptyLineupCannotStartAStage()
 	{
 		EnterMain();
